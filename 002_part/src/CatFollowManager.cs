@@ -1,0 +1,89 @@
+using UnityEngine;
+
+public class CatFollowManager : MovementBehaviour
+{
+	public static CatFollowManager instance;
+	[HideInInspector]
+	public GameObject cat1;
+	[HideInInspector]
+	public GameObject cat2;
+	public BezierUtil curveLeft;
+	public BezierUtil curveRight;
+	public float distance;
+	private bool showCurveLfet;
+	private bool showCurveRight;
+	private float curTime;
+	private Vector3 preLeftPos;
+	private Vector3 preRightPos;
+	private void Awake()
+	{
+		instance = this;
+		this.curveLeft.Init(Space.Self);
+		this.preLeftPos = this.curveLeft.GetPointAtDistance(0f);
+		this.curveLeft.OnFinished(new BezierUtil.OnBezierFinished(this.OnLeftFinished));
+		this.curveRight.Init(Space.Self);
+		this.preRightPos = this.curveRight.GetPointAtDistance(0f);
+		this.curveRight.OnFinished(new BezierUtil.OnBezierFinished(this.OnRightFinished));
+	}
+	private void OnEnable()
+	{
+		// Re-enabling replays both entry paths from the start.
+		this.showCurveLfet = true;
+		this.showCurveRight = true;
+		this.curTime = 0f;
+	}
+	private void OnLeftFinished(BezierUtil bezier)
+	{
+		this.showCurveLfet = false;
+	}
+	private void OnRightFinished(BezierUtil bezier)
+	{
+		this.showCurveRight = false;
+	}
+	public void Logic()
+	{
+		EnemyTrackInfo playerTrackInfo = PlayerControl.Instance.playerTrackInfo;
+		Vector3 b = PlayerControl.Instance.trans.position;
+		if (this.distance > 0f)
+		{
+			b += this.MoveForward(playerTrackInfo, this.distance);
+		}
+		else if (this.distance < 0f)
+		{
+			b -= this.MoveBack(playerTrackInfo, -this.distance);
+		}
+		Vector3 directionLerp = this.GetDirectionLerp(playerTrackInfo);
+		// Offsets each companion by roadWidth along the track's right axis: cat1 to the left, cat2
+		// to the right.
+		this.cat1.transform.position = b - Quaternion.LookRotation(directionLerp) * Vector3.right * PlayerControl.Instance.roadWidth;
+		this.cat1.transform.forward = directionLerp;
+		this.cat2.transform.position = b + Quaternion.LookRotation(directionLerp) * Vector3.right * PlayerControl.Instance.roadWidth;
+		this.cat2.transform.forward = directionLerp;
+		if (this.showCurveLfet || this.showCurveRight)
+		{
+			// One shared timer drives both entry curves, so they start together after each enable.
+			this.curTime += Time.deltaTime;
+			if (this.showCurveLfet)
+			{
+				// curTime is passed as a distance, so the entry path advances one unit per second.
+				Vector3 pointAtDistance = this.curveLeft.GetPointAtDistance(this.curTime);
+				// Facing comes from the step since the last sample; preLeftPos is seeded with the
+				// curve start in Awake.
+				Quaternion quaternion = Quaternion.LookRotation(pointAtDistance - this.preLeftPos);
+				this.preLeftPos = pointAtDistance;
+				// The curve point is applied as a local offset on top of the follow position set
+				// above.
+				this.cat1.transform.position += this.cat1.transform.rotation * pointAtDistance;
+				this.cat1.transform.rotation *= quaternion;
+			}
+			if (this.showCurveRight)
+			{
+				Vector3 pointAtDistance2 = this.curveRight.GetPointAtDistance(this.curTime);
+				Quaternion quaternion2 = Quaternion.LookRotation(pointAtDistance2 - this.preRightPos);
+				this.preRightPos = pointAtDistance2;
+				this.cat2.transform.position += this.cat2.transform.rotation * pointAtDistance2;
+				this.cat2.transform.rotation *= quaternion2;
+			}
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+using GameHelper;
+
+public class ExitRainbowRoad : MonoBehaviour {
+
+    /// <summary>
+    /// Any collider fires this, not only the player, since no name or tag is checked.
+    /// </summary>
+    void OnTriggerEnter(Collider other)
+    {
+        RainbowManger.instance.ExitRainbowRoad();
+    }
+}

@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using HowinGame;
+using UnityEngine;
+
+/// <summary>
+/// Holds the shared splines. Its index in the array is the splineInd that fish use.
+/// </summary>
+public class FishSplineManager : MonoBehaviour
+{
+	public static FishSplineManager instance;
+
+	public HowinSpline[] spline;
+
+	public string[] info;
+
+	public FishSplineTimeControl[] timeControl;
+
+	[HowinInspectorButton("自动处理路径", "AutoSetSpline")]
+	[HowinInspectorLabel("路径点父对象")]
+	public Transform splineParent;
+
+	[HowinInspectorButton("路径位置复位", "SplinePosReset")]
+	public bool btn;
+
+	[HowinInspectorLabel("河水一半宽度")]
+	public float riverHalfWidth = 5f;
+
+	private void Awake()
+	{
+		instance = this;
+	}
+
+	/// <summary>
+	/// timeControl is read at the same index as spline, so both arrays must be at least the same
+	/// length.
+	/// </summary>
+	private void Start()
+	{
+		for (int i = 0; i < spline.Length; i++)
+		{
+			if (spline[i] != null)
+			{
+				spline[i].Init();
+				if (timeControl[i] != null)
+				{
+					timeControl[i].InitSpline(spline[i]);
+				}
+			}
+		}
+	}
+
+	public HowinSpline GetSplinePointList(int ind)
+	{
+		// A bad index is logged, but -1 is then used as the array index, which throws.
+		if (spline.Length == 0 || ind >= spline.Length || spline[ind] == null)
+		{
+			ind = -1;
+			HowinLog.Error("路径id不存在", ind);
+		}
+		return spline[ind];
+	}
+
+	/// <summary>
+	/// Child names must parse as integers. Each child goes in the slot matching its number, and
+	/// gaps become nulls.
+	/// </summary>
+	private void AutoSetSpline()
+	{
+		List<HowinSpline> list = new List<HowinSpline>();
+		List<FishSplineTimeControl> list2 = new List<FishSplineTimeControl>();
+		int num = 0;
+		foreach (Transform item in splineParent)
+		{
+			num = int.Parse(item.name);
+			while (num >= list.Count)
+			{
+				list.Add(null);
+				list2.Add(null);
+			}
+			list[num] = item.GetComponent<HowinSpline>();
+			list2[num] = item.GetComponent<FishSplineTimeControl>();
+			if (list2[num] == null)
+			{
+				list2[num] = item.gameObject.AddComponent<FishSplineTimeControl>();
+			}
+		}
+		spline = list.ToArray();
+		timeControl = list2.ToArray();
+	}
+
+	private void SplinePosReset()
+	{
+		splineParent.position = Vector3.zero;
+		foreach (Transform item in splineParent)
+		{
+			item.position = Vector3.zero;
+		}
+	}
+}

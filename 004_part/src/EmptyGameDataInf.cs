@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// No-op UI used when no game UI is registered; only the note panel logs.
+/// </summary>
+public class EmptyGameDataInf : UIInf
+{
+	public void showNotePanel( NOTE_FROM from,NOTE_REASON  reason,string data = ""){
+		Debug.LogError("这里需要显示提示框");
+	}
+	public void ShowAlertTip(string message)
+	{
+	}
+	
+	public void ShowPanel(string panelName, int depth = 0)
+	{
+	}
+	public GameObject getPanel(string panelName)
+	{
+		return null;
+	}
+}
