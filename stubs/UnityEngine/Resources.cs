@@ -1,0 +1,95 @@
+// Stand-in for Unity (UnityEngine.Resources and TextAsset): loads from Assets/Resources/. Text files load as TextAsset;
+// a prefab or view is a ".prefab" file in the JSON form PrefabReader reads; art loads as a blank placeholder.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> s_cache = new Dictionary<string, Object>();
+        static readonly string[] s_textExtensions = { ".txt", ".json", ".xml", ".bytes", ".csv", ".html", ".yaml" };
+
+        internal static string Root { get { return Path.Combine(Application.dataPath, "Resources"); } }
+
+        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            Type type = systemTypeInstance;
+            bool wantsObject = type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
+            string prefab = FindFile(path, new[] { ".prefab" });
+            if ((wantsObject || type == typeof(Object)) && prefab != null)
+            {
+                GameObject go = (GameObject)Cached("prefab:" + path, () => PrefabReader.Read(prefab, Path.GetFileName(path)));
+                if (typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
+                return go;
+            }
+            if (wantsObject) return null;
+            string text = FindFile(path, s_textExtensions);
+            if ((type == typeof(TextAsset) || type == typeof(Object)) && text != null)
+                return Cached("text:" + path, () => new TextAsset(File.ReadAllBytes(text)) { name = Path.GetFileName(path) });
+            if (type == typeof(TextAsset) || type == typeof(Object)) return null;
+            return Cached(type.Name + ":" + path, () => Placeholder.Make(type, Path.GetFileName(path)));
+        }
+
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            List<T> list = new List<T>();
+            string dir = Path.Combine(Root, path);
+            if (!Directory.Exists(dir)) return list.ToArray();
+            List<string> names = new List<string>();
+            foreach (string f in Directory.GetFiles(dir))
+            {
+                string n = Path.GetFileNameWithoutExtension(f);
+                if (!names.Contains(n)) names.Add(n);
+            }
+            names.Sort(StringComparer.Ordinal);
+            foreach (string n in names)
+            {
+                T t = Load(path.Length > 0 ? path + "/" + n : n, typeof(T)) as T;
+                if (t != null) list.Add(t);
+            }
+            return list.ToArray();
+        }
+
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+        public static void UnloadAsset(Object assetToUnload) { }
+
+        internal static void ClearCache() { s_cache.Clear(); }
+
+        static Object Cached(string key, Func<Object> make)
+        {
+            Object o;
+            if (s_cache.TryGetValue(key, out o) && o != null) return o;
+            return s_cache[key] = make();
+        }
+
+        static string FindFile(string path, string[] extensions)
+        {
+            string basePath = Path.Combine(Root, path.Replace('\\', '/'));
+            foreach (string ext in extensions)
+                if (File.Exists(basePath + ext)) return basePath + ext;
+            return null;
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        readonly byte[] m_bytes;
+        public TextAsset() : this(new byte[0]) { }
+        public TextAsset(string text) : this(System.Text.Encoding.UTF8.GetBytes(text)) { }
+        internal TextAsset(byte[] bytes) { m_bytes = bytes; }
+        public byte[] bytes { get { return m_bytes; } }
+        public string text
+        {
+            get
+            {
+                int skip = m_bytes.Length >= 3 && m_bytes[0] == 0xEF && m_bytes[1] == 0xBB && m_bytes[2] == 0xBF ? 3 : 0;
+                return System.Text.Encoding.UTF8.GetString(m_bytes, skip, m_bytes.Length - skip);
+            }
+        }
+        public override string ToString() { return text; }
+    }
+}
