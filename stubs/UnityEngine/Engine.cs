@@ -12,6 +12,7 @@ namespace UnityEngine
         static readonly List<Coroutine> s_coroutines = new List<Coroutine>();
         static readonly List<InvokeEntry> s_invokes = new List<InvokeEntry>();
         static readonly List<KeyValuePair<Object, float>> s_destroyQueue = new List<KeyValuePair<Object, float>>();
+        static readonly List<Action> s_posted = new List<Action>();
 
         class InvokeEntry { public MonoBehaviour owner; public string method; public float at; public float repeat; }
 
@@ -24,6 +25,7 @@ namespace UnityEngine
             Input.BeginFrame();
             foreach (Behaviour b in Snapshot()) if (Live(b)) Messages.Call(b, "FixedUpdate");
             Physics.Step();
+            RunPosted();
             foreach (Behaviour b in Snapshot())
             {
                 if (!Live(b)) continue;
@@ -55,10 +57,22 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             Physics.Reset();
+            lock (s_posted) s_posted.Clear();
+            AndroidJavaObject.ResetHost();
             Random.InitState(0);
             Resources.ClearCache();
             PlayerPrefs.Reload();
             Application.quitRequested = false;
+        }
+
+        // Work handed in from outside the player loop (the Android host's messages), run on the next frame before Update.
+        internal static void Post(Action action) { lock (s_posted) s_posted.Add(action); }
+
+        static void RunPosted()
+        {
+            Action[] run;
+            lock (s_posted) { run = s_posted.ToArray(); s_posted.Clear(); }
+            foreach (Action a in run) a();
         }
 
         // ---- scene bookkeeping ----

@@ -1,5 +1,6 @@
 // Stand-in for Unity (UnityEngine.Resources and TextAsset): loads from Assets/Resources/. Text files load as TextAsset;
-// a prefab or view is a ".prefab" file in the JSON form PrefabReader reads; art loads as a blank placeholder.
+// a prefab or view is a ".prefab" file in the JSON form PrefabReader reads; art loads as a blank placeholder, and so does
+// a data asset, an ".asset" file that names its type.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,6 +31,9 @@ namespace UnityEngine
             string text = FindFile(path, s_textExtensions);
             if ((type == typeof(TextAsset) || type == typeof(Object)) && text != null)
                 return Cached("text:" + path, () => new TextAsset(File.ReadAllBytes(text)) { name = Path.GetFileName(path) });
+            string asset = FindFile(path, new[] { ".asset" });
+            if (type == typeof(Object) && asset != null)
+                return Cached("asset:" + path, () => Placeholder.Make(AssetType(File.ReadAllText(asset).Trim()), Path.GetFileName(path)));
             if (type == typeof(TextAsset) || type == typeof(Object)) return null;
             return Cached(type.Name + ":" + path, () => Placeholder.Make(type, Path.GetFileName(path)));
         }
@@ -64,6 +68,17 @@ namespace UnityEngine
             Object o;
             if (s_cache.TryGetValue(key, out o) && o != null) return o;
             return s_cache[key] = make();
+        }
+
+        // An ".asset" file (a data asset such as a ScriptableObject) holds the full name of its asset type.
+        static Type AssetType(string fullName)
+        {
+            foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = a.GetType(fullName);
+                if (t != null) return t;
+            }
+            throw new FormatException("no asset type " + fullName);
         }
 
         static string FindFile(string path, string[] extensions)

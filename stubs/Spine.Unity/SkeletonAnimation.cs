@@ -1,0 +1,25 @@
+// Stand-in for the Spine runtime for Unity (Spine.Unity.SkeletonAnimation, SkeletonDataAsset): skeletal 2D animation is art;
+// the component keeps the data asset set on it and counts its rebuilds, and draws nothing.
+using UnityEngine;
+
+namespace Spine.Unity
+{
+    public class SkeletonDataAsset : Object
+    {
+    }
+
+    public class SkeletonAnimation : MonoBehaviour
+    {
+        public SkeletonDataAsset skeletonDataAsset;
+        public int resetCount;
+
+        // Rebuilds the skeleton from skeletonDataAsset.
+        public void Reset() { resetCount++; }
+    }
+}
+
+// The runtime's core namespace, which the game imports without using a type of it.
+namespace Spine
+{
+    internal static class NamespaceMarker { }
+}
