@@ -21,5 +21,14 @@ public class GameControl : MonoBehaviour
     {
         instance = this;
         HowinLog.Log("GameControl: the game starts");
+
+        // The first scene's service objects: the device step log, the payment SDK's message receiver, the player's items,
+        // the payment stack and the publisher SDK (named for the competition replies that reach its object).
+        new GameObject("DevieceLogManager").AddComponent<DevieceLogManager>();
+        new GameObject("JavaInterface").AddComponent<JavaInterface>();
+        new GameObject("ItemManager").AddComponent<ItemManager>();
+        new GameObject("PaymentManager").AddComponent<PaymentManager>();
+        new GameObject("Zhengbasai").AddComponent<AldeniaManager>();
+        PayConfigManager.Initialize();
     }
 }

@@ -146,6 +146,10 @@ public enum ItemIDCustom
     None = 0,
     Diamond = 1,//钻石
     Coin,//金币
+    DiamondID = Diamond,//the payment code's names for Diamond and Coin
+    CoinID = Coin,
+    Food = 4000,//食物
+    Wood,//木材
 
     FishQun1 = 3 ,//鱼群1
     FishQun2,//鱼群2

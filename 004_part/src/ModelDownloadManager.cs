@@ -34,8 +34,9 @@ public class ModelDownloadManager : MonoBehaviour
 				managers.Remove(tag);
 			}
 		}
-		// A new manager is created on every call, even when one already exists for the tag; the
-		// dictionary entry is overwritten and the earlier object lives on under DontDestroyOnLoad.
+		if(instance != null){
+			return instance;
+		}
 		GameObject obj = new GameObject();
 		instance = obj.AddComponent<ModelDownloadManager>();
 		obj.name = "ModelDownloadManager_" + tag;

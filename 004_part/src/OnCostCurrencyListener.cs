@@ -1,4 +1,5 @@
 using UnityEngine;
+using ItemID = ItemIDCustom;
 
 public interface OnCostCurrencyListener {
     /// <summary>

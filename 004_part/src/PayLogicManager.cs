@@ -1,4 +1,5 @@
 using UnityEngine;
+using ItemID = ItemIDCustom;
 
 
 /// <summary>
@@ -130,6 +131,10 @@ public class PayLogicManager {
         else if (payItem.priceInFragment > 0)
         {
             // 碎片解锁哟！
+            if (null != _callback)
+            {
+                _callback(false);
+            }
             goto JumpDone;
         }
         else

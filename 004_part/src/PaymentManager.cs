@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using ItemID = ItemIDCustom;
 
 [RequireComponent(typeof(PaymentSDK))]
 public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
@@ -252,6 +253,8 @@ public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
             }
         }
 
+        // The pack is charged, recorded and credited under the charge point of its first entry.
+        curInfo = item.content[0];
         curItem = item;
 
         StartPayment(item.content[0].chargeId, requestCode, false, true);

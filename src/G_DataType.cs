@@ -1,0 +1,11 @@
+/// <summary>
+/// The keys of the game's saved settings (GameDataManager).
+/// </summary>
+public enum G_DataType
+{
+    serverdataVersion,//version of the charge tables: "chargeItems-v<version>" and "item_charge-v<version>" replace the shipped ones
+    pay_config_version,//version of the price table: "pay_config-v<version>" replaces the shipped one
+    ChannelId,//the store channel the game was published through
+    CfgType,//1: Food and Wood are bought with cash only after the player confirms
+    Dis,//the run's distance score
+}

@@ -1,0 +1,17 @@
+using System;
+
+/// <summary>
+/// One kind of item the player can hold: its row in the item table (id, name, sprite, tag) and the player's count and level.
+/// </summary>
+[Serializable]
+public class Item
+{
+    public int itemId;
+    public string name;
+    public string spriteName;
+    public string tag;
+
+    // A count of 0 or less means the player does not hold it.
+    public int Count { get; set; }
+    public int Level { get; set; }
+}
