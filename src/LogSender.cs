@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public class LogSender : MonoBehaviour
 {
-    public static string lastPayIntent;
     private bool initialized;
 
     public void Initialize()
@@ -14,12 +13,11 @@ public class LogSender : MonoBehaviour
     }
 
     /// <summary>
-    /// Records that the player set out to pay: why, for which item and level, from where.
+    /// Records that the player set out to pay: why, for which item and level, from where (value: -1 from every caller).
     /// </summary>
-    public static void SaveIntentPayInfo(PayReason reason, int itemId, int level, int chargeId, PayPos pos, string extra)
+    public static void SaveIntentPayInfo(PayReason reason, int itemId, int level, int value, PayPos pos, string extra)
     {
-        lastPayIntent = reason + "_" + itemId + "_" + level + "_" + chargeId + "_" + pos + "_" + extra;
-        Debug.Log("pay intent: " + lastPayIntent);
+        Debug.Log("pay intent: " + reason + "_" + itemId + "_" + level + "_" + value + "_" + pos + "_" + extra);
     }
 
     /// <summary>
