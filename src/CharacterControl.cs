@@ -5,4 +5,6 @@ using UnityEngine;
 /// </summary>
 public class CharacterControl : MonoBehaviour
 {
+    // The lane: -1, 0 or 1.
+    public int trackId;
 }

@@ -21,5 +21,7 @@ public class GameControl : MonoBehaviour
     {
         instance = this;
         HowinLog.Log("GameControl: the game starts");
+        new GameObject("AssetManager").AddComponent<AssetManager>();
+        new GameObject("GroundManager").AddComponent<GroundManager>();
     }
 }

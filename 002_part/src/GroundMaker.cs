@@ -7,6 +7,7 @@ public enum BuildLoadType
 	固定建筑,
 	建筑池,
 	Student,
+	LoadByPositionPeriod,
 }
 public class Ground : MonoBehaviour {
 
@@ -66,9 +67,8 @@ public class Ground : MonoBehaviour {
 	void Awake()
 	{
 		curRoadID = -1;
-		// Names like "Road_3" pick roadWidth entry 2; the part after the underscore must parse as
-		// an int.
-		if(name.StartsWith("Road_")) roadWidth = GroundManager.Instance.roadWidth[int.Parse(name.Split('_')[1]) - 1];
+		// Names like "Road_3" (or its clone "Road_3(Clone)") pick roadWidth entry 2.
+		if(name.StartsWith("Road_")) roadWidth = GroundManager.Instance.roadWidth[int.Parse(name.Split('_', '(')[1]) - 1];
 	}
 
 	public Transform StartPoint
@@ -240,7 +240,7 @@ public class Ground : MonoBehaviour {
 			{
 				Gizmos.color = Color.magenta;
 				Gizmos.DrawLine(StartPoint.position, EndPoint.position);
-				GroundUtil.DrawQuad(StartPoint, EndPoint, 5f);
+				GroundUtil.DrawQuad(StartPoint, EndPoint, RoadWidth);
 			}
 		}
 		else
@@ -261,16 +261,16 @@ public class Ground : MonoBehaviour {
 					}
 
 					if(i == trackNode.Length - 2){
-						GroundUtil.DrawQuad(trackNode[i].position, trackNode[i+1], 5f);
+						GroundUtil.DrawQuad(trackNode[i].position, trackNode[i+1], RoadWidth);
 						Gizmos.DrawIcon(trackNode[i+1].position, "TargetPosition_B.png");
 					}
 					else{
 						if(trackNode[i+2] != null){
 							if(!IsBreakPoint(trackNode[i].position, trackNode[i+1].position, trackNode[i+2].position)){
-								GroundUtil.DrawQuad(trackNode[i].position, trackNode[i+1].position, trackNode[i+2].position, 5f);
+								GroundUtil.DrawQuad(trackNode[i].position, trackNode[i+1].position, trackNode[i+2].position, RoadWidth);
 							}
 							else{
-								GroundUtil.DrawQuad(trackNode[i].position, trackNode[i+1], 5f);
+								GroundUtil.DrawQuad(trackNode[i].position, trackNode[i+1], RoadWidth);
 								// Skips the next node because a break point is drawn as two
 								// straight segments rather than a joined turn.
 								i = i + 1;
@@ -361,13 +361,13 @@ public class Ground : MonoBehaviour {
 				// instead of the joined three-node one.
 				if(roadBreakPoint[i] && roadBreakPoint[i+1])
 				{
-					if(GroundUtil.IsPointInQuad(pos, trackNode[i].position, trackNode[i+1], 5f))
+					if(GroundUtil.IsPointInQuad(pos, trackNode[i].position, trackNode[i+1], RoadWidth))
 					{
 						SetTrackInfo(i, pos, ref trackInfo, changeStartNode);
 						return true;
 					}
 				}
-				else if(GroundUtil.IsPointInQuad(pos, trackNode[i].position, trackNode[i+1].position, trackNode[i+2].position, 5f))
+				else if(GroundUtil.IsPointInQuad(pos, trackNode[i].position, trackNode[i+1].position, trackNode[i+2].position, RoadWidth))
 				{
 					SetTrackInfo(i, pos, ref trackInfo, changeStartNode);
 					return true;

@@ -87,8 +87,8 @@ public class RoadModelConfig {
 			startTransForRoad.transform.parent = root;
 			// The start marker uses the first chunk's start position. It assumes waypoints is
 			// non-empty, which holds once at least one chunk was built.
-			startTransForRoad.transform.localPosition = (segment as SegmentSequence).chunks[0].startPosition.position + parent.localPosition;
-			startTransForRoad.transform.localRotation = Quaternion.Euler(GetWaypointRotation(waypoints[0]).eulerAngles + parent.localRotation.eulerAngles);
+			startTransForRoad.transform.localPosition = parent.localRotation * (segment as SegmentSequence).chunks[0].startPosition.position + parent.localPosition;
+			startTransForRoad.transform.localRotation = parent.localRotation * GetWaypointRotation(waypoints[0]);
 		}
 
 		bool isSpline = false;
@@ -122,9 +122,8 @@ public class RoadModelConfig {
 	}
 	
 	/// <summary>
-	/// The first and last points go under root with the model offset added, so they stay when model
-	/// is deleted; the middle points go under the WayPoints holder in its local space. Euler angles
-	/// are added rather than rotations composed.
+	/// The first and last points go under root, placed in the model's frame, so they stay when model
+	/// is deleted; the middle points go under the WayPoints holder in its local space.
 	/// </summary>
 	static Ground CreateWayPointsGameObject(TrackWaypoint[] wayPoints, Transform root, Transform model, Transform parent , bool isSpline, BuildLoadType buildLoadType)
 	{
@@ -136,14 +135,14 @@ public class RoadModelConfig {
 			{
 				waypoint=	new GameObject("point_A");
 				waypoint.transform.parent = root;
-				waypoint.transform.localPosition = GetWaypointPosition(wayPoints[i]) + model.localPosition;
-				waypoint.transform.localRotation = Quaternion.Euler(GetWaypointRotation(wayPoints[i]).eulerAngles + model.localRotation.eulerAngles);
+				waypoint.transform.localPosition = model.localRotation * GetWaypointPosition(wayPoints[i]) + model.localPosition;
+				waypoint.transform.localRotation = model.localRotation * GetWaypointRotation(wayPoints[i]);
 			}else if( i == wayPoints.Length -1)
 			{
 				waypoint=	new GameObject("point_B");
 				waypoint.transform.parent = root;
-				waypoint.transform.localPosition = GetWaypointPosition(wayPoints[i]) + model.localPosition;
-				waypoint.transform.localRotation = Quaternion.Euler(GetWaypointRotation(wayPoints[i]).eulerAngles + model.localRotation.eulerAngles);
+				waypoint.transform.localPosition = model.localRotation * GetWaypointPosition(wayPoints[i]) + model.localPosition;
+				waypoint.transform.localRotation = model.localRotation * GetWaypointRotation(wayPoints[i]);
 			}else
 			{
 				waypoint=	new GameObject("point_"+i);
@@ -190,7 +189,7 @@ public class RoadModelConfig {
 	
 	static Quaternion GetWaypointRotation(TrackWaypoint waypoint)
 	{
-		return waypoint.rotation * waypoint.ModelRotation;
+		return waypoint.ModelRotation * waypoint.rotation;
 	}
 	
 	/// <summary>

@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using HowinInspector;
+using UnityEngine;
+
+/// <summary>
+/// Makes the road pieces and keeps the ones taken back for reuse. A piece for ground id N is built from the
+/// shipped prefab "Road_N" (a RoadModelGenerator with its segment), with the fish of "data/FishGroupData_N" if any.
+/// </summary>
+public class AssetManager : MonoBehaviour
+{
+    public static AssetManager instance;
+
+    readonly List<GameObject> pool = new List<GameObject>();
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public Ground GetGround(int groundId)
+    {
+        string roadName = "Road_" + groundId;
+        GameObject piece = pool.Find(go => go.name == roadName + "(Clone)");
+        if (piece != null)
+        {
+            pool.Remove(piece);
+            piece.SetActive(true);
+            return piece.GetComponent<Ground>();
+        }
+        piece = (GameObject)Instantiate(Resources.Load<GameObject>(roadName));
+        piece.GetComponent<RoadModelGenerator>().CreateRoadModel();
+        FishGroupData fishes = FishGroup.ImportXMLDataInPlayingMode(roadName);
+        if (fishes != null)
+            RoadModelConfig.CreateFishMode(piece.transform, fishes);
+        Ground ground = piece.GetComponent<Ground>();
+        HowinLog.Log("AssetManager: built " + piece.name + " with " + ground.trackNodes[0].nodes.Length + " track nodes");
+        return ground;
+    }
+
+    /// <summary>
+    /// Takes an object back for reuse; hide deactivates it.
+    /// </summary>
+    public void addObject(GameObject go, bool hide)
+    {
+        if (hide)
+            go.SetActive(false);
+        pool.Add(go);
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// A saved obstacle plan of a road piece.
+/// </summary>
+[Serializable]
+public class ObstacleGroupData
+{
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Hands out the track surfaces' build settings, one per surface type.
+/// </summary>
+public class TrackMaterialFactory
+{
+    static TrackMaterialFactory instance;
+    public static TrackMaterialFactory Instance { get { return instance ?? (instance = new TrackMaterialFactory()); } }
+
+    // Interpolation steps between two waypoints; water is finer so its waves follow the path.
+    const int RoadResolution = 2;
+    const int WaterResolution = 4;
+
+    readonly Dictionary<TrackMaterialType, TrackMaterial> materials = new Dictionary<TrackMaterialType, TrackMaterial>();
+
+    public TrackMaterial GetMaterial(TrackMaterialType type)
+    {
+        TrackMaterial material;
+        if (!materials.TryGetValue(type, out material))
+        {
+            material = new TrackMaterial(type, type == TrackMaterialType.WATER ? WaterResolution : RoadResolution);
+            materials[type] = material;
+        }
+        return material;
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The surface of a track chunk.
+/// </summary>
+public enum TrackMaterialType
+{
+    ROAD,
+    WATER,
+}
