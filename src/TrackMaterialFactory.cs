@@ -8,9 +8,9 @@ public class TrackMaterialFactory
     static TrackMaterialFactory instance;
     public static TrackMaterialFactory Instance { get { return instance ?? (instance = new TrackMaterialFactory()); } }
 
-    // Interpolation steps between two waypoints; water is finer so its waves follow the path.
-    const int RoadResolution = 2;
-    const int WaterResolution = 4;
+    // Interpolation steps between two waypoints: a road needs only its waypoints, water is finer for its waves.
+    const int RoadResolution = 1;
+    const int WaterResolution = 2;
 
     readonly Dictionary<TrackMaterialType, TrackMaterial> materials = new Dictionary<TrackMaterialType, TrackMaterial>();
 

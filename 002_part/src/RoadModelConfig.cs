@@ -133,13 +133,13 @@ public class RoadModelConfig {
 			GameObject waypoint ;
 			if(i == 0)
 			{
-				waypoint=	new GameObject("point_A");
+				waypoint=	new GameObject("Point_A");
 				waypoint.transform.parent = root;
 				waypoint.transform.localPosition = model.localRotation * GetWaypointPosition(wayPoints[i]) + model.localPosition;
 				waypoint.transform.localRotation = model.localRotation * GetWaypointRotation(wayPoints[i]);
 			}else if( i == wayPoints.Length -1)
 			{
-				waypoint=	new GameObject("point_B");
+				waypoint=	new GameObject("Point_B");
 				waypoint.transform.parent = root;
 				waypoint.transform.localPosition = model.localRotation * GetWaypointPosition(wayPoints[i]) + model.localPosition;
 				waypoint.transform.localRotation = model.localRotation * GetWaypointRotation(wayPoints[i]);

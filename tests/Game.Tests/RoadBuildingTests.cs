@@ -48,13 +48,13 @@ public class RoadBuildingTests : GameTest
         Ground first = grounds[0];
         Assert.Same(first.gameObject, GroundManager.instance.FirstPlace);
         Assert.Equal(Ground.RoadWidth, first.roadWidth);
-        // Two chunks of 10 with 2 steps each: the second chunk starts where the first ends.
+        // Two chunks of 10: the second starts where the first ends.
         Transform[] nodes = first.trackNodes[0].nodes;
-        Assert.Equal(new[] { "point_A", "point_1", "point_2", "point_3", "point_B" }, System.Array.ConvertAll(nodes, n => n.name));
+        Assert.Equal(new[] { "Point_A", "point_1", "Point_B" }, System.Array.ConvertAll(nodes, n => n.name));
         for (int i = 0; i < nodes.Length; i++)
-            Near(new Vector3(0, 0, 5 * i), nodes[i].position);
+            Near(new Vector3(0, 0, 10 * i), nodes[i].position);
         Assert.Same(nodes, first.trackNode);
-        Assert.Equal(new[] { 5f, 5f, 5f, 5f }, first.trackDistance);
+        Assert.Equal(new[] { 10f, 10f }, first.trackDistance);
         Assert.NotNull(first.transform.Find("start"));
         Assert.Null(first.transform.Find("Segment"));
         Assert.Equal(2, first.transform.Find("model").GetComponentsInChildren<TrackChunkBehavior>().Length);
@@ -134,20 +134,46 @@ public class RoadBuildingTests : GameTest
         TrackChunkBehavior[] chunks = root.GetComponentsInChildren<TrackChunkBehavior>();
         Assert.Null(chunks[0].waveCamera);
         Assert.Same(follow.cam, chunks[1].waveCamera);
-        Assert.Equal(2 * 5, chunks[1].frames.Length);
+        Assert.Equal(2 * 3, chunks[1].frames.Length);
         Assert.Equal(2 * Ground.RoadWidth, (chunks[1].frames[1] - chunks[1].frames[0]).magnitude, 3);
     }
 
     [Fact]
-    public void LanePathsGiveBreakPointsDistancesAndFallBackToTheEndPoints()
+    public void LanePathsGiveDistancesBreakPointsAndFallBackToTheEndPoints()
     {
-        GameObject playerObject = new GameObject("Player");
-        PlayerControl player = playerObject.AddComponent<PlayerControl>();
+        PlayerControl player = new GameObject("Player").AddComponent<PlayerControl>();
         player.character = player;
         // An L: 10 north, then a sharp right turn and 10 east.
-        GameObject root = Piece(Vector3.zero, Quaternion.identity, false,
+        Quaternion east = Quaternion.Euler(0, 90, 0);
+        Ground ground = Piece(Vector3.zero, Quaternion.identity, false,
             Chunk(TrackMaterialType.ROAD, Point(0, 0, 0, Quaternion.identity), Point(0, 0, 10, Quaternion.identity)),
-            Chunk(TrackMaterialType.ROAD, Point(0, 0, 0, Quaternion.identity), Point(0, 0, 0.001f, Quaternion.identity)));
-        Ground ground = root.GetComponent<Ground>();
+            Chunk(TrackMaterialType.ROAD, Point(0, 0, 0, east), Point(10, 0, 0, east))).GetComponent<Ground>();
+
+        ground.Reset(1);
+        Assert.Same(ground.trackNodes[0].nodes, ground.trackNode);
+        Assert.Equal(1, ground.curRoadID);
+        Assert.Equal(new[] { 10f, 10f }, ground.trackDistance);
+
+        // Leaving the segment before the corner's break point re-derives the lane from the side offset; within
+        // a segment the lane is kept. Lanes are half a road width apart at their edges.
+        TrackInfo info = new TrackInfo();
+        player.trackId = 0;
+        Assert.True(ground.MoveDirection(new Vector3(0, 0, 4), ref info, true));
+        Assert.Equal(0, info.id);
+        Assert.True(ground.MoveDirection(new Vector3(4, 0, 10 + 0.5f * Ground.RoadWidth + 0.1f), ref info, true));
+        Assert.Equal(1, info.id);
+        Assert.Equal(-1, player.trackId);
+        Assert.Equal(0.4f, info.percent, 3);
+        Assert.True(ground.MoveDirection(new Vector3(9, 0, 10 - Ground.RoadWidth), ref info, true));
+        Assert.Equal(-1, player.trackId);
+        ground.Reset(1);
+        Assert.True(ground.MoveDirection(new Vector3(0, 0, 4), ref info, true));
+        Assert.True(ground.MoveDirection(new Vector3(6, 0, 10 - 0.5f * Ground.RoadWidth + 0.1f), ref info, true));
+        Assert.Equal(0, player.trackId);
+
+        // A lane path the piece lacks falls back to its two end points.
+        ground.SetTrackNode(2);
+        Assert.Equal(new[] { ground.trackNodes[0].nodes[0], ground.trackNodes[0].nodes[2] }, ground.trackNode);
+        Assert.Equal(new[] { Mathf.Sqrt(200) }, ground.trackDistance);
     }
 }
