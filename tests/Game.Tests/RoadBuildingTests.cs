@@ -176,4 +176,31 @@ public class RoadBuildingTests : GameTest
         Assert.Equal(new[] { ground.trackNodes[0].nodes[0], ground.trackNodes[0].nodes[2] }, ground.trackNode);
         Assert.Equal(new[] { Mathf.Sqrt(200) }, ground.trackDistance);
     }
+
+    [Fact]
+    public void SplineNodesAreLaidAlongTheSplineOfAPieceOneAUnit()
+    {
+        Quaternion east = Quaternion.Euler(0, 90, 0);
+        GameObject root = Piece(Vector3.zero, Quaternion.identity, true,
+            Chunk(TrackMaterialType.ROAD, Point(0, 0, 0, Quaternion.identity), Point(0, 0, 6, Quaternion.identity)),
+            Chunk(TrackMaterialType.ROAD, Point(0, 0, 0, east), Point(6, 0, 0, east)));
+        SplineController controller = root.AddComponent<SplineController>();
+        Ground ground = root.GetComponent<Ground>();
+
+        ground.CreateSplineNode();
+
+        Assert.Equal(12f, controller.Duration, 3);
+        Transform[] nodes = ground.trackNode;
+        Assert.Equal(12, nodes.Length);
+        Assert.Equal("point12", nodes[11].name);
+        Assert.Same(root.transform.Find("SplinePoints"), nodes[0].parent);
+        Near(Vector3.zero, nodes[0].position);
+        Near(new Vector3(0, 0, 12 * 5 / 11f), nodes[5].position);
+        Near(new Vector3(12 * 8 / 11f - 6, 0, 6), nodes[8].position);
+        Near(new Vector3(6, 0, 6), nodes[11].position);
+        Near(Vector3.right, nodes[11].forward);
+
+        controller.Setup(true);
+        Assert.Equal(12f + Mathf.Sqrt(72), controller.Duration, 3);
+    }
 }
