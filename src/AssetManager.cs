@@ -33,7 +33,9 @@ public class AssetManager : MonoBehaviour
         if (fishes != null)
             RoadModelConfig.CreateFishMode(piece.transform, fishes);
         Ground ground = piece.GetComponent<Ground>();
-        HowinLog.Log("AssetManager: built " + piece.name + " with " + ground.trackNodes[0].nodes.Length + " track nodes");
+        Obstacles plans = piece.GetComponent<Obstacles>();
+        HowinLog.Log("AssetManager: built " + piece.name + ": " + ground.trackNodes[0].nodes.Length + " track nodes, "
+            + plans.obstacle.Length + " obstacle plans, " + plans.build.Length + " decoration plans" + (fishes != null ? ", fishes" : ""));
         return ground;
     }
 
