@@ -30,5 +30,9 @@ public class GameControl : MonoBehaviour
         new GameObject("PaymentManager").AddComponent<PaymentManager>();
         new GameObject("Zhengbasai").AddComponent<AldeniaManager>();
         PayConfigManager.Initialize();
+
+        // The road: the pieces' builder and pool, and the manager that lays them.
+        new GameObject("AssetManager").AddComponent<AssetManager>();
+        new GameObject("GroundManager").AddComponent<GroundManager>();
     }
 }
