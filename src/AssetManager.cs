@@ -40,6 +40,29 @@ public class AssetManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Lays a piece of ground id at the end of the road, with one of its obstacle plans and one of its decoration plans
+    /// (drawn at random) shown.
+    /// </summary>
+    public void LoadNewGround(int groundId)
+    {
+        Ground ground = GetGround(groundId);
+        Obstacles plans = ground.GetComponent<Obstacles>();
+        ground.obstacleID = ShowPlan(plans.obstacle);
+        ground.buildID = ShowPlan(plans.build);
+        GroundManager.instance.AddGround(ground);
+    }
+
+    // Shows one of the plans; its number (from 1, as the plans are named), or 0 when there is none.
+    static int ShowPlan(GameObject[] plans)
+    {
+        if (plans.Length == 0)
+            return 0;
+        int id = Random.Range(1, plans.Length + 1);
+        plans[id - 1].SetActive(true);
+        return id;
+    }
+
+    /// <summary>
     /// Takes an object back for reuse; hide deactivates it.
     /// </summary>
     public void addObject(GameObject go, bool hide)
@@ -47,5 +70,6 @@ public class AssetManager : MonoBehaviour
         if (hide)
             go.SetActive(false);
         pool.Add(go);
+        HowinLog.Log("AssetManager: took back " + go.name);
     }
 }

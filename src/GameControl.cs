@@ -31,8 +31,21 @@ public class GameControl : MonoBehaviour
         new GameObject("Zhengbasai").AddComponent<AldeniaManager>();
         PayConfigManager.Initialize();
 
-        // The road: the pieces' builder and pool, and the manager that lays them.
+        // The road: the pieces' builder and pool, and the manager that lays them, with the road's debug overlay and sky box.
         new GameObject("AssetManager").AddComponent<AssetManager>();
-        new GameObject("GroundManager").AddComponent<GroundManager>();
+        GroundManager grounds = new GameObject("GroundManager").AddComponent<GroundManager>();
+        grounds.gameObject.AddComponent<DebugMapInfo>();
+        Spawn("SkyBox").GetComponent<SkyBoxSet>().groundsManager = grounds;
+
+        // The runner: the drivers' table, the player (named as its trigger zones ask), and the camera that follows it.
+        new GameObject("DriverManager").AddComponent<DriverManager>();
+        GameObject player = Spawn("Player");
+        player.name = "Player";
+        Spawn("GameCamera").GetComponent<CameraFollow>().target = player.transform.Find("CameraTarget");
+    }
+
+    static GameObject Spawn(string prefab)
+    {
+        return (GameObject)Instantiate(Resources.Load<GameObject>(prefab));
     }
 }

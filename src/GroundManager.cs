@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Lays the road: asks AssetManager for the pieces of its grounds and chains each at the end of the one before.
+/// Lays the road: the first pieces at the start, then one more ahead each time the player runs onto the next piece,
+/// each at the end of the one before and linked to it; the piece left behind is recycled once the player is past it.
 /// </summary>
 public class GroundManager : MonoBehaviour
 {
@@ -15,9 +16,22 @@ public class GroundManager : MonoBehaviour
     // The first ground laid: destroyed, not pooled, once the player has left it.
     public GameObject FirstPlace;
 
-    // The grounds laid at the start, by ground id.
+    // The map: the ground ids laid in turn; a re-roll draws them at random.
     public int[] groundIds = { 1, 2, 3 };
     public int defaultRoadID = 1;
+
+    // How many pieces are kept laid beyond the one the player runs on.
+    public int groundsAhead = 2;
+
+    // The scene the road belongs to (1-based).
+    public int SceneID = 1;
+
+    // The piece the player runs on, and the next one.
+    public Ground curGround;
+    public Ground nextMapGround;
+
+    Ground lastGround;
+    int laidCount;
 
     void Awake()
     {
@@ -26,24 +40,75 @@ public class GroundManager : MonoBehaviour
 
     void Start()
     {
-        Ground last = null;
-        foreach (int groundId in groundIds)
-        {
-            Ground ground = AssetManager.instance.GetGround(groundId);
-            if (last == null)
-                FirstPlace = ground.gameObject;
-            else
-                PlaceAfter(last, ground);
-            ground.Reset(defaultRoadID);
-            last = ground;
-        }
+        for (int i = 0; i <= groundsAhead; i++)
+            AssetManager.instance.LoadNewGround(groundIds[laidCount % groundIds.Length]);
     }
 
-    // Moves ground so that its start point lies on pre's end point, facing the same way, and links the two.
+    /// <summary>
+    /// Lays ground at the end of the road.
+    /// </summary>
+    public void AddGround(Ground ground)
+    {
+        ground.Reset(defaultRoadID);
+        if (lastGround == null)
+        {
+            FirstPlace = ground.gameObject;
+            curGround = ground;
+        }
+        else
+            PlaceAfter(lastGround, ground);
+        lastGround = ground;
+        laidCount++;
+        nextMapGround = curGround.nextGround;
+        HowinLog.Log("GroundManager: laid " + ground.name + " at " + ground.StartPoint.position + ", obstacle plan " + ground.obstacleID + ", decoration plan " + ground.buildID);
+    }
+
+    /// <summary>
+    /// The player has run onto ground: the piece it left is recycled once the player is past it, and one more is laid.
+    /// </summary>
+    public void EnterGround(Ground ground)
+    {
+        curGround.SetOldFlag(true);
+        curGround = ground;
+        nextMapGround = ground.nextGround;
+        AssetManager.instance.LoadNewGround(groundIds[laidCount % groundIds.Length]);
+    }
+
+    /// <summary>
+    /// Re-rolls the map beyond the next piece: the pieces laid there go back and pieces of ground ids drawn at random take
+    /// their place.
+    /// </summary>
+    public void ChangeMapRandom()
+    {
+        Ground ground = nextMapGround.nextGround;
+        nextMapGround.nextGround = null;
+        lastGround = nextMapGround;
+        int count = 0;
+        for (; ground != null; count++)
+        {
+            Ground after = ground.nextGround;
+            ground.preGround = ground.nextGround = null;
+            ground.GetComponent<Obstacles>().OnDisableObstacle();
+            ground = after;
+        }
+        for (int i = 0; i < count; i++)
+            AssetManager.instance.LoadNewGround(groundIds[Random.Range(0, groundIds.Length)]);
+    }
+
+    /// <summary>
+    /// The current piece's lane path has changed: the pieces after it are laid again from the end of the new path.
+    /// </summary>
+    public void ResetNextMapByChangeTrack()
+    {
+        for (Ground ground = curGround; ground.nextGround != null; ground = ground.nextGround)
+            PlaceAfter(ground, ground.nextGround);
+    }
+
+    // Moves ground so that the start of its lane path lies on the end of pre's, facing the same way, and links the two.
     void PlaceAfter(Ground pre, Ground ground)
     {
-        Transform end = pre.DefaultEndPoint;
-        Transform start = ground.DefaultStartPoint;
+        Transform end = pre.EndPoint;
+        Transform start = ground.StartPoint;
         ground.transform.rotation = end.rotation * Quaternion.Inverse(start.rotation) * ground.transform.rotation;
         ground.transform.position += end.position - start.position;
         pre.nextGround = ground;

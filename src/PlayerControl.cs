@@ -1,7 +1,9 @@
+using Hello.Framework;
 using UnityEngine;
 
 /// <summary>
-/// The player's runner.
+/// The player's runner: runs along the laid road pieces at its speed, moves a lane left or right on a swipe, and stops
+/// when it hits an obstacle.
 /// </summary>
 public class PlayerControl : CharacterControl
 {
@@ -9,15 +11,140 @@ public class PlayerControl : CharacterControl
 
     public Transform trans;
 
-    // The character whose lane the road re-derives.
+    // The character whose lane the road re-derives and the swipes move.
     public CharacterControl character;
+
+    // The run speed (units a second), and the speed the player runs at now.
+    public float speed = 20f;
+    public float currentSpeed;
+
+    // Swipes move the player between lanes (the street; the river and shooting keep the middle lane).
+    public bool isDirKey = true;
+
+    public PlayerRunning running = new PlayerRunning();
+    public CharacterModelControl characterModelCtrl;
+    public ShipsControl shipsContrl;
+
+    // How far a finger must move sideways to make a swipe (pixels).
+    public float swipeDistance = 50f;
 
     // The lane width: the one road width of the game.
     public float roadWidth { get { return Ground.RoadWidth; } }
+
+    bool isRun;
+    Ground runGround;
+    Vector2 touchStart;
+    bool swiped;
+
+    // The player's place on the road as the track walkers (enemies, companions) keep theirs: a copy, so that a walker
+    // moving it leaves the player where it is.
+    public EnemyTrackInfo playerTrackInfo
+    {
+        get
+        {
+            TrackInfo info = running.groundTrackInfo;
+            EnemyTrackInfo track = new EnemyTrackInfo();
+            track.curGround = GroundManager.instance.curGround;
+            track.curGroundNodes = track.curGround.trackNode;
+            track.trackPoint.curIndex = info.id;
+            track.start = info.start;
+            track.moveDir = info.direct.normalized;
+            track.wayPointDis = info.direct.magnitude;
+            track.trackPoint.deltaDistance = Vector3.Dot(track.moveDir, trans.position - info.start);
+            return track;
+        }
+    }
 
     void Awake()
     {
         Instance = this;
         trans = transform;
+        GameEventDispatcher.addListener(CharacterGetObstacleEvent.Name, OnGetObstacle);
+    }
+
+    void OnDestroy()
+    {
+        GameEventDispatcher.removeListener(CharacterGetObstacleEvent.Name, OnGetObstacle);
+    }
+
+    // The run begins at the start of the first piece.
+    void Start()
+    {
+        Transform start = GroundManager.instance.curGround.StartPoint;
+        trans.position = start.position;
+        trans.rotation = start.rotation;
+        DynamicData.RunDistance = 0;
+        DynamicData.RunTime = 0;
+        runGround = GroundManager.instance.curGround;
+        currentSpeed = speed;
+        RestRun();
+    }
+
+    void Update()
+    {
+        CheckSwipe();
+        if (!isRun)
+            return;
+        float step = currentSpeed * Time.deltaTime;
+        running.Run(this, step);
+        DynamicData.RunDistance += step;
+        DynamicData.RunTime += Time.deltaTime;
+        if (runGround != GroundManager.instance.curGround)
+        {
+            runGround = GroundManager.instance.curGround;
+            HowinLog.Log("PlayerControl: on " + runGround.name + " at " + trans.position + ", lane " + character.trackId + ", "
+                + DynamicData.RunDistance.ToString("0.0") + " m run" + (CameraFollow.Instance ? ", camera at " + CameraFollow.Instance.transform.position : ""));
+        }
+    }
+
+    // A finger moved far enough sideways turns the player that way, once a touch.
+    void CheckSwipe()
+    {
+        if (Input.touchCount == 0)
+            return;
+        Touch touch = Input.GetTouch(0);
+        if (touch.phase == TouchPhase.Began)
+        {
+            touchStart = touch.position;
+            swiped = false;
+        }
+        else if (!swiped)
+        {
+            Vector2 move = touch.position - touchStart;
+            if (Mathf.Abs(move.x) > swipeDistance && Mathf.Abs(move.x) > Mathf.Abs(move.y))
+            {
+                swiped = true;
+                Turn(move.x < 0 ? TurnDir.Left : TurnDir.Right);
+            }
+        }
+    }
+
+    // Records the turn for the lane switch zones, and moves the character a lane that way where swipes may.
+    void Turn(TurnDir dir)
+    {
+        character.turnInput = dir;
+        if (isDirKey)
+            character.trackId = Mathf.Clamp(character.trackId + (dir == TurnDir.Left ? -1 : 1), -1, 1);
+        HowinLog.Log("PlayerControl: swipe " + dir + ", lane " + character.trackId);
+    }
+
+    // Hit by an obstacle or an enemy: the player is hurt and the run stops.
+    void OnGetObstacle(object sender, GameEvent evt)
+    {
+        CharacterGetObstacleEvent hit = (CharacterGetObstacleEvent)evt;
+        if (hit.playerControl != this)
+            return;
+        HowinLog.Log("PlayerControl: hit by " + hit.obstacleComp + " on lane " + hit.trackId + ", the run stops");
+        StopRun();
+    }
+
+    public void StopRun()
+    {
+        isRun = false;
+    }
+
+    public void RestRun()
+    {
+        isRun = true;
     }
 }

@@ -25,7 +25,7 @@ public class CameraShakeEffects : MonoBehaviour
 	
 	public void HeavyCameraShake (float length)
 	{
-		ShakeCameraByDistance(Vector3.zero, 200, 1.00f, length);
+		ShakeCameraByDistance(transform.position, 200, 1.00f, length);
 	}
 	
 	public void MediumCameraShake (float length)

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameHelper;
 
 public class ChangeTrackNode : MonoBehaviour
 {
@@ -16,7 +15,7 @@ public class ChangeTrackNode : MonoBehaviour
                 GroundManager.instance.ChangeMapRandom();
             }
             // Re-entering the current lane's trigger leaves the track node and next map untouched.
-            if (GroundManager.instance.curGround.roadID == roadID)return;
+            if (GroundManager.instance.curGround.curRoadID == roadID)return;
             // The track node is switched before the next map is reset to follow it.
             GroundManager.instance.curGround.SetTrackNode(roadID);
             GroundManager.instance.ResetNextMapByChangeTrack();

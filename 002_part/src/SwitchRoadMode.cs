@@ -18,9 +18,10 @@ public class SwitchRoadMode : MonoBehaviour
             switch (roadType)
             {
                 case RoadType.射击模式:
-                    // preType is saved only here and restored only when leaving Enemy, so two
-                    // shooting zones in a row would overwrite it with Enemy.
-                    LevelModelManager.Instance.preType = LevelModelManager.Instance.type;
+                    // preType is saved only here and restored only when leaving Enemy; a second
+                    // shooting zone in a row keeps it.
+                    if (LevelModelManager.Instance.type != LevelType.Enemy)
+                        LevelModelManager.Instance.preType = LevelModelManager.Instance.type;
                     LevelModelManager.Instance.type = LevelType.Enemy;
                     CatFollowManager.instance.cat1.SetActive(true);
                     CatFollowManager.instance.cat2.SetActive(true);

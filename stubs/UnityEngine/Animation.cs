@@ -143,6 +143,7 @@ namespace UnityEngine
         float m_time;
         public float speed = 1f;
         public bool applyRootMotion;
+        public RuntimeAnimatorController runtimeAnimatorController;
 
         // The states and triggers asked for, in order.
         public readonly List<string> played = new List<string>();

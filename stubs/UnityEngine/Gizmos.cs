@@ -22,7 +22,9 @@ namespace UnityEngine
         public static Color backgroundColor = Color.white;
         public static bool enabled = true;
         public static int depth;
-        public static void Box(Rect position, string text) { }
+        // Stand-in only: the text of the last box drawn, for a reader of the run.
+        public static string lastBox;
+        public static void Box(Rect position, string text) { lastBox = text; }
         public static void Label(Rect position, string text) { }
         public static void Label(Rect position, string text, GUIStyle style) { }
         public static bool Button(Rect position, string text) { return false; }

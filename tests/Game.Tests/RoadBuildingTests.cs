@@ -67,13 +67,14 @@ public class RoadBuildingTests : GameTest
             Assert.Same(grounds[i - 1], grounds[i].preGround);
         }
 
-        // Plans are inactive children filled into Obstacles; the decoration plan holds its decorations.
+        // Plans are children filled into Obstacles, the one drawn when the piece was laid shown; the decoration plan holds its decorations.
         Obstacles plans = first.GetComponent<Obstacles>();
         Assert.Equal("障碍方案1", plans.obstacle[0].name);
-        Assert.False(plans.obstacle[0].activeSelf);
+        Assert.Equal(1, first.obstacleID);
+        Assert.True(plans.obstacle[0].activeSelf);
         Assert.NotNull(plans.obstacle[0].GetComponent<ObstacleGroup>().data);
         Assert.Equal("装饰方案1", plans.build[0].name);
-        Assert.False(plans.build[0].activeSelf);
+        Assert.True(plans.build[0].activeSelf);
         Near(new Vector3(-8, 0, 5), plans.build[0].transform.Find("House").localPosition);
         Assert.Equal(2, grounds[1].GetComponent<Obstacles>().obstacle.Length);
 

@@ -1,0 +1,52 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The player's run along the road: each frame Ground.MoveDirection locates the player on the current piece's lane path
+/// (or on the next piece, which it then enters), and the player moves on along that path and sideways to its lane.
+/// </summary>
+[Serializable]
+public class PlayerRunning
+{
+    // The segment of the lane path the player was last located on, and the way it runs now.
+    public TrackInfo groundTrackInfo = new TrackInfo();
+    public Vector3 groundMoveDirection = Vector3.forward;
+
+    // How fast the player moves sideways to its lane (units a second).
+    public float shiftSpeed = 25f;
+
+    // The player's side offset from the lane path.
+    float shift;
+
+    public void Run(PlayerControl player, float step)
+    {
+        GroundManager manager = GroundManager.instance;
+        Vector3 pos = player.trans.position;
+        if (!manager.curGround.MoveDirection(pos, ref groundTrackInfo, true))
+        {
+            Ground next = manager.curGround.nextGround;
+            if (next != null && next.MoveDirection(pos, ref groundTrackInfo, true))
+                manager.EnterGround(next);
+        }
+
+        // On along the segment, and round onto the next one past its end.
+        float length = groundTrackInfo.direct.magnitude;
+        Vector3 direct = groundTrackInfo.direct / length;
+        float along = Vector3.Dot(direct, pos - groundTrackInfo.start) + step;
+        Vector3 centre;
+        if (along <= length)
+        {
+            groundMoveDirection = direct;
+            centre = groundTrackInfo.start + direct * along;
+        }
+        else
+        {
+            groundMoveDirection = groundTrackInfo.nextDirect.normalized;
+            centre = groundTrackInfo.end + groundMoveDirection * (along - length);
+        }
+
+        shift = Mathf.MoveTowards(shift, player.character.trackId * player.roadWidth, shiftSpeed * Time.deltaTime);
+        player.trans.rotation = Quaternion.LookRotation(groundMoveDirection);
+        player.trans.position = centre + player.trans.right * shift;
+    }
+}
