@@ -8,3 +8,5 @@ public delegate void CallBack_Void_B(bool result);
 public delegate void CallBack_Void_S(string value);
 
 public delegate void CallBack_Void_BII(bool result, int value1, int value2);
+
+public delegate UIMainBottomButtonData Callback_UIMainBottomButtonDta_V();

@@ -8,4 +8,5 @@ public enum G_DataType
     ChannelId,//the store channel the game was published through
     CfgType,//1: Food and Wood are bought with cash only after the player confirms
     Dis,//the run's distance score
+    UI_INFO_UIMAIN_NUMBER,//where the player is: 0 on the role screen, 1 in a game, 2 on the activity screen
 }

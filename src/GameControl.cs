@@ -30,5 +30,17 @@ public class GameControl : MonoBehaviour
         new GameObject("PaymentManager").AddComponent<PaymentManager>();
         new GameObject("Zhengbasai").AddComponent<AldeniaManager>();
         PayConfigManager.Initialize();
+
+        // The game's UI (it registers with the publisher SDK), its sounds and the map screen. The role screen opens once
+        // the SDK is up: its init follows the payment stack's (PaymentManager.onResult).
+        new GameObject("UI").AddComponent<UIManager>();
+        new GameObject("MusicManager").AddComponent<MusicManager>();
+        new GameObject("UIMapManager").AddComponent<UIMapManager>();
+        PaymentManager.onResult += OpenRoleScreen;
+    }
+
+    void OpenRoleScreen()
+    {
+        UIMain.Show();
     }
 }

@@ -19,8 +19,8 @@ public class ItemManager : MonoBehaviour
         FileUtil.loadConfig(m_stringFileName, ref list, null);
         foreach (Item item in list)
         {
-            item.Count = PlayerUtils.GetInt("item_count_" + item.itemId, 0);
-            item.Level = PlayerUtils.GetInt("item_level_" + item.itemId, 0);
+            item.Count = PlayerUtils.GetInt("item_count_" + item.itemId, item.Count);
+            item.Level = PlayerUtils.GetInt("item_level_" + item.itemId, item.Level);
             m_items[item.itemId] = item;
         }
     }
@@ -55,6 +55,7 @@ public class ItemManager : MonoBehaviour
         clone.name = item.name;
         clone.spriteName = item.spriteName;
         clone.tag = item.tag;
+        clone.description = item.description;
         clone.Level = item.Level;
         clone.Count = count;
         return clone;

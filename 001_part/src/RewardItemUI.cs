@@ -20,14 +20,13 @@ public class RewardItemUI : MonoBehaviour
         {
             m_other.SetActive(isShowOther);
         }
-        if (m_image != null)
+        if (m_image != null && sprite != null)
         {
             GameHelper.SetSpriteCustom(m_image, sprite);
         }
     }
     public void init(int itemID, int count, string stf = "X{0}", bool isShowOther = false)
     {
-        // No sprite is passed here, so m_image is always set from null.
         init(ItemManager.instance.CloneItem(itemID, count), stf, isShowOther);
     }
 }

@@ -113,7 +113,9 @@ public enum DealReason
     QuickUpgrade,//一键升级
     Other,//其他暂时无用
     Intelligent,//智能升级 用于辅助功能（没信息迷宫） 1次升1级 按解锁价格升级
-
+    EQUIP = Unlock,//the role screen's names for Unlock, Upgrade and QuickUpgrade
+    UPGRADE = Upgrade,
+    QUICK_UPGRADE = QuickUpgrade,
 }
 
 /// <summary>
@@ -136,6 +138,11 @@ public enum TypeButtonPay
     Reborn,//重生按钮
     QuickUpgrade,//快速升级按钮
     QuickReborn,//快速重生
+    Always,//按钮一直可按
+    Normal = None,//the screens' names for None, Unlock, Upgrade and QuickUpgrade
+    UPGRADETYPE_UNLOCK = Unlock,
+    UPGRADETYPE_ROLE = Upgrade,
+    UPGRADETYPE_QUICK = QuickUpgrade,
 }
 
 /// <summary>
@@ -187,6 +194,7 @@ public enum ItemIDCustom
     Pet3,
     PetMax = 49,//宠物蛋 1，2，3 最大
     Role1 = 100,//让玩家可见的道具从100开始
+    ROLE = Role1,//角色开始的id
     Suipian1 = 51,//碎片
     ToyCard1 = 201,//玩具卡 四个
     ToyCard2,
@@ -286,6 +294,8 @@ public enum PayPosCustom
     主界面,
     关卡详情界面,
     体力界面,
+    担保,
+    ROLE = 选人界面,//the role screen's name for 选人界面
 }
 
 /// <summary>

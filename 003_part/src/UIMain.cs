@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-
+using ItemID = ItemIDCustom;
 
 
 /// <summary>
@@ -239,7 +239,6 @@ public class UIMain : MonoBehaviour
 		// screen opens.
 		GameDataManager.setVal(G_DataType.UI_INFO_UIMAIN_NUMBER,0);
         this.Refresh();
-        this.RefreshButtonTips();
     }
 
     private void Refresh(bool isPlayAnimation = false, bool isModel = true)
@@ -249,11 +248,9 @@ public class UIMain : MonoBehaviour
 
         if(isPlayAnimation)
         {
-            // The animated path only restarts the tweens. Skill, info and upgrade-state text are
-            // not refreshed on this branch.
+            // The animated path also restarts the tweens.
             this.RefreshAnimation();
         }
-        else
         {
             this.RefreshSkillInfo();
             this.RefreshRoleInfo();
@@ -398,6 +395,9 @@ public class UIMain : MonoBehaviour
             return getBottomButtonData(PetManager.instance);
         }
         );
+
+        // The buttons' refresh clears their hint, so it is chosen again.
+        this.RefreshButtonTips();
     }
 
     /// <summary>
@@ -447,7 +447,7 @@ public class UIMain : MonoBehaviour
     {
         // The last argument is the number of levels left. For example, a max level of 10 at level
         // 7 gives 3.
-        this.m_buttonRoleUpgrade.init(this.m_roleAttr.getUpgradePayConfigID(GameHelper.getLevel(this.m_roleAttr)), delegate ()
+        this.m_buttonRoleUpgrade.init(this.m_roleAttr.getPayConfigIDUpgradeByLevel(GameHelper.getLevel(this.m_roleAttr)), delegate ()
         {
             return !GameHelper.isMaxLevel(m_roleAttr);
         }
@@ -833,7 +833,7 @@ public class UIMain : MonoBehaviour
             // This branch covers a role already at or above max level.
             if (!(this.m_roleAttr.maxLevel > this.m_roleItem.Level))
             {
-                UIManager.instance.showAlertTip("角色已满级!");
+                UIManager.instance.ShowAlertTip("角色已满级!");
             }
             else
             {

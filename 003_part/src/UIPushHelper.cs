@@ -93,6 +93,11 @@ public class UIPushHelper : MonoBehaviour {
             {
                 m_buttonUnlockAndQuickUpgrade.init(null,()=>true,m_stringMax,null,TypeButtonPay.Normal);
             }
+            else if (GameHelper.isReborn(m_data))
+            {
+                // At the top of a reborn cycle the click pays a plain upgrade, so that price is shown.
+                m_buttonUnlockAndQuickUpgrade.init(m_data.getPayConfigIDUpgradeByLevel(GameHelper.getLevel(m_data)),()=>true,m_stringReborn,null,TypeButtonPay.Reborn);
+            }
             else
             {
                 if (GameHelper.isRebornMax(m_data))
@@ -263,7 +268,6 @@ public class UIPushHelper : MonoBehaviour {
             {
                 return;
             }
-            // Only this branch checks isReborn before isRebornMax; RefreshButton does not.
             if (GameHelper.isReborn(m_data))
             {
                 GameHelper.dealPay(m_data,DealReason.Upgrade,m_payPos);

@@ -131,11 +131,11 @@ public class PaymentTests : GameTest
         try
         {
             ItemManager.instance.AddItem(ItemIDCustom.Coin, 1000);
-            PayLogicManager.dealUnlock(PayConfigManager.getPayConfig(2), ItemIDCustom.Role1, 1, PayPos.选人界面, results.Add);
+            PayLogicManager.dealUnlock(PayConfigManager.getPayConfig(2), (ItemIDCustom)101, 1, PayPos.选人界面, results.Add);
             Assert.Equal(new[] { true }, results);
             Assert.Equal(0, Count(ItemIDCustom.Coin));
-            Assert.Equal(1, ItemManager.instance.GetItem(ItemIDCustom.Role1).Level);
-            Assert.Equal(new[] { "ItemCountChangeEvent/2", "ItemCountChangeEvent/2", "ItemCountChangeEvent/100", "ItemUpgradeEvent/100" }, heard);
+            Assert.Equal(1, ItemManager.instance.GetItem(101).Level);
+            Assert.Equal(new[] { "ItemCountChangeEvent/2", "ItemCountChangeEvent/2", "ItemCountChangeEvent/101", "ItemUpgradeEvent/101" }, heard);
 
             results.Clear();
             PayLogicManager.dealUnlock(PayConfigManager.getPayConfig(2), ItemIDCustom.Wood, 1, PayPos.选人界面, results.Add);

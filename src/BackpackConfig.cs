@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// A backpack of the backpack table.
+/// </summary>
+[Serializable]
+public class BackpackConfig : PayDataConfig
+{
+}

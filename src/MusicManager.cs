@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// The game's sounds: the menu music, which plays from the start until a game starts, and the UI sound effects.
+/// </summary>
+public class MusicManager : MonoBehaviour
+{
+    public static MusicManager instance;
+
+    const string SOUND_FOLDER = "Sounds/";
+    public AudioSource m_uiAudio;
+    public AudioSource m_effectAudio;
+
+    void Awake()
+    {
+        instance = this;
+        m_uiAudio = gameObject.AddComponent<AudioSource>();
+        m_uiAudio.clip = Resources.Load<AudioClip>(SOUND_FOLDER + "ui_music");
+        m_uiAudio.loop = true;
+        m_uiAudio.Play();
+        m_effectAudio = gameObject.AddComponent<AudioSource>();
+    }
+
+    public void PlayChangePage()
+    {
+        m_effectAudio.PlayOneShot(Resources.Load<AudioClip>(SOUND_FOLDER + "change_page"));
+    }
+
+    public void StopUIAudio()
+    {
+        m_uiAudio.Stop();
+    }
+}

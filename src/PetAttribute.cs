@@ -1,0 +1,9 @@
+using System;
+
+/// <summary>
+/// A pet of the pet table.
+/// </summary>
+[Serializable]
+public class PetAttribute : PayDataConfig
+{
+}
