@@ -31,6 +31,13 @@ public class GameControl : MonoBehaviour
         new GameObject("Zhengbasai").AddComponent<AldeniaManager>();
         PayConfigManager.Initialize();
 
+        // The game's UI (it registers with the publisher SDK), its sounds and the map screen. The role screen opens once
+        // the SDK is up: its init follows the payment stack's (PaymentManager.onResult).
+        new GameObject("UI").AddComponent<UIManager>();
+        new GameObject("MusicManager").AddComponent<MusicManager>();
+        new GameObject("UIMapManager").AddComponent<UIMapManager>();
+        PaymentManager.onResult += OpenRoleScreen;
+
         // The road: the pieces' builder and pool, and the manager that lays them, with the road's debug overlay and sky box.
         new GameObject("AssetManager").AddComponent<AssetManager>();
         GroundManager grounds = new GameObject("GroundManager").AddComponent<GroundManager>();
@@ -42,6 +49,11 @@ public class GameControl : MonoBehaviour
         GameObject player = Spawn("Player");
         player.name = "Player";
         Spawn("GameCamera").GetComponent<CameraFollow>().target = player.transform.Find("CameraTarget");
+    }
+
+    void OpenRoleScreen()
+    {
+        UIMain.Show();
     }
 
     static GameObject Spawn(string prefab)
