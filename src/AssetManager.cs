@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Makes the road pieces and keeps the ones taken back for reuse. A piece for ground id N is built from the
-/// shipped prefab "Road_N" (a RoadModelGenerator with its segment), with the fish of "data/FishGroupData_N" if any.
+/// shipped prefab "Road_N" (a RoadModelGenerator with its segment), with the fish of "data/FishGroupData_N" if any; the
+/// pieces are kept under this object, and go with it.
 /// </summary>
 public class AssetManager : MonoBehaviour
 {
@@ -27,7 +28,7 @@ public class AssetManager : MonoBehaviour
             piece.SetActive(true);
             return piece.GetComponent<Ground>();
         }
-        piece = (GameObject)Instantiate(Resources.Load<GameObject>(roadName));
+        piece = (GameObject)Instantiate(Resources.Load<GameObject>(roadName), transform);
         piece.GetComponent<RoadModelGenerator>().CreateRoadModel();
         FishGroupData fishes = FishGroup.ImportXMLDataInPlayingMode(roadName);
         if (fishes != null)

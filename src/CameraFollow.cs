@@ -132,6 +132,17 @@ public class CameraFollow : MonoBehaviour
         Apply(param, useDamping);
     }
 
+    /// <summary>
+    /// Gives another camera (one taking over from this) this camera's pose and view.
+    /// </summary>
+    public void SetCameraParam(Camera other)
+    {
+        other.transform.position = cam.transform.position;
+        other.transform.rotation = cam.transform.rotation;
+        other.fieldOfView = cam.fieldOfView;
+        other.farClipPlane = cam.farClipPlane;
+    }
+
     CameraParam Current()
     {
         CameraParam param = new CameraParam();

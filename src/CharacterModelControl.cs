@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The player's model: what it rides, the gun it holds when shooting, and the animator controller it moves with
-/// (running on the street, rowing on the river).
+/// (running on the street, rowing on the river); an AnimatorEvent of its character sets the trigger of that name.
 /// </summary>
 public class CharacterModelControl : MonoBehaviour
 {
@@ -11,6 +11,25 @@ public class CharacterModelControl : MonoBehaviour
     public RuntimeAnimatorController normalController;
     public RuntimeAnimatorController riverController;
     public GameObject gun;
+
+    // The animator under the name the victory plays its states through.
+    public Animator aniControl { get { return animator; } }
+
+    void OnEnable()
+    {
+        GameEventDispatcher.addListener(AnimatorEvent.Name, OnAnimatorEvent);
+    }
+
+    void OnDisable()
+    {
+        GameEventDispatcher.removeListener(AnimatorEvent.Name, OnAnimatorEvent);
+    }
+
+    void OnAnimatorEvent(object sender, GameEvent evt)
+    {
+        if (sender == (object)character)
+            animator.SetTrigger(((AnimatorEvent)evt).eventType.ToString());
+    }
 
     public void Ride(bool isRide)
     {

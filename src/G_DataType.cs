@@ -9,4 +9,5 @@ public enum G_DataType
     CfgType,//1: Food and Wood are bought with cash only after the player confirms
     Dis,//the run's distance score
     UI_INFO_UIMAIN_NUMBER,//where the player is: 0 on the role screen, 1 in a game, 2 on the activity screen
+    PET_SKILL_HIDE,//1: the pet's skill may not be used in a run
 }

@@ -1,7 +1,10 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// The game's controller: the first scene's object. It creates the game's managers and sets them going.
+/// The game's controller: the first scene's object. It creates the game's managers and sets them going, and the run's
+/// scene behind the menus; a level chosen on the map gets a run of its own, whose opening cut-scene starts it
+/// (StartGame), and its end goes back to the map (EndGame).
 /// </summary>
 public class GameControl : MonoBehaviour
 {
@@ -16,6 +19,13 @@ public class GameControl : MonoBehaviour
 
     // The river fish shown in river mode.
     public GameObject fishPrefab;
+
+    // How long a level's opening cut-scene plays before it starts the run (the E key skips it).
+    public float cgTime = 2f;
+
+    // The run's scene, and its opening cut-scene.
+    GameObject run;
+    CGAnimation cgAnimation;
 
     void Awake()
     {
@@ -38,17 +48,87 @@ public class GameControl : MonoBehaviour
         new GameObject("UIMapManager").AddComponent<UIMapManager>();
         PaymentManager.onResult += OpenRoleScreen;
 
-        // The road: the pieces' builder and pool, and the manager that lays them, with the road's debug overlay and sky box.
-        new GameObject("AssetManager").AddComponent<AssetManager>();
+        // The level table and the level played, and the drivers' table.
+        new GameObject("LevelModelManager").AddComponent<LevelModelManager>();
+        new GameObject("DriverManager").AddComponent<DriverManager>();
+        CreateRun();
+    }
+
+    // The run's scene, under one object: the road (the pieces' builder and pool, and the manager that lays them, on the
+    // level's map in a level, with the road's debug overlay and sky box), the player (named as its trigger zones ask),
+    // the camera that follows it, the victory's camera and the level's opening cut-scene (inactive until played).
+    void CreateRun()
+    {
+        run = new GameObject("Run");
+        new GameObject("AssetManager").AddComponent<AssetManager>().transform.parent = run.transform;
         GroundManager grounds = new GameObject("GroundManager").AddComponent<GroundManager>();
+        grounds.transform.parent = run.transform;
+        if (isLevelMode)
+            grounds.groundIds = LevelModelManager.Instance.level.grounds;
         grounds.gameObject.AddComponent<DebugMapInfo>();
         Spawn("SkyBox").GetComponent<SkyBoxSet>().groundsManager = grounds;
-
-        // The runner: the drivers' table, the player (named as its trigger zones ask), and the camera that follows it.
-        new GameObject("DriverManager").AddComponent<DriverManager>();
-        GameObject player = Spawn("Player");
+        PlayerControl player = Spawn("Player").GetComponent<PlayerControl>();
         player.name = "Player";
-        Spawn("GameCamera").GetComponent<CameraFollow>().target = player.transform.Find("CameraTarget");
+        CameraFollow follow = Spawn("GameCamera").GetComponent<CameraFollow>();
+        follow.target = player.transform.Find("CameraTarget");
+        grounds.winCamera = Spawn("WinCamera").GetComponent<WinCamera>();
+        cgAnimation = Spawn("CG").GetComponent<CGAnimation>();
+        cgAnimation.shipsControl = player.shipsContrl;
+        cgAnimation.rowing_Control = this;
+        cgAnimation.Cameras[2] = follow.cam;
+    }
+
+    // A new run's scene in place of the last one.
+    void ResetRun()
+    {
+        run.SetActive(false);
+        Destroy(run);
+        CreateRun();
+    }
+
+    /// <summary>
+    /// Plays the level set up in LevelModelManager: a run on its map, and its opening cut-scene, seen through the
+    /// cut-scene's first camera until it ends.
+    /// </summary>
+    public void PlayLevel()
+    {
+        isLevelMode = true;
+        ResetRun();
+        cgAnimation.gameObject.SetActive(true);
+        cgAnimation.Cameras[2].enabled = false;
+        // Run by the cut-scene, so that skipping it (OverCG) stops it.
+        cgAnimation.StartCoroutine(PlayCG());
+        HowinLog.Log("GameControl: level " + LevelModelManager.Instance.levelID + "'s opening cut-scene");
+    }
+
+    IEnumerator PlayCG()
+    {
+        yield return new WaitForSeconds(cgTime);
+        cgAnimation.StartCG();
+    }
+
+    /// <summary>
+    /// The run starts: the run screen shows and the player runs.
+    /// </summary>
+    public void StartGame()
+    {
+        Master.GameState = GameState.Running;
+        GameRunUI.Show();
+        PlayerControl.Instance.RestRun();
+        HowinLog.Log("GameControl: the run starts" + (isLevelMode ? ", level " + LevelModelManager.Instance.levelID : ""));
+    }
+
+    /// <summary>
+    /// The level is over: back to the map, with a new run's scene behind it.
+    /// </summary>
+    public void EndGame()
+    {
+        Master.GameState = GameState.None;
+        isLevelMode = false;
+        GameRunUI.Hide();
+        ResetRun();
+        UIMapManager.instance.ShowMap();
+        HowinLog.Log("GameControl: back to the map");
     }
 
     void OpenRoleScreen()
@@ -56,8 +136,8 @@ public class GameControl : MonoBehaviour
         UIMain.Show();
     }
 
-    static GameObject Spawn(string prefab)
+    GameObject Spawn(string prefab)
     {
-        return (GameObject)Instantiate(Resources.Load<GameObject>(prefab));
+        return (GameObject)Instantiate(Resources.Load<GameObject>(prefab), run.transform);
     }
 }

@@ -1,12 +1,39 @@
 using UnityEngine;
 
 /// <summary>
-/// The river fish part of the run screen, shown while the run is on the river.
+/// The river fish part of the run screen, shown while the run is on the river: the coins flying off caught fish and
+/// the banner of the bonus round (the fish frenzy) with its length.
 /// </summary>
 public class GameRunFishUI : MonoBehaviour
 {
+    // The coin number's template (inactive), and the frenzy banner.
+    public GameRunEnemyText m_numberText;
+    public GameObject m_crazy;
+    public float m_crazyTime = 10f;
+    public float m_showTime = 1f;
+
     public void Hide()
     {
         gameObject.SetActive(false);
+    }
+
+    public void ShowNumberFlying(int number, Vector3 screenPos)
+    {
+        GameRunTipsUI.ShowTip(m_numberText.gameObject, screenPos, m_showTime).GetComponent<GameRunEnemyText>().init("+" + number);
+    }
+
+    public void game_fishCrazyStart()
+    {
+        m_crazy.SetActive(true);
+    }
+
+    public void game_fishCrazyStop()
+    {
+        m_crazy.SetActive(false);
+    }
+
+    public float game_getBullectCrazyTime()
+    {
+        return m_crazyTime;
     }
 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's sounds: the menu music, which plays from the start until a game starts, and the UI sound effects.
+/// The game's sounds: the menu music, which plays from the start until a game starts, and the sound effects; the music
+/// setting (IsMusicOn) says whether the game's own tunes (the victory's) play.
 /// </summary>
 public class MusicManager : MonoBehaviour
 {
@@ -10,6 +11,7 @@ public class MusicManager : MonoBehaviour
     const string SOUND_FOLDER = "Sounds/";
     public AudioSource m_uiAudio;
     public AudioSource m_effectAudio;
+    public bool IsMusicOn = true;
 
     void Awake()
     {
@@ -24,6 +26,11 @@ public class MusicManager : MonoBehaviour
     public void PlayChangePage()
     {
         m_effectAudio.PlayOneShot(Resources.Load<AudioClip>(SOUND_FOLDER + "change_page"));
+    }
+
+    public void PlaySharkOutoffWater()
+    {
+        m_effectAudio.PlayOneShot(Resources.Load<AudioClip>(SOUND_FOLDER + "shark_out_of_water"));
     }
 
     public void StopUIAudio()

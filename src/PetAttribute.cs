@@ -6,4 +6,5 @@ using System;
 [Serializable]
 public class PetAttribute : PayDataConfig
 {
+    public PetConfig m_Config = new PetConfig();
 }

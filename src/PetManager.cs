@@ -8,4 +8,12 @@ public class PetManager : PayDataManager<PetAttribute>
     private PetManager() : base("petCfg")
     {
     }
+
+    /// <summary>
+    /// Null for an item the table does not hold.
+    /// </summary>
+    public PetAttribute getPetAttributeByItemID(int itemID)
+    {
+        return m_list.Find(pet => pet.itemID == itemID);
+    }
 }

@@ -2,8 +2,8 @@ using Hello.Framework;
 using UnityEngine;
 
 /// <summary>
-/// The player's runner: runs along the laid road pieces at its speed, moves a lane left or right on a swipe, and stops
-/// when it hits an obstacle.
+/// The player's runner: waits at the start of the road until the run starts (RestRun), then runs along the laid road
+/// pieces at its speed, moves a lane left or right on a swipe, and stops when it hits an obstacle.
 /// </summary>
 public class PlayerControl : CharacterControl
 {
@@ -22,6 +22,8 @@ public class PlayerControl : CharacterControl
     public bool isDirKey = true;
 
     public PlayerRunning running = new PlayerRunning();
+    // The run as on a spline ground: the same run along the lane path.
+    public PlayerRunning splineRun { get { return running; } }
     public CharacterModelControl characterModelCtrl;
     public ShipsControl shipsContrl;
 
@@ -67,7 +69,7 @@ public class PlayerControl : CharacterControl
         GameEventDispatcher.removeListener(CharacterGetObstacleEvent.Name, OnGetObstacle);
     }
 
-    // The run begins at the start of the first piece.
+    // The player waits at the start of the first piece.
     void Start()
     {
         Transform start = GroundManager.instance.curGround.StartPoint;
@@ -77,14 +79,13 @@ public class PlayerControl : CharacterControl
         DynamicData.RunTime = 0;
         runGround = GroundManager.instance.curGround;
         currentSpeed = speed;
-        RestRun();
     }
 
     void Update()
     {
-        CheckSwipe();
         if (!isRun)
             return;
+        CheckSwipe();
         float step = currentSpeed * Time.deltaTime;
         running.Run(this, step);
         DynamicData.RunDistance += step;

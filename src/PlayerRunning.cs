@@ -11,6 +11,8 @@ public class PlayerRunning
     // The segment of the lane path the player was last located on, and the way it runs now.
     public TrackInfo groundTrackInfo = new TrackInfo();
     public Vector3 groundMoveDirection = Vector3.forward;
+    // The point of the lane path the player is level with (its lane lies beside it).
+    public Vector3 splinePosition;
 
     // How fast the player moves sideways to its lane (units a second).
     public float shiftSpeed = 25f;
@@ -45,6 +47,7 @@ public class PlayerRunning
             centre = groundTrackInfo.end + groundMoveDirection * (along - length);
         }
 
+        splinePosition = centre;
         shift = Mathf.MoveTowards(shift, player.character.trackId * player.roadWidth, shiftSpeed * Time.deltaTime);
         player.trans.rotation = Quaternion.LookRotation(groundMoveDirection);
         player.trans.position = centre + player.trans.right * shift;

@@ -296,6 +296,7 @@ public enum PayPosCustom
     体力界面,
     担保,
     ROLE = 选人界面,//the role screen's name for 选人界面
+    GameRunWeaponButton = 运行界面,//the run screen's weapon offer
 }
 
 /// <summary>

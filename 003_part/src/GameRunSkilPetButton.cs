@@ -47,12 +47,12 @@ public class GameRunSkilPetButton : GameRunSkillButton
             return;
         if (GameDataManager.getVali(G_DataType.PET_SKILL_HIDE, false) == 1)//隐藏技能
         {
-            UIManager.instance.showAlertTip("技能暂时不可用!");
+            UIManager.instance.ShowAlertTip("技能暂时不可用!");
             return;
         }
         if (m_time > 0)//cd
         {
-            UIManager.instance.showAlertTip("技能正在恢复中！");
+            UIManager.instance.ShowAlertTip("技能正在恢复中！");
             return;
         }
         if (m_petAttri.isGet())
@@ -66,7 +66,7 @@ public class GameRunSkilPetButton : GameRunSkillButton
             }
             else
             {
-                UIManager.instance.showAlertTip("技能暂时不可用!");
+                UIManager.instance.ShowAlertTip("技能暂时不可用!");
             }
         }
         else if (LTUIInterface.instance.PauseGame())

@@ -4,10 +4,11 @@ using Xunit;
 
 public class RunnerTests : GameTest
 {
-    // The start, one frame in: the first pieces laid and the player at the start of the first.
+    // The start with the run started, one frame in: the first pieces laid and the player at the start of the first.
     static PlayerControl StartGame()
     {
         new GameObject("GameControl").AddComponent<GameControl>();
+        GameControl.instance.StartGame();
         Engine.Frame();
         return PlayerControl.Instance;
     }
@@ -333,7 +334,8 @@ public class RunnerTests : GameTest
     {
         StartGame();
         Engine.Frames(35);
-        Assert.Equal("上张地图名称: Road_1(Clone), 障碍ID: 1, 建筑ID: 1\n当前地图名称: Road_2(Clone), 障碍ID: 2, 建筑ID: 1\n下张地图名称: Road_3(Clone), 障碍ID: 1, 建筑ID: 1", GUI.lastBox);
+        // Road_2's obstacle plan is drawn at random from its two.
+        Assert.Equal("上张地图名称: Road_1(Clone), 障碍ID: 1, 建筑ID: 1\n当前地图名称: Road_2(Clone), 障碍ID: " + GroundManager.instance.curGround.obstacleID + ", 建筑ID: 1\n下张地图名称: Road_3(Clone), 障碍ID: 1, 建筑ID: 1", GUI.lastBox);
         GroundManager.instance.GetComponent<DebugMapInfo>().type = DebugMapInfo.DebugType.奔跑距离;
         Engine.Frame();
         Assert.Equal("当前距离: " + DynamicData.RunDistance + "米", GUI.lastBox);
