@@ -30,6 +30,7 @@ public class GameControl : MonoBehaviour
     void Awake()
     {
         instance = this;
+        Master.GameState = GameState.None;
         HowinLog.Log("GameControl: the game starts");
 
         // The first scene's service objects: the device step log, the payment SDK's message receiver, the player's items,
