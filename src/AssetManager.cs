@@ -64,6 +64,16 @@ public class AssetManager : MonoBehaviour
     }
 
     /// <summary>
+    /// A beaten boss's treasure chest ("BossTreasure"), kept with the road, for the boss to place and show.
+    /// </summary>
+    public GameObject getBossTreasure()
+    {
+        GameObject chest = (GameObject)Instantiate(Resources.Load<GameObject>("BossTreasure"), transform);
+        chest.SetActive(false);
+        return chest;
+    }
+
+    /// <summary>
     /// Takes an object back for reuse; hide deactivates it.
     /// </summary>
     public void addObject(GameObject go, bool hide)

@@ -30,6 +30,9 @@ public class GroundManager : MonoBehaviour
     public Ground curGround;
     public Ground nextMapGround;
 
+    // A boss fights on the road (until it dies), or not.
+    public GroundType groundType;
+
     // The camera of a level's victory (GameOver), inactive until then.
     public WinCamera winCamera;
 
@@ -53,6 +56,8 @@ public class GroundManager : MonoBehaviour
     public void AddGround(Ground ground)
     {
         ground.Reset(defaultRoadID);
+        // The speed the player runs on it (a beaten boss hands it back to the player).
+        ground.moveSpeed = PlayerControl.Instance.speed;
         if (lastGround == null)
         {
             FirstPlace = ground.gameObject;

@@ -33,6 +33,28 @@ public class MusicManager : MonoBehaviour
         m_effectAudio.PlayOneShot(Resources.Load<AudioClip>(SOUND_FOLDER + "shark_out_of_water"));
     }
 
+    // The sounds of the run's enemies and bullets: an enemy coming in (one sound an index), an enemy hit, an enemy killed,
+    // a shot.
+    public void PlayEnemyEnterByIndex(int index)
+    {
+        m_effectAudio.PlayOneShot(Resources.Load<AudioClip>(SOUND_FOLDER + "enemy_enter_" + index));
+    }
+
+    public void PlayShootEnemy()
+    {
+        m_effectAudio.PlayOneShot(Resources.Load<AudioClip>(SOUND_FOLDER + "shoot_enemy"));
+    }
+
+    public void PlayShootFly()
+    {
+        m_effectAudio.PlayOneShot(Resources.Load<AudioClip>(SOUND_FOLDER + "shoot_fly"));
+    }
+
+    public void PlayBullet()
+    {
+        m_effectAudio.PlayOneShot(Resources.Load<AudioClip>(SOUND_FOLDER + "bullet"));
+    }
+
     public void StopUIAudio()
     {
         m_uiAudio.Stop();

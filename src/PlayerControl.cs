@@ -22,6 +22,8 @@ public class PlayerControl : CharacterControl
     public bool isDirKey = true;
 
     public PlayerRunning running = new PlayerRunning();
+    // What the player's gun does to what it hits.
+    public EquipProperty equipProperty = new EquipProperty();
     // The run as on a spline ground: the same run along the lane path.
     public PlayerRunning splineRun { get { return running; } }
     public CharacterModelControl characterModelCtrl;

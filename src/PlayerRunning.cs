@@ -14,14 +14,27 @@ public class PlayerRunning
     // The point of the lane path the player is level with (its lane lies beside it).
     public Vector3 splinePosition;
 
-    // How fast the player moves sideways to its lane (units a second).
+    // How fast the player moves sideways to its lane (units a second); the enemies steer into theirs as fast, scaled by
+    // the curve of the squared gap in lane widths.
     public float shiftSpeed = 25f;
+    public AnimationCurve shiftCurve = AnimationCurve.Linear(0f, 1f, 1f, 1f);
 
     // The player's side offset from the lane path.
     float shift;
 
+    // The way the player ran this frame, for what keeps pace with it (enemies, bosses); none on a frame it did not run.
+    float deltaDistance;
+    int deltaFrame = -1;
+
+    public float GetDeltaDistance()
+    {
+        return deltaFrame == Time.frameCount ? deltaDistance : 0f;
+    }
+
     public void Run(PlayerControl player, float step)
     {
+        deltaDistance = step;
+        deltaFrame = Time.frameCount;
         GroundManager manager = GroundManager.instance;
         Vector3 pos = player.trans.position;
         if (!manager.curGround.MoveDirection(pos, ref groundTrackInfo, true))

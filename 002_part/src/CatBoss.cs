@@ -176,7 +176,7 @@ public class CatBoss : EnemyBase
     private void CreateObstacle(CommonBossThrowTrackData trackData)
     {
         // A torpedo type uses bombID. Every other throw type uses bellID.
-        GameObject sb = SpawnManager.Instance.GetSpawnObject(SpawnType.小怪, trackData.throwType == ThrowObjectType.鱼雷 ? bombID : bellID);
+        GameObject sb = SpawnManager.Instance.GetSpawnObject(SpawnType.小怪, trackData.throwType == CommonBossThrowType.鱼雷 ? bombID : bellID);
         sb.transform.position = start.position;
         sb.SetActive(true);
         EnemyTrackInfo infoCurrent = new EnemyTrackInfo();

@@ -43,11 +43,13 @@ namespace UnityEngine
         public float normalizedSpeed { get { return length > 0f ? speed / length : 0f; } set { speed = value * length; } }
     }
 
-    public class Animation : Behaviour
+    public class Animation : Behaviour, System.Collections.IEnumerable
     {
         public AnimationClip clip;
         public bool playAutomatically = true;
-        public WrapMode wrapMode;
+        WrapMode m_WrapMode;
+        // As in Unity, setting it sets every state's wrap mode too.
+        public WrapMode wrapMode { get { return m_WrapMode; } set { m_WrapMode = value; foreach (AnimationState s in m_states.Values) s.wrapMode = value; } }
         public AnimationClip[] m_Animations = new AnimationClip[0];
         readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
         readonly Queue<string> m_queued = new Queue<string>();
@@ -68,6 +70,15 @@ namespace UnityEngine
                 if (c == null) c = new AnimationClip { name = name };
                 return m_states[name] = new AnimationState { clip = c, name = name, wrapMode = c.wrapMode != WrapMode.Default ? c.wrapMode : wrapMode };
             }
+        }
+
+        // Enumerates the states of the component's clips, as Unity does.
+        public System.Collections.IEnumerator GetEnumerator()
+        {
+            List<AnimationState> states = new List<AnimationState>();
+            foreach (AnimationClip c in m_Animations) if (c != null) states.Add(this[c.name]);
+            if (clip != null && !states.Exists(s => s.clip == clip)) states.Add(this[clip.name]);
+            return states.GetEnumerator();
         }
 
         public int GetClipCount() { return m_states.Count; }

@@ -1,0 +1,86 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The saved record of an obstacle (ObstacleComponentFieldInfo, through ObstacleGroupTransition): the same settings, its enums
+/// kept as ints, so a plan can be read from a file. The nested settings the transition fills in place exist from the start.
+/// </summary>
+[Serializable]
+public class ObstacleComponentFieldInfoData
+{
+    public bool isSpawned;
+    public bool isHide;
+    public int containerId;
+    public int obstacleID;
+    public float moveSpeed;
+    public float activeDistance;
+    public Vector3 localPosition;
+    public Quaternion localRotation = Quaternion.identity;
+    public Vector3 localScale = Vector3.one;
+    public float colliderRadius;
+    public Vector3 colliderCenter;
+    public Vector3 colliderSize;
+    public int activeType;
+    public TriggerTargetData triggerTargetInfo;
+    public int spaceType;
+    public Vector3 moveStart;
+    public Vector3 moveEnd;
+    public Vector3 PointB;
+    public float rotationSmooth;
+    public bool isLoop;
+    public bool AutoClose;
+    public Vector3[] splineNodePos;
+    public Quaternion[] splineNodeRot;
+    public int openType;
+    public Vector3[] brokenLinePos;
+    public BrokenLineAnimEventData[] brokenLineAnimEvent;
+    public CatchObstacleInfoData catchObsInfo;
+    public int spawnType;
+    public int spawnID;
+    public int catchAnimID;
+    public float startSpeed;
+    public Vector3 bounceTarget;
+    public Vector3 bounceStart;
+    public bool openMechanism1;
+    public bool openMechanism2;
+    public bool openMechanism3;
+    public bool openMechanism4;
+    public int mechanismCount;
+    public float upSpeed;
+    public float flySpeed;
+    public float gravity;
+    public float accTime;
+    public bool up;
+    public bool down;
+    public bool left;
+    public bool right;
+    public int aiType;
+    public bool random;
+    public float randomRate;
+    public int totemsAniID;
+    public float activeAnimDis;
+    public bool isFowardPlay;
+    public bool isActiveTargetEffect;
+    public int animType;
+    public ObstacleMoreData[] moreDataList = new ObstacleMoreData[0];
+    public ObstacleCurved obstacleCurved = new ObstacleCurved();
+    public ObstacleDebuff obstacleDebuff = new ObstacleDebuff();
+    public ObstacleAnimClipData animClip;
+    public ObstacleAnimClipData activeAnimClip;
+    public ObstacleMultiAnimDef multiAnimDef = new ObstacleMultiAnimDef();
+    public ObstacleMultiAnimTriggerData multiAnimTriggerData = new ObstacleMultiAnimTriggerData();
+    public ObstacleMultiAnimData[] multiAnimList = new ObstacleMultiAnimData[0];
+    public string[] idleAnimNames;
+    public float minRandomTime;
+    public float maxRandomTime;
+    public int particleType;
+    public float activeParticleDis;
+    public bool isRender;
+    public bool openDistanceMode;
+    public int resurrectionType;
+    public Vector3 resurrectPos;
+    public KeyframeAnimAttributeData keyframeAttribute;
+    public int cameraParamType;
+    public CameraParameterRecorderData cameraParameterRecorderData;
+    public bool skillProtected;
+}
