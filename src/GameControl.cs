@@ -57,7 +57,9 @@ public class GameControl : MonoBehaviour
 
     // The run's scene, under one object: the road (the pieces' builder and pool, and the manager that lays them, on the
     // level's map in a level, with the road's debug overlay and sky box), the player (named as its trigger zones ask),
-    // the camera that follows it, the victory's camera and the level's opening cut-scene (inactive until played).
+    // the camera that follows it, the victory's camera and the level's opening cut-scene (inactive until played); the
+    // run's managers (the pools of enemies and pickups, the enemies' and tutorials' managers, the boss data and the
+    // curves), the bullets' manager shooting from the player's gun, and the companion cats (hidden until shooting).
     void CreateRun()
     {
         run = new GameObject("Run");
@@ -77,6 +79,13 @@ public class GameControl : MonoBehaviour
         cgAnimation.shipsControl = player.shipsContrl;
         cgAnimation.rowing_Control = this;
         cgAnimation.Cameras[2] = follow.cam;
+        Spawn("Managers");
+        BulletManager bullets = new GameObject("BulletManager").AddComponent<BulletManager>();
+        bullets.transform.parent = run.transform;
+        bullets.shootPoint = player.transform.Find("Model/Gun");
+        Transform cats = Spawn("CatFollow").transform.Find("Cats");
+        CatFollowManager.instance.cat1 = cats.GetChild(0).gameObject;
+        CatFollowManager.instance.cat2 = cats.GetChild(1).gameObject;
     }
 
     // A new run's scene in place of the last one.

@@ -11,7 +11,7 @@ public class GroundManager : MonoBehaviour
     public static GroundManager Instance { get { return instance; } }
 
     // The lane width of each road kind, by road number - 1 ("Road_<n>"): the one road width of the game.
-    public float[] roadWidth = { Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth };
+    public float[] roadWidth = { Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth };
 
     // The first ground laid: destroyed, not pooled, once the player has left it.
     public GameObject FirstPlace;

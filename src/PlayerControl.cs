@@ -90,6 +90,9 @@ public class PlayerControl : CharacterControl
         CheckSwipe();
         float step = currentSpeed * Time.deltaTime;
         running.Run(this, step);
+        // The companion cats (while shown) keep beside the player.
+        if (CatFollowManager.instance && CatFollowManager.instance.cat1.activeSelf)
+            CatFollowManager.instance.Logic();
         DynamicData.RunDistance += step;
         DynamicData.RunTime += Time.deltaTime;
         if (runGround != GroundManager.instance.curGround)

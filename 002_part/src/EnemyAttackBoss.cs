@@ -122,11 +122,11 @@ public class EnemyAttackBoss : EnemyBase
 				}
                 else if(curState == State_Attack)
                 {
-					// Once the boss is gone the last target point is kept, so the enemy still
+					// Once the boss is dead (its model hidden) or gone, the last target point is kept, so the enemy still
 					// reaches it.
 					if (isEnemyVisible)
 					{
-						if (catBoss.gameObject.activeSelf)
+						if (catBoss.gameObject.activeSelf && !catBoss.CheckDead())
 							targetPos = catBoss.GetComponentInChildren<Collider>().bounds.center;
 						else
 							isEnemyVisible = false;
