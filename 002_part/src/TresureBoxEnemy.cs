@@ -146,6 +146,7 @@ public class TresureBoxEnemy : EnemyBase
         curTime = 0;
         curHP = HP;
         isFirstShoot = false;
+        isSkillShoot = false;
         if (MusicManager.instance)
             MusicManager.instance.PlayEnemyEnterByIndex(0);
         curLostCoin = InitEnemyLostCoin(level);

@@ -8,7 +8,8 @@ public class EnemyTests : GameTest
     // A level of the level table played from the start, its cut-scene skipped: the run has just started.
     internal static void PlayLevel(int levelId)
     {
-        new GameObject("GameControl").AddComponent<GameControl>();
+        if (!GameControl.instance)
+            new GameObject("GameControl").AddComponent<GameControl>();
         LevelModelManager.Instance.SetLevel(levelId);
         GameControl.instance.PlayLevel();
         Engine.Frame();
@@ -27,6 +28,12 @@ public class EnemyTests : GameTest
     internal static List<T> Live<T>() where T : UnityEngine.Object
     {
         return new List<T>(UnityEngine.Object.FindObjectsOfType<T>());
+    }
+
+    // Nothing can hit the player: it runs on whatever comes at it.
+    static void OutOfReach()
+    {
+        UnityEngine.Object.DestroyImmediate(PlayerControl.Instance.GetComponent<BoxCollider>());
     }
 
     static Vector3 Player { get { return PlayerControl.Instance.trans.position; } }
@@ -89,5 +96,125 @@ public class EnemyTests : GameTest
         Assert.True(flyIn.transform.position.y > 0);
         foreach (EnemyBase e in Live<EnemyBase>())
             Assert.True(Mathf.Abs(e.transform.forward.x) > 0.99f, e.name + " faces " + e.transform.forward);
+    }
+
+    static int Coins()
+    {
+        return ItemManager.instance.GetItem(ItemIDCustom.CoinID).Count;
+    }
+
+    [Fact]
+    public void AShotMinionIsHurtThenDiesDroppingCoinsThatFlyToThePlayerCountsForTheLevelAndGoesBackToItsPool()
+    {
+        PlayLevel(3);
+        OutOfReach();
+        PlayerControl.Instance.equipProperty.attack = 1;
+        PlayerControl.Instance.equipProperty.critAdd = 0;
+        Until(() => Live<Enemy>().Count > 0);
+        Enemy minion = Live<Enemy>().Find(e => e.transform.position == new Vector3(-5, 6, 45));
+        int coins = Coins();
+
+        minion.OnHurt();
+        Assert.Contains("GroundHurt", minion.enemyAni.played);
+        Assert.Equal(0.5f, minion.blood.bar.localScale.x);
+        Assert.Equal("-1", Live<GameRunEnemyText>()[0].m_text.text);
+        Assert.Equal(0f, LevelModelManager.Instance.targetProgress);
+
+        minion.OnHurt();
+        Assert.True(minion.CheckDead());
+        Assert.False(minion.CanShoot());
+        Assert.Contains("Dead", minion.enemyAni.played);
+        Assert.False(minion.blood.gameObject.activeSelf);
+        Assert.Equal(1f, LevelModelManager.Instance.targetProgress);
+        // 1 or 2 coins for a level 1 minion, flying from it to the player.
+        List<PickupSpawn> drops = Live<PickupSpawn>();
+        Assert.InRange(drops.Count, 1, 2);
+        Assert.True(drops[0].coinFlyEffect.effect.activeSelf);
+        Vector3 from = minion.transform.position;
+        Engine.Frame();
+        Assert.True(minion.transform.position.z > from.z && minion.transform.position.y > from.y);
+        Until(() => Live<PickupSpawn>().Count == 0);
+        Assert.Equal(coins + drops.Count, Coins());
+
+        // Once its death clip is over it goes back to its pool, no longer a target.
+        Until(() => !minion.gameObject.activeSelf, 40);
+        Assert.DoesNotContain(minion.gameObject, BulletManager.instance.enemyList);
+    }
+
+    [Fact]
+    public void TheEnemyTutorialStopsThePlayerAtAFullSetAndLetsOnlyThePointedEnemyBeHurtUntilAllAreShot()
+    {
+        new GameObject("GameControl").AddComponent<GameControl>();
+        LevelModelManager.Instance.levels.Find(l => l.levelID == 3).enemyTutorial = true;
+        PlayLevel(3);
+        Assert.True(LevelModelManager.Instance.isEnemyTutorial);
+        Until(() => Live<Enemy>().Count > 0);
+        List<Enemy> tutorial = EnemyManager.instance.enemyTutorialList;
+        Assert.Equal(4, tutorial.Count);
+        float stoppedAt = DynamicData.RunDistance;
+
+        // They come in and stand; the player waits. Only the first can be hurt.
+        Until(() => tutorial.TrueForAll(e => e.enemyAni.IsPlaying("Run")));
+        Vector3 standing = tutorial[1].transform.position;
+        Engine.Frames(10);
+        Assert.Equal(standing, tutorial[1].transform.position);
+        Assert.Equal(stoppedAt, DynamicData.RunDistance);
+        Enemy second = tutorial[1];
+        second.OnHurt();
+        Assert.Equal(1f, second.blood.bar.localScale.x);
+        Assert.True(tutorial[0].canUseTutorial);
+        tutorial[0].OnHurt();
+        Assert.Same(second, tutorial[0]);
+        Assert.True(second.canUseTutorial);
+        Assert.Equal(3, tutorial.Count);
+        Assert.Equal(stoppedAt, DynamicData.RunDistance);
+
+        // The last one shot ends the tutorial and the player runs on.
+        while (tutorial.Count > 0)
+            tutorial[0].OnHurt();
+        Assert.False(LevelModelManager.Instance.isEnemyTutorial);
+        Assert.False(TutorialManager.instance.IsEnemyTutorial);
+        Engine.Frame();
+        Assert.True(DynamicData.RunDistance > stoppedAt);
+    }
+
+    [Fact]
+    public void ATreasureBoxDropsACoinEveryHitAndFliesOffWhenKilled()
+    {
+        PlayLevel(3);
+        OutOfReach();
+        Until(() => Live<TresureBoxEnemy>().Count > 0);
+        TresureBoxEnemy box = Live<TresureBoxEnemy>()[0];
+        Assert.Contains(box.gameObject, BulletManager.instance.enemyList);
+        // It falls into lane 1 and runs at the player.
+        Until(() => box.transform.position.y < 1e-3f);
+        Engine.Frames(2);
+        Assert.Equal(5f, box.transform.position.x, 3);
+        float ahead = Ahead(box);
+        Engine.Frame();
+        Assert.Equal(ahead - 28f / 30, Ahead(box), 2);
+
+        int coins = Coins();
+        box.OnHurt();
+        box.OnHurt();
+        Assert.False(box.CheckDead());
+        Assert.Equal(2, Live<PickupSpawn>().Count);
+        box.OnHurt();
+        Assert.True(box.CheckDead());
+        Assert.Equal(3, Live<PickupSpawn>().Count);
+        Assert.True(box.boxFly.activeSelf);
+        Assert.False(box.boxRun.activeSelf);
+        Assert.Contains("BoxFly", box.boxFly.GetComponent<Animation>().played);
+        Until(() => !box.gameObject.activeSelf, 40);
+        Assert.DoesNotContain(box.gameObject, BulletManager.instance.enemyList);
+        Until(() => Live<PickupSpawn>().Count == 0);
+        Assert.Equal(coins + 3, Coins());
+
+        // Taken again, it is a new target for the skills too.
+        box.isSkillShoot = true;
+        Assert.Same(box.gameObject, SpawnManager.Instance.GetSpawnObject(SpawnType.小怪, 4));
+        box.gameObject.SetActive(true);
+        box.Init(null, 0, 8, 1, EnemyControl.EnemyDirType.与主角反向, 0, 0, 0, 0, 0, 1, 3, true);
+        Assert.False(box.isSkillShoot);
     }
 }
