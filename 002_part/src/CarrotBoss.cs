@@ -807,7 +807,8 @@ public class CarrotBoss : EnemyBase
                         curveOffset = tr.position - initPos;
                         curveSubTime = curSubTime;
                         sightEffect.SetActive(false);
-                        isInvincibleFrame = false;
+                        if (invincibleEffect)
+                            isInvincibleFrame = false;
                     }
                     else
                     {

@@ -6,10 +6,11 @@ using Xunit;
 public class EnemyTests : GameTest
 {
     // A level of the level table played from the start, its cut-scene skipped: the run has just started.
-    internal static void PlayLevel(int levelId)
+    internal static void PlayLevel(int levelId, Action<LevelConfig> change = null)
     {
-        if (!GameControl.instance)
-            new GameObject("GameControl").AddComponent<GameControl>();
+        new GameObject("GameControl").AddComponent<GameControl>();
+        if (change != null)
+            change(LevelModelManager.Instance.levels.Find(l => l.levelID == levelId));
         LevelModelManager.Instance.SetLevel(levelId);
         GameControl.instance.PlayLevel();
         Engine.Frame();
@@ -30,10 +31,10 @@ public class EnemyTests : GameTest
         return new List<T>(UnityEngine.Object.FindObjectsOfType<T>());
     }
 
-    // Nothing can hit the player: it runs on whatever comes at it.
-    static void OutOfReach()
+    // Nothing can hit the player (it runs on whatever comes at it), or again.
+    static void OutOfReach(bool outOfReach = true)
     {
-        UnityEngine.Object.DestroyImmediate(PlayerControl.Instance.GetComponent<BoxCollider>());
+        PlayerControl.Instance.GetComponent<BoxCollider>().enabled = !outOfReach;
     }
 
     static Vector3 Player { get { return PlayerControl.Instance.trans.position; } }
@@ -144,9 +145,7 @@ public class EnemyTests : GameTest
     [Fact]
     public void TheEnemyTutorialStopsThePlayerAtAFullSetAndLetsOnlyThePointedEnemyBeHurtUntilAllAreShot()
     {
-        new GameObject("GameControl").AddComponent<GameControl>();
-        LevelModelManager.Instance.levels.Find(l => l.levelID == 3).enemyTutorial = true;
-        PlayLevel(3);
+        PlayLevel(3, level => level.enemyTutorial = true);
         Assert.True(LevelModelManager.Instance.isEnemyTutorial);
         Until(() => Live<Enemy>().Count > 0);
         List<Enemy> tutorial = EnemyManager.instance.enemyTutorialList;
@@ -216,5 +215,94 @@ public class EnemyTests : GameTest
         box.gameObject.SetActive(true);
         box.Init(null, 0, 8, 1, EnemyControl.EnemyDirType.与主角反向, 0, 0, 0, 0, 0, 1, 3, true);
         Assert.False(box.isSkillShoot);
+    }
+
+    // The errors and exceptions logged from now on.
+    internal static List<string> Errors()
+    {
+        List<string> errors = new List<string>();
+        Application.logMessageReceived += (message, stack, type) => { if (type != UnityEngine.LogType.Log) errors.Add(message); };
+        return errors;
+    }
+
+    [Fact]
+    public void TheCarrotBossThrowsAndCallsMinionsIsHurtOnlyResting_GetsAngry_AndDiesUnderItsCameraLeavingAChest()
+    {
+        // A road that does not end.
+        PlayLevel(4, level => level.grounds = new[] { 1, 6, 2, 3, 2, 3, 2, 3, 2, 3, 2, 3, 2, 3, 2, 3, 2, 3, 2, 3, 2, 3 });
+        OutOfReach();
+        PlayerControl.Instance.equipProperty.critAdd = 0;
+        List<string> errors = Errors();
+        GameRunBossUI bossUI = GameRunUI.instance.m_bossUI;
+        Until(() => Live<CarrotBoss>().Count > 0);
+        CarrotBoss boss = Live<CarrotBoss>()[0];
+        Assert.True(BossDataManager.Instance.IsBossAppear);
+        Assert.Equal(GroundType.Boss, GroundManager.instance.groundType);
+        Assert.Equal("30/30", bossUI.m_textBlood.text);
+        Assert.Contains(boss.gameObject, BulletManager.instance.enemyList);
+
+        // It comes down to 3 above the road and keeps 30 ahead of the player; its shield comes up with its angry clip.
+        Until(() => boss.bossAni.IsPlaying("Angry"));
+        Assert.Equal(3f, boss.transform.position.y, 3);
+        Assert.Equal(30f, Ahead(boss), 1);
+        Until(() => boss.invincibleEffect.activeSelf, 30);
+        // Not resting, it takes no damage.
+        boss.OnHurt();
+        Assert.Equal("30/30", bossUI.m_textBlood.text);
+        Assert.True(GameRunUI.instance.m_tipsUI.m_bossNotDamage.transform.parent.childCount > 4);
+
+        // It throws two minions into the side lanes, calls one in on its curve, then rests.
+        Until(() => Live<Enemy>().Count == 2);
+        Assert.True(boss.bossAni.played.Exists(c => c.StartsWith("Throw_")));
+        Until(() => Live<Enemy>().Exists(e => e.enemyAni.played.Contains("Run")));
+        Assert.Equal(new[] { -5f, 5f }, Live<Enemy>().ConvertAll(e => Mathf.Round(e.transform.position.x)).ToArray());
+        Until(() => boss.CheckRest());
+        Engine.Frame();
+        Assert.Contains("Call", boss.bossAni.played);
+        Assert.True(boss.sightEffect.activeSelf);
+        Assert.False(boss.invincibleEffect.activeSelf);
+        Assert.True(bossUI.m_finger.activeSelf);
+
+        boss.OnHurt();
+        Assert.Equal("20/30", bossUI.m_textBlood.text);
+        Assert.True(boss.bossAni.IsPlaying("Hurt1") || boss.bossAni.IsPlaying("Hurt2"));
+        // Below half its blood it turns to its angry list (here without its optional shield).
+        boss.invincibleEffect.SetActive(false);
+        boss.invincibleEffect = null;
+        boss.OnHurt();
+        Assert.Equal("10/30", bossUI.m_textBlood.text);
+        Assert.True(boss.bossAni.IsPlaying("Angry"));
+        Assert.False(boss.sightEffect.activeSelf);
+        Until(() => boss.CheckRest());
+        Assert.Empty(errors);
+
+        // Dead: the player stops, its death camera takes over and plays its clip's events.
+        float stoppedAt = DynamicData.RunDistance;
+        boss.OnHurt();
+        Assert.True(boss.CheckDead());
+        Assert.Contains("Dead", boss.bossAni.played);
+        Assert.True(boss.camera.activeSelf);
+        Assert.False(CameraFollow.Instance.cam.gameObject.activeSelf);
+        Assert.Equal(GroundType.Normal, GroundManager.instance.groundType);
+        Assert.Equal(1f, LevelModelManager.Instance.targetProgress);
+        Assert.False(bossUI.gameObject.activeSelf);
+        Until(() => boss.deadEffect.activeSelf, 20);
+        Until(() => !boss.bossAni.gameObject.activeSelf && !boss.umbrellaAni.gameObject.activeSelf, 20);
+        Until(() => boss.recycleEffect.activeSelf, 20);
+        Assert.Equal(stoppedAt, DynamicData.RunDistance);
+
+        // Both clips over: the player runs on past the boss's chest on the road, which gives the boss's reward.
+        int coins = Coins();
+        OutOfReach(false);
+        Until(() => !boss.gameObject.activeSelf, 30);
+        Assert.False(BossDataManager.Instance.IsBossAppear);
+        Assert.True(CameraFollow.Instance.cam.gameObject.activeSelf);
+        Assert.DoesNotContain(boss.gameObject, BulletManager.instance.enemyList);
+        BossTreasure chest = Live<BossTreasure>()[0];
+        Assert.Equal(0f, chest.transform.position.x, 3);
+        Assert.Equal(0f, chest.transform.position.y, 3);
+        Until(() => Coins() == coins + 50);
+        Assert.Contains("Open", chest.openAni.played);
+        Assert.Empty(errors);
     }
 }
