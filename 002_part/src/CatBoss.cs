@@ -82,6 +82,7 @@ public class CatBoss : EnemyBase
     private void Update()
     {
         if (Master.GameState != GameState.Running) return;
+        UpdateEffect();
         if (curState == State_Fall)
         {
             //计算当前坐标的下降高度

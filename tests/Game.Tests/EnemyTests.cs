@@ -305,4 +305,56 @@ public class EnemyTests : GameTest
         Assert.Contains("Open", chest.openAni.played);
         Assert.Empty(errors);
     }
+
+    [Fact]
+    public void TheCatBossThrowsTorpedoesThatHitThePlayerAndWaterweedThatFliesBackToHurtItTillItDiesLeavingAChest()
+    {
+        PlayLevel(5, level => level.grounds = new[] { 1, 7, 2, 3, 2, 3, 2, 3, 2, 3, 2, 3, 2, 3, 2, 3, 2, 3, 2, 3 });
+        Until(() => Live<CatBoss>().Count > 0);
+        CatBoss boss = Live<CatBoss>()[0];
+        Assert.True(BossDataManager.Instance.IsBossAppear);
+        Assert.Equal(GroundType.Boss, GroundManager.instance.groundType);
+
+        // It comes down to 2 above the road and throws a torpedo into another lane than the player's and waterweed
+        // into the player's.
+        Until(() => Live<EnemyAttackBoss>().Count == 2);
+        Assert.Equal(2f, boss.transform.position.y, 3);
+        Assert.Contains("Throw", boss.bossAni.played);
+        EnemyAttackBoss torpedo = Live<EnemyAttackBoss>().Find(e => !e.attackBoss);
+        EnemyAttackBoss weed = Live<EnemyAttackBoss>().Find(e => e.attackBoss);
+        Until(() => torpedo.transform.position.y < 1e-3f);
+        int lane = Mathf.RoundToInt(torpedo.transform.position.x / Ground.RoadWidth);
+        Assert.NotEqual(0, lane);
+        Assert.Equal(0f, weed.transform.position.x, 3);
+
+        // The player moves into the torpedo's lane: it runs back into the player and stops the run, and is put away; the
+        // waterweed passes by.
+        PlayerControl.Instance.character.trackId = lane;
+        Until(() => !torpedo.gameObject.activeSelf);
+        float stoppedAt = DynamicData.RunDistance;
+        Engine.Frame();
+        Assert.Equal(stoppedAt, DynamicData.RunDistance);
+        Until(() => weed.transform.position.z < Player.z);
+        Assert.Equal(3, BossHP(boss));
+
+        // The next waterweed comes down the player's lane, touches the player and flies back into the boss: a hit
+        // that shows its effect for a while.
+        Until(() => BossHP(boss) == 2);
+        Assert.Contains("Hurt", boss.bossAni.played);
+        Assert.True(boss.hitEffect.activeSelf);
+        Until(() => !boss.hitEffect.activeSelf, 20);
+
+        Until(() => boss.CheckDead());
+        Assert.False(boss.model.activeSelf);
+        Assert.True(boss.deadEffect.activeSelf);
+        Assert.Equal(1f, LevelModelManager.Instance.targetProgress);
+        Until(() => !boss.gameObject.activeSelf, 40);
+        Assert.Equal(GroundType.Normal, GroundManager.instance.groundType);
+        Assert.Single(Live<BossTreasure>());
+    }
+
+    static int BossHP(CatBoss boss)
+    {
+        return (int)typeof(CatBoss).GetField("HP", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(boss);
+    }
 }
