@@ -32,6 +32,7 @@ public class EnemyBlood : MonoBehaviour
             preValue = curValue;
             // Fraction of health left, e.g. 30 of 120 gives 0.25.
             float scale = curValue / MaxValue;
+            blood.transform.localScale = new Vector3(scale, 1f, 1f);
         }
     }
 

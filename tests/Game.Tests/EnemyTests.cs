@@ -357,4 +357,161 @@ public class EnemyTests : GameTest
     {
         return (int)typeof(CatBoss).GetField("HP", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(boss);
     }
+
+    // The start with the run started, one frame in.
+    static void StartRun()
+    {
+        new GameObject("GameControl").AddComponent<GameControl>();
+        GameControl.instance.StartGame();
+        Engine.Frame();
+    }
+
+    static T Child<T>(GameObject parent, string name) where T : Component
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent.transform;
+        return child.AddComponent<T>();
+    }
+
+    [Fact]
+    public void AFlyingEnemyDropsInFliesOnAsATargetAndWhenItsBloodIsGoneDiesTwiceOverAndGoesBackToItsPool()
+    {
+        StartRun();
+        GameObject prefab = new GameObject("FlyEnemy");
+        prefab.SetActive(false);
+        prefab.AddComponent<BoxCollider>();
+        FlyEnemy fly = prefab.AddComponent<FlyEnemy>();
+        fly.animation = Child<Animation>(prefab, "Model");
+        fly.deadAnimation = Child<Animation>(prefab, "Dead");
+        fly.deadAnimation.clip = new AnimationClip { name = "Boom" };
+        fly.actionName = "Drop";
+        fly.flyName = "Fly";
+        fly.deadName = "Die";
+        fly.maxHeight = 10;
+        fly.fallHeight = 2;
+        EnemyBlood blood = prefab.AddComponent<EnemyBlood>();
+        blood.blood = new GameObject("Bar");
+        blood.MaxValue = 2;
+        GameObject go = SpawnManager.Instance.GetSpawnObjectByPrefab(prefab, false);
+        go.transform.position = new Vector3(0, 0, 40);
+        go.SetActive(true);
+        fly = go.GetComponent<FlyEnemy>();
+        blood = go.GetComponent<EnemyBlood>();
+
+        // Raised by its height, it drops over its drop clip to its fall height, then flies on at the player's speed.
+        Assert.Equal(10f, go.transform.position.y);
+        Engine.Frames(30);
+        Assert.Equal(2f, go.transform.position.y, 3);
+        Assert.True(fly.CanShoot());
+        Assert.Contains(go, BulletManager.instance.enemyList);
+        float z = go.transform.position.z;
+        Engine.Frame();
+        Assert.Equal(z + 20f / 30, go.transform.position.z, 3);
+
+        // Each hit takes a blood off its bar; the last one kills it: its dying clip, then its death animation.
+        fly.OnColliderResult();
+        Engine.Frame();
+        Assert.Equal(0.5f, blood.blood.transform.localScale.x);
+        fly.OnColliderResult();
+        Assert.False(fly.CanShoot());
+        Assert.False(go.GetComponent<Collider>().enabled);
+        Assert.DoesNotContain(go, BulletManager.instance.enemyList);
+        Assert.Contains("Die", fly.animation.played);
+        Until(() => fly.deadAnimation.gameObject.activeSelf, 40);
+        Assert.False(fly.animation.gameObject.activeSelf);
+        Assert.Contains("Boom", fly.deadAnimation.played);
+        Until(() => !go.activeSelf, 40);
+        Assert.Same(go, SpawnManager.Instance.GetSpawnObjectByPrefab(prefab, false));
+    }
+
+    static SwitchRoadMode RoadModeZone(float z, SwitchRoadMode.RoadType roadType)
+    {
+        GameObject zone = new GameObject("Zone");
+        zone.transform.position = new Vector3(0, 1, z);
+        BoxCollider box = zone.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.size = new Vector3(15, 2, 1);
+        SwitchRoadMode mode = zone.AddComponent<SwitchRoadMode>();
+        mode.roadType = roadType;
+        return mode;
+    }
+
+    static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True((expected - actual).magnitude < 1e-3f, "expected " + expected + " but was " + actual);
+    }
+
+    [Fact]
+    public void InAShootingStretchTheCompanionCatsComeInOnTheirCurvesAndKeepBesideThePlayerTillTheStreetComesBack()
+    {
+        StartRun();
+        RoadModeZone(10, SwitchRoadMode.RoadType.射击模式);
+        RoadModeZone(60, SwitchRoadMode.RoadType.街道模式);
+        GameObject cat1 = CatFollowManager.instance.cat1;
+        GameObject cat2 = CatFollowManager.instance.cat2;
+        Assert.False(cat1.activeSelf);
+
+        Until(() => cat1.activeSelf && cat2.activeSelf);
+        Assert.Equal(LevelType.Enemy, LevelModelManager.Instance.type);
+        // They come in from behind on their curves, then keep a lane either side of the point 3 ahead of the player,
+        // facing along the road; the player runs on as before.
+        Engine.Frame();
+        Assert.True(cat1.transform.position.z < Player.z && cat1.transform.position.x < -5);
+        Engine.Frames(30);
+        float z = Player.z;
+        Engine.Frame();
+        Assert.Equal(z + 20f / 30, Player.z, 3);
+        Near(Player + new Vector3(-5, 0, 3), cat1.transform.position);
+        Near(Player + new Vector3(5, 0, 3), cat2.transform.position);
+        Near(Vector3.forward, cat2.transform.forward);
+
+        Until(() => !cat1.activeSelf && !cat2.activeSelf);
+        Assert.Equal(LevelType.GetObstacle, LevelModelManager.Instance.type);
+    }
+
+    [Fact]
+    public void AFaceBlinksWhileItsAnimationPlaysFlipsItsEyesAndTakesItsMouthFromTheAnimationState()
+    {
+        GameObject head = new GameObject("Head");
+        HumanFaceAnim faceAnim = head.AddComponent<HumanFaceAnim>();
+        HumanFace face = head.AddComponent<HumanFace>();
+        Texture2D open1 = new Texture2D(1, 1), open2 = new Texture2D(1, 1), mouth0 = new Texture2D(1, 1), mouth1 = new Texture2D(1, 1);
+        face.Mat = new Material((Shader)null);
+        face.Eye = new[] { new HumanFace.faceTex { texs2D = new[] { open1, open2 } } };
+        face.Eye_Close = new Texture2D(1, 1);
+        face.Mouth = new[] { new HumanFace.faceTex { texs2D = new[] { mouth0 } }, new HumanFace.faceTex { texs2D = new[] { mouth1 } } };
+        face.Anim = head.AddComponent<Animations>();
+        face.Anim.AnimID = 1;
+
+        // Shut for the first 0.15 s of every 3, then open, the eye's frames flipping every 0.5 s.
+        Engine.Frame();
+        Assert.Same(face.Eye_Close, face.Mat.GetTexture("_DecalTex1"));
+        Engine.Frames(9);
+        Assert.Same(open1, face.Mat.GetTexture("_DecalTex1"));
+        Assert.Same(mouth1, face.Mat.GetTexture("_DecalTex2"));
+        Engine.Frames(10);
+        Assert.Same(open2, face.Mat.GetTexture("_DecalTex1"));
+        face.Anim.AnimID = 2;
+        Engine.Frames(2);
+        Assert.Same(mouth0, face.Mat.GetTexture("_DecalTex2"));
+        // Its animation stopped, it no longer blinks.
+        faceAnim.PlayID = 0;
+        Engine.Frames(70);
+        Assert.NotSame(face.Eye_Close, face.Mat.GetTexture("_DecalTex1"));
+    }
+
+    [Fact]
+    public void ACutSceneEnemyPlaysTheClipOfItsStateEachFrame()
+    {
+        GameObject shark = new GameObject("Shark");
+        EnemyFollow follow = shark.AddComponent<EnemyFollow>();
+        follow.enemyAnim = shark.AddComponent<EnemyAnimSc>();
+        follow.enemyAnim.follow = follow;
+        follow.enemyAnim.anim = shark.AddComponent<Animation>();
+        Engine.Frame();
+        Assert.True(follow.enemyAnim.anim.IsPlaying("Start"));
+        follow.EnemyState = humansState.Game;
+        Engine.Frame();
+        Assert.True(follow.enemyAnim.anim.IsPlaying("Swim"));
+    }
 }
