@@ -275,6 +275,8 @@ public class Enemy : EnemyBase
         showDelay = false;
         type = EnemyMoveType.Type_Throw;
         this.enemyTrackIn = enemyTrackIn;
+        // A thrown minion has no out-track; one left from an earlier use would recycle it at once.
+        enemyTrackOut = null;
         this.enemyId = enemyId;
         this.runSpeed = runSpeed;
         this.startSpeed = startSpeed;
@@ -857,8 +859,6 @@ public class Enemy : EnemyBase
         if (CanShoot())
         {
             curHP = 0;
-            // Type is set to Dead first, so CanShoot fails for any further hits.
-            type = EnemyMoveType.Type_Dead;
             umbrellaAni.gameObject.SetActive(false);
             AnimationExpend.PlayAnimation(enemyAni, Ani_State_Dead, false, false);
             if (type == EnemyMoveType.Type_Run)
@@ -869,6 +869,8 @@ public class Enemy : EnemyBase
             {
                 trans.forward = -GetDirectionLerp(enemyTrackOut == null ? enemyTrackIn : enemyTrackOut);
             }
+            // Type is set to Dead once the facing is taken from the state, so CanShoot fails for any further hits.
+            type = EnemyMoveType.Type_Dead;
 
             deadDir = -trans.forward;
 

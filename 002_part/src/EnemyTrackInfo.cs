@@ -67,7 +67,7 @@ public class EnemyTrackInfo
                 // t1 behind t2 on the same ground: the rest of t1's segment plus t2's offset into
                 // its segment, subtracted so the result is negative.
                 distance -= t1.wayPointDis - t1.trackPoint.deltaDistance + t2.trackPoint.deltaDistance;
-                for (int i = t1.trackPoint.curIndex + 1; i < t2.trackPoint.curIndex - 1; i++)
+                for (int i = t1.trackPoint.curIndex + 1; i < t2.trackPoint.curIndex; i++)
                 {
                     distance -= Vector3.Distance(t1.curGroundNodes[i].position, t1.curGroundNodes[i + 1].position);
                 }
@@ -76,7 +76,7 @@ public class EnemyTrackInfo
             {
                 // Mirror of the case above with t2 behind, so the result is positive.
                 distance += t2.wayPointDis - t2.trackPoint.deltaDistance + t1.trackPoint.deltaDistance;
-                for (int i = t2.trackPoint.curIndex + 1; i < t1.trackPoint.curIndex - 1; i++)
+                for (int i = t2.trackPoint.curIndex + 1; i < t1.trackPoint.curIndex; i++)
                 {
                     distance += Vector3.Distance(t1.curGroundNodes[i].position, t1.curGroundNodes[i + 1].position);
                 }
@@ -89,11 +89,11 @@ public class EnemyTrackInfo
             distance += t2.wayPointDis - t2.trackPoint.deltaDistance + t1.trackPoint.deltaDistance;
             // Sums the lengths of t2's remaining segments on the earlier ground before adding t1's
             // segments on the next ground.
-            for (int i = t2.trackPoint.curIndex + 1; i < t2.curGroundNodes.Length - 2; i++)
+            for (int i = t2.trackPoint.curIndex + 1; i <= t2.curGroundNodes.Length - 2; i++)
             {
                 distance += Vector3.Distance(t2.curGroundNodes[i].position, t2.curGroundNodes[i + 1].position);
             }
-            for (int i = 0; i < t1.trackPoint.curIndex - 1; i++)
+            for (int i = 0; i < t1.trackPoint.curIndex; i++)
             {
                 distance += Vector3.Distance(t1.curGroundNodes[i].position, t1.curGroundNodes[i + 1].position);
             }
@@ -103,11 +103,11 @@ public class EnemyTrackInfo
             // t2在t1前
             // t1 - next - t2
             distance -= t1.wayPointDis - t1.trackPoint.deltaDistance + t2.trackPoint.deltaDistance;
-            for (int i = t1.trackPoint.curIndex + 1; i < t1.curGroundNodes.Length - 2; i++)
+            for (int i = t1.trackPoint.curIndex + 1; i <= t1.curGroundNodes.Length - 2; i++)
             {
                 distance -= Vector3.Distance(t1.curGroundNodes[i].position, t1.curGroundNodes[i + 1].position);
             }
-            for (int i = 0; i < t2.trackPoint.curIndex - 1; i++)
+            for (int i = 0; i < t2.trackPoint.curIndex; i++)
             {
                 distance -= Vector3.Distance(t2.curGroundNodes[i].position, t2.curGroundNodes[i + 1].position);
             }

@@ -125,7 +125,7 @@ public abstract class MovementBehaviour : MonoBehaviour {
         // stays unchanged at the track's end.
         if (trackInfo.trackPoint.curIndex < trackInfo.curGroundNodes.Length - 2)
         {
-            return (trackInfo.curGroundNodes[trackInfo.trackPoint.curIndex + 1].position - trackInfo.curGroundNodes[trackInfo.trackPoint.curIndex].position).normalized;
+            return (trackInfo.curGroundNodes[trackInfo.trackPoint.curIndex + 2].position - trackInfo.curGroundNodes[trackInfo.trackPoint.curIndex + 1].position).normalized;
         }
         else
         {

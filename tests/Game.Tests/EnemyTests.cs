@@ -105,7 +105,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void AShotMinionIsHurtThenDiesDroppingCoinsThatFlyToThePlayerCountsForTheLevelAndGoesBackToItsPool()
+    public void AMinionHitByABulletIsHurtThenDiesDroppingCoinsThatFlyToThePlayerCountsForTheLevelAndGoesBackToItsPool()
     {
         PlayLevel(3);
         OutOfReach();
@@ -115,7 +115,12 @@ public class EnemyTests : GameTest
         Enemy minion = Live<Enemy>().Find(e => e.transform.position == new Vector3(-5, 6, 45));
         int coins = Coins();
 
-        minion.OnHurt();
+        // A bullet shot at it flies to it and hurts it.
+        Bullet bullet = new GameObject("Bullet").AddComponent<Bullet>();
+        bullet.transform.position = Player + Vector3.up;
+        bullet.SetForwardTarget(minion.GetComponent<Collider>());
+        Until(() => bullet.Logic(), 20);
+        Assert.True(bullet.isEffectHit);
         Assert.Contains("GroundHurt", minion.enemyAni.played);
         Assert.Equal(0.5f, minion.blood.bar.localScale.x);
         Assert.Equal("-1", Live<GameRunEnemyText>()[0].m_text.text);
@@ -513,5 +518,75 @@ public class EnemyTests : GameTest
         follow.EnemyState = humansState.Game;
         Engine.Frame();
         Assert.True(follow.enemyAnim.anim.IsPlaying("Swim"));
+    }
+
+    // A piece whose lane path runs through the points.
+    static Ground Bend(string name, params Vector3[] points)
+    {
+        Ground ground = new GameObject(name).AddComponent<Ground>();
+        ground.roadWidth = Ground.RoadWidth;
+        Transform[] nodes = new Transform[points.Length];
+        for (int i = 0; i < points.Length; i++)
+        {
+            nodes[i] = new GameObject("point_" + i).transform;
+            nodes[i].position = points[i];
+        }
+        ground.trackNodes = new[] { new GroundTrackNode { nodes = nodes } };
+        return ground;
+    }
+
+    static EnemyTrackInfo At(Ground ground, int index, float delta)
+    {
+        EnemyTrackInfo track = new EnemyTrackInfo { curGround = ground, curGroundNodes = ground.trackNodes[0].nodes };
+        track.trackPoint.curIndex = index;
+        track.trackPoint.deltaDistance = delta;
+        track.start = track.curGroundNodes[index].position;
+        track.moveDir = (track.curGroundNodes[index + 1].position - track.start).normalized;
+        track.wayPointDis = (track.curGroundNodes[index + 1].position - track.start).magnitude;
+        return track;
+    }
+
+    static TrackIndexAndOffset Point(int index, float delta)
+    {
+        return new TrackIndexAndOffset { curIndex = index, deltaDistance = delta };
+    }
+
+    [Fact]
+    public void TrackWalkersTurnIntoTheNextSegmentAndMeasureEveryWholeSegmentBetweenThem()
+    {
+        StartRun();
+        // 10 and 10 north, a diagonal to the north-east, then a next piece on north.
+        Ground bend = Bend("Bend", new Vector3(0, 0, 0), new Vector3(0, 0, 10), new Vector3(0, 0, 20), new Vector3(10, 0, 30), new Vector3(20, 0, 40));
+        Ground next = Bend("Next", new Vector3(20, 0, 40), new Vector3(20, 0, 50), new Vector3(20, 0, 60), new Vector3(20, 0, 70));
+        bend.nextGround = next;
+        next.preGround = bend;
+        float diagonal = Mathf.Sqrt(200);
+
+        // Halfway along the segment before the turn, the facing is halfway turned.
+        Enemy walker = SpawnManager.Instance.GetSpawnObject(SpawnType.小怪, 3).GetComponent<Enemy>();
+        Near(Vector3.Lerp(Vector3.forward, new Vector3(1, 0, 1).normalized, 0.5f), walker.GetDirectionLerp(At(bend, 1, 5)));
+
+        Assert.Equal(6 + 10 + diagonal + 2, At(bend, 3, 2) - At(bend, 0, 4), 3);
+        Assert.Equal(-(6 + 10 + diagonal + 2), At(bend, 0, 4) - At(bend, 3, 2), 3);
+        Assert.Equal(5 + 2 * diagonal + 20 + 3, At(next, 2, 3) - At(bend, 1, 5), 3);
+        Assert.Equal(-(5 + 2 * diagonal + 20 + 3), At(bend, 1, 5) - At(next, 2, 3), 3);
+
+        // A minion running on the straight that entered from the diagonal dies facing back along where it ran.
+        walker.transform.position = new Vector3(0, 0.1f, 5);
+        walker.gameObject.SetActive(true);
+        walker.Init(null, 3, 0, 10, 0, EnemyControl.EnemyDirType.与主角同向, 0, 0, 0, 0.1f, 0, 1, 2, true);
+        walker.SetEnemyControlPos(Point(0, 5), Point(3, 2), bend, bend);
+        Until(() => walker.enemyAni.IsPlaying("Run"));
+        Engine.Frame();
+        walker.OnDead();
+        Near(Vector3.back, walker.transform.forward);
+
+        // Taken again to be thrown, it is thrown whatever its last entry left behind.
+        Until(() => !walker.gameObject.activeSelf, 40);
+        walker.enemyTrackOut.curGround = null;
+        walker.gameObject.SetActive(true);
+        walker.InitThrow(At(bend, 0, 5), 3, 10, 5, 1, 0, new Vector3(0, 0, 15), 1, 1, 2);
+        Engine.Frame();
+        Assert.True(walker.gameObject.activeSelf);
     }
 }
