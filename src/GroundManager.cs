@@ -11,7 +11,7 @@ public class GroundManager : MonoBehaviour
     public static GroundManager Instance { get { return instance; } }
 
     // The lane width of each road kind, by road number - 1 ("Road_<n>"): the one road width of the game.
-    public float[] roadWidth = { Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth };
+    public float[] roadWidth = { Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth };
 
     // The first ground laid: destroyed, not pooled, once the player has left it.
     public GameObject FirstPlace;
@@ -29,6 +29,9 @@ public class GroundManager : MonoBehaviour
     // The piece the player runs on, and the next one.
     public Ground curGround;
     public Ground nextMapGround;
+
+    // A boss fights on the road (until it dies), or not.
+    public GroundType groundType;
 
     // The camera of a level's victory (GameOver), inactive until then.
     public WinCamera winCamera;
@@ -53,6 +56,8 @@ public class GroundManager : MonoBehaviour
     public void AddGround(Ground ground)
     {
         ground.Reset(defaultRoadID);
+        // The speed the player runs on it (a beaten boss hands it back to the player).
+        ground.moveSpeed = PlayerControl.Instance.speed;
         if (lastGround == null)
         {
             FirstPlace = ground.gameObject;

@@ -22,6 +22,8 @@ public class PlayerControl : CharacterControl
     public bool isDirKey = true;
 
     public PlayerRunning running = new PlayerRunning();
+    // What the player's gun does to what it hits.
+    public EquipProperty equipProperty = new EquipProperty();
     // The run as on a spline ground: the same run along the lane path.
     public PlayerRunning splineRun { get { return running; } }
     public CharacterModelControl characterModelCtrl;
@@ -88,6 +90,9 @@ public class PlayerControl : CharacterControl
         CheckSwipe();
         float step = currentSpeed * Time.deltaTime;
         running.Run(this, step);
+        // The companion cats (while shown) keep beside the player.
+        if (CatFollowManager.instance && CatFollowManager.instance.cat1.activeSelf)
+            CatFollowManager.instance.Logic();
         DynamicData.RunDistance += step;
         DynamicData.RunTime += Time.deltaTime;
         if (runGround != GroundManager.instance.curGround)

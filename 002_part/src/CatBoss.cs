@@ -82,6 +82,7 @@ public class CatBoss : EnemyBase
     private void Update()
     {
         if (Master.GameState != GameState.Running) return;
+        UpdateEffect();
         if (curState == State_Fall)
         {
             //计算当前坐标的下降高度
@@ -176,7 +177,7 @@ public class CatBoss : EnemyBase
     private void CreateObstacle(CommonBossThrowTrackData trackData)
     {
         // A torpedo type uses bombID. Every other throw type uses bellID.
-        GameObject sb = SpawnManager.Instance.GetSpawnObject(SpawnType.小怪, trackData.throwType == ThrowObjectType.鱼雷 ? bombID : bellID);
+        GameObject sb = SpawnManager.Instance.GetSpawnObject(SpawnType.小怪, trackData.throwType == CommonBossThrowType.鱼雷 ? bombID : bellID);
         sb.transform.position = start.position;
         sb.SetActive(true);
         EnemyTrackInfo infoCurrent = new EnemyTrackInfo();
