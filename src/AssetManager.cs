@@ -51,6 +51,10 @@ public class AssetManager : MonoBehaviour
         ground.obstacleID = ShowPlan(plans.obstacle);
         ground.buildID = ShowPlan(plans.build);
         GroundManager.instance.AddGround(ground);
+        // The river fish that go with the obstacle plan shown, where the piece is laid.
+        FishGroup fishes = ground.GetComponentInChildren<FishGroup>();
+        if (fishes != null)
+            fishes.ShowFishLevelGroup(GroundManager.instance.SceneID, ground.obstacleID);
     }
 
     // Shows one of the plans; its number (from 1, as the plans are named), or 0 when there is none.

@@ -2,14 +2,18 @@ using UnityEngine;
 
 /// <summary>
 /// A bullet of the player's gun (BulletManager): it flies from where it was shot at its speed, either to a target's
-/// collider, whose enemy it hurts on arrival, or along a direction for its range (-1: no limit); then its hit effect
-/// plays and its flight is over, which a chain hops on from and the manager takes it back for.
+/// collider, whose enemy it hurts on arrival (on a bent homing path when it traces a curve), or along a direction for
+/// its range (-1: no limit), hurting a shootable enemy it passes through; then its hit effect plays and its flight is
+/// over, which a chain hops on from and the manager takes it back for. A spread gun's pellet that hits ends its volley.
 /// </summary>
 public class Bullet : MonoBehaviour
 {
     public GunShootType shootType;
     public float speed = 150f;
     public GameObject hitEffect;
+    // A targeted flight takes a bent homing path.
+    public bool isCurveTracing;
+    public CurveTracingBullet curveTracing = new CurveTracingBullet();
 
     // The flight is over, and its hit effect has played.
     [HideInInspector]
@@ -26,6 +30,8 @@ public class Bullet : MonoBehaviour
     {
         this.target = target;
         Fly(transform.forward, distance);
+        if (isCurveTracing && target != null)
+            curveTracing.Initalize(transform.position, target.bounds.center, speed);
     }
 
     public void SetForwardDirection(Vector3 direction, float distance)
@@ -52,6 +58,13 @@ public class Bullet : MonoBehaviour
         if (isFlyEnd)
             return true;
         float step = speed * Time.deltaTime;
+        if (target != null && isCurveTracing)
+        {
+            transform.position = curveTracing.UpateBulletTarget(target.bounds.center, Time.deltaTime);
+            if (curveTracing.CheckPathOver())
+                Reach();
+            return isFlyEnd;
+        }
         if (target != null)
         {
             Vector3 to = target.bounds.center - transform.position;
@@ -59,10 +72,7 @@ public class Bullet : MonoBehaviour
             if (to.magnitude <= step)
             {
                 transform.position = target.bounds.center;
-                EnemyBase enemy = target.GetComponentInParent<EnemyBase>();
-                if (enemy != null)
-                    enemy.OnHurt();
-                PlayHitEffect();
+                Reach();
                 return true;
             }
         }
@@ -71,6 +81,41 @@ public class Bullet : MonoBehaviour
         if (range >= 0 && flown >= range)
             PlayHitEffect();
         return isFlyEnd;
+    }
+
+    // At the target: its enemy is hurt.
+    void Reach()
+    {
+        EnemyBase enemy = target.GetComponentInParent<EnemyBase>();
+        if (enemy != null)
+            HitEnemy(enemy);
+        else
+            Hit();
+    }
+
+    // Passing through an enemy on the gun's list of those on screen hurts it.
+    void OnTriggerEnter(Collider other)
+    {
+        EnemyBase enemy = other.GetComponentInParent<EnemyBase>();
+        if (!isFlyEnd && enemy != null && BulletManager.instance != null && BulletManager.instance.enemyList.Contains(enemy.gameObject) && enemy.CanShoot())
+            HitEnemy(enemy);
+    }
+
+    void HitEnemy(EnemyBase enemy)
+    {
+        HowinLog.Log("Bullet: hits " + enemy.name + " at " + transform.position);
+        enemy.OnHurt();
+        Hit();
+    }
+
+    /// <summary>
+    /// The bullet hit something: its flight ends there, and a spread gun's whole volley with it.
+    /// </summary>
+    public void Hit()
+    {
+        if (BulletManager.instance != null && BulletManager.instance.CheckScatteredBulletType())
+            BulletManager.instance.DestroyScatteredBullet(this);
+        PlayHitEffect();
     }
 
     public void PlayHitEffect()

@@ -11,6 +11,8 @@ public class CharacterModelControl : MonoBehaviour
     public RuntimeAnimatorController normalController;
     public RuntimeAnimatorController riverController;
     public GameObject gun;
+    // The equipment the model wears in a game.
+    public EquipModeInfo equipModeInfo = new EquipModeInfo();
 
     // The animator under the name the victory plays its states through.
     public Animator aniControl { get { return animator; } }
@@ -40,6 +42,12 @@ public class CharacterModelControl : MonoBehaviour
     {
         animator.runtimeAnimatorController = normalController;
         gun.SetActive(showGun);
+    }
+
+    // The tutorial's equipment is taken: the model holds it.
+    public void PutOnEquipInTutorial()
+    {
+        gun.SetActive(true);
     }
 
     public void HideGun()

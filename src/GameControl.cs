@@ -59,7 +59,9 @@ public class GameControl : MonoBehaviour
     // level's map in a level, with the road's debug overlay and sky box), the player (named as its trigger zones ask),
     // the camera that follows it, the victory's camera and the level's opening cut-scene (inactive until played); the
     // run's managers (the pools of enemies and pickups, the enemies' and tutorials' managers, the boss data and the
-    // curves), the bullets' manager shooting from the player's gun, and the companion cats (hidden until shooting).
+    // curves), the bullets' manager shooting from the player's gun with the taps' manager, the player's skills, the
+    // river's fish (their splines, the fish registry and the bonus rounds; shown on the river), and the companion cats
+    // (hidden until shooting).
     void CreateRun()
     {
         run = new GameObject("Run");
@@ -80,9 +82,11 @@ public class GameControl : MonoBehaviour
         cgAnimation.rowing_Control = this;
         cgAnimation.Cameras[2] = follow.cam;
         Spawn("Managers");
-        BulletManager bullets = new GameObject("BulletManager").AddComponent<BulletManager>();
-        bullets.transform.parent = run.transform;
+        BulletManager bullets = Spawn("BulletManager").GetComponent<BulletManager>();
         bullets.shootPoint = player.transform.Find("Model/Gun");
+        bullets.SetBulletPrefab(player.equipProperty.bulletType, player.equipProperty.bulletCount);
+        Instantiate(Resources.Load<GameObject>("SkillManager"), player.transform);
+        fishPrefab = Spawn("FishPrefab");
         Transform cats = Spawn("CatFollow").transform.Find("Cats");
         CatFollowManager.instance.cat1 = cats.GetChild(0).gameObject;
         CatFollowManager.instance.cat2 = cats.GetChild(1).gameObject;

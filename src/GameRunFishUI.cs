@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// The river fish part of the run screen, shown while the run is on the river: the coins flying off caught fish and
-/// the banner of the bonus round (the fish frenzy) with its length.
+/// The river fish part of the run screen, shown while the run is on the river: whether a shot or touched fish is caught
+/// (at its chance) and the coins it gives, the coins flying off caught fish and the banner of the bonus round (the fish
+/// frenzy) with its length.
 /// </summary>
 public class GameRunFishUI : MonoBehaviour
 {
@@ -15,6 +16,28 @@ public class GameRunFishUI : MonoBehaviour
     public void Hide()
     {
         gameObject.SetActive(false);
+    }
+
+    // The coins shown for a caught fish pass along with the catch; a touch is at a screen point.
+    public bool game_catchFish(int fishId, int coinShow)
+    {
+        FishConfig config = FishManager.instance.getFishConfigByFishID(fishId);
+        return config != null && Random.value < config.catchRate;
+    }
+
+    public bool game_catchFish(int fishId, Vector3 screenPos, int coinShow)
+    {
+        return game_catchFish(fishId, coinShow);
+    }
+
+    public int game_getCoinNumberShow(FishConfig config)
+    {
+        return config.coin;
+    }
+
+    public int game_getcoinNumber(FishConfig config)
+    {
+        return config.coin;
     }
 
     public void ShowNumberFlying(int number, Vector3 screenPos)

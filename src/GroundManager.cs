@@ -11,7 +11,7 @@ public class GroundManager : MonoBehaviour
     public static GroundManager Instance { get { return instance; } }
 
     // The lane width of each road kind, by road number - 1 ("Road_<n>"): the one road width of the game.
-    public float[] roadWidth = { Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth };
+    public float[] roadWidth = { Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth };
 
     // The first ground laid: destroyed, not pooled, once the player has left it.
     public GameObject FirstPlace;
@@ -32,6 +32,9 @@ public class GroundManager : MonoBehaviour
 
     // A boss fights on the road (until it dies), or not.
     public GroundType groundType;
+
+    // The road is the tutorial's equipment road: its equipment triggers show the equipment to take.
+    public bool isEquipRoad;
 
     // The camera of a level's victory (GameOver), inactive until then.
     public WinCamera winCamera;

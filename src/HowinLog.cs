@@ -10,6 +10,12 @@ public static class HowinLog
         Debug.Log(message);
     }
 
+    // Several values, in one line.
+    public static void Log(params object[] messages)
+    {
+        Debug.Log(string.Join(" ", messages));
+    }
+
     public static void Warning(object message)
     {
         Debug.LogWarning(message);
@@ -18,5 +24,10 @@ public static class HowinLog
     public static void Error(object message)
     {
         Debug.LogError(message);
+    }
+
+    public static void Error(params object[] messages)
+    {
+        Debug.LogError(string.Join(" ", messages));
     }
 }

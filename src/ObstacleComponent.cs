@@ -2,7 +2,60 @@ using UnityEngine;
 
 /// <summary>
 /// An obstacle of a road piece's obstacle plan. A camera zone on an obstacle is applied by the obstacle, not by a touch.
+/// It hurts the player who runs into it until it is cleared (a skill or the boat takes it away) or knocked flying
+/// (it flies off along the knock and is gone after its time); shown again, it stands again.
 /// </summary>
 public class ObstacleComponent : MonoBehaviour
 {
+    // The obstacle's id, which a level's GetObstacle target names.
+    public int obstacleID;
+    public float hitFlySpeed = 30f;
+    public float hitFlyTime = 1f;
+
+    bool isCleared;
+    bool isHitFly;
+    Vector3 flyDirection;
+    float flyTime;
+
+    void OnEnable()
+    {
+        isCleared = isHitFly = false;
+    }
+
+    void Update()
+    {
+        if (!isHitFly)
+            return;
+        transform.position += flyDirection * hitFlySpeed * Time.deltaTime;
+        flyTime += Time.deltaTime;
+        if (flyTime >= hitFlyTime)
+            gameObject.SetActive(false);
+    }
+
+    public bool CheckPlayerHurt()
+    {
+        return !isCleared && !isHitFly;
+    }
+
+    public bool CheckHitFly()
+    {
+        return isHitFly;
+    }
+
+    /// <summary>
+    /// Cleared: the obstacle is gone (called by the clearing skills; Unity also sends it when the object is destroyed).
+    /// </summary>
+    public void OnDestroy()
+    {
+        isCleared = true;
+        if (gameObject.activeSelf)
+            gameObject.SetActive(false);
+    }
+
+    public void OnHitFly(Vector3 forward, Vector3 up)
+    {
+        isHitFly = true;
+        flyDirection = (forward + up).normalized;
+        flyTime = 0;
+    }
 }

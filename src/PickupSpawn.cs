@@ -11,6 +11,8 @@ public class PickupSpawn : MonoBehaviour
     public int count = 1;
     public float flySpeed = 40f;
     public CoinFlyEffect coinFlyEffect;
+    // Laid by a skill (a music note), not by the road.
+    public bool isSkill;
 
     bool isFly;
     Transform target;

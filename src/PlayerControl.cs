@@ -28,6 +28,8 @@ public class PlayerControl : CharacterControl
     public PlayerRunning splineRun { get { return running; } }
     public CharacterModelControl characterModelCtrl;
     public ShipsControl shipsContrl;
+    // The character's flight.
+    public SkillControl skillControl;
 
     // How far a finger must move sideways to make a swipe (pixels).
     public float swipeDistance = 50f;

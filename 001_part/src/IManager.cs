@@ -7,7 +7,10 @@ public enum FishRewardType
     /// </summary>
     鱼群 = 3,
     鲨鱼,
-    鱼群2
+    鱼群2,
+    奖励关 = 鱼群,//the bonus round's names for the same three rounds: the layout round, the shark chase, the second layout round
+    追赶关 = 鲨鱼,
+    奖励关2 = 鱼群2,
 }
 
 /// <summary>

@@ -383,6 +383,13 @@ public class FishAwardLevelManager : MonoBehaviour
     }
     
     
+    // The 计算 button: each layout's share of its list (prob).
+    void StartProb()
+    {
+        GetMapName(probList);
+        GetMapName(prob2List);
+    }
+
     float awardTotalTime;
 
     float awardCurrTime;

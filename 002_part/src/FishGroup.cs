@@ -247,7 +247,7 @@ public class FishGroup : MonoBehaviour
     }
 
     /// <summary>
-    /// Only reactivates the matching group; the others keep their state.
+    /// Only hides the matching group; the others keep their state.
     /// </summary>
     public void HideFishLevelGroup(int obstacleId)
     {
@@ -257,7 +257,7 @@ public class FishGroup : MonoBehaviour
             FishLevelGroup fishLevelGroup = trans.GetComponent<FishLevelGroup>();
             if (fishLevelGroup.obstacleId == obstacleId)
             {
-                trans.gameObject.SetActive(true);
+                trans.gameObject.SetActive(false);
             }
         }
     }

@@ -333,7 +333,7 @@ public class Ground : MonoBehaviour {
 			}
 			else
 				AssetManager.instance.addObject(gameObject, true);
-			FishGroup fishGroup = GetComponentInChildren<FishGroup>();
+			FishGroup fishGroup = GetComponentInChildren<FishGroup>(true);
 			if(fishGroup != null)
 			{
 				fishGroup.HideFishLevelGroup(obstacleID);

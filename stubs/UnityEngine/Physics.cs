@@ -122,7 +122,26 @@ namespace UnityEngine
         public int value;
         public static implicit operator int(LayerMask mask) { return mask.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-        public static int NameToLayer(string layerName) { return layerName == "Default" ? 0 : layerName == "UI" ? 5 : -1; }
+        // The layer names of the project's settings (ProjectSettings/TagManager.asset beside Assets/, one "  - name" a line
+        // under "layers:", from layer 0), or Unity's built-in ones when there is none.
+        static string[] s_layers;
+        public static int NameToLayer(string layerName)
+        {
+            if (s_layers == null)
+            {
+                string file = System.IO.Path.Combine(Application.dataPath, "..", "ProjectSettings", "TagManager.asset");
+                List<string> names = new List<string>();
+                bool inLayers = false;
+                foreach (string line in System.IO.File.Exists(file) ? System.IO.File.ReadAllLines(file) : new[] { "layers:", "- Default", "- TransparentFX", "- Ignore Raycast", "- ", "- Water", "- UI" })
+                {
+                    string t = line.Trim();
+                    if (t.EndsWith(":")) inLayers = t == "layers:";
+                    else if (inLayers && t.StartsWith("-")) names.Add(t.Substring(1).Trim());
+                }
+                s_layers = names.ToArray();
+            }
+            return layerName == "" ? -1 : Array.IndexOf(s_layers, layerName);
+        }
         public static int GetMask(params string[] layerNames) { int m = 0; foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
     }
 
