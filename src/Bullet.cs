@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// A bullet of the player's gun (BulletManager): it flies from where it was shot at its speed, either to a target's
 /// collider, whose enemy it hurts on arrival (on a bent homing path when it traces a curve), or along a direction for
-/// its range (-1: no limit), hurting a shootable enemy it passes through; then its hit effect plays and its flight is
+/// its range (-1: no limit), hurting the first shootable enemy it passes through; then its hit effect plays and its flight is
 /// over, which a chain hops on from and the manager takes it back for. A spread gun's pellet that hits ends its volley.
 /// </summary>
 public class Bullet : MonoBehaviour
@@ -76,6 +76,8 @@ public class Bullet : MonoBehaviour
                 return true;
             }
         }
+        else if (Sweep(range >= 0 ? Mathf.Min(step, range - flown) : step))
+            return true;
         transform.position += direction * step;
         flown += step;
         if (range >= 0 && flown >= range)
@@ -93,12 +95,28 @@ public class Bullet : MonoBehaviour
             Hit();
     }
 
-    // Passing through an enemy on the gun's list of those on screen hurts it.
-    void OnTriggerEnter(Collider other)
+    // What a flight along a direction passes on this step: the first shootable enemy on the gun's list of those on
+    // screen is hurt, or the first river fish may be caught; the flight ends there.
+    bool Sweep(float step)
     {
-        EnemyBase enemy = other.GetComponentInParent<EnemyBase>();
-        if (!isFlyEnd && enemy != null && BulletManager.instance != null && BulletManager.instance.enemyList.Contains(enemy.gameObject) && enemy.CanShoot())
-            HitEnemy(enemy);
+        foreach (RaycastHit hit in Physics.RaycastAll(transform.position, direction, step))
+        {
+            EnemyBase enemy = hit.collider.GetComponentInParent<EnemyBase>();
+            FishTrigger fish = hit.collider.GetComponent<FishTrigger>();
+            if (enemy != null && BulletManager.instance != null && BulletManager.instance.enemyList.Contains(enemy.gameObject) && enemy.CanShoot())
+            {
+                transform.position = hit.point;
+                HitEnemy(enemy);
+                return true;
+            }
+            if (fish != null)
+            {
+                transform.position = hit.point;
+                fish.Shot(this);
+                return true;
+            }
+        }
+        return false;
     }
 
     void HitEnemy(EnemyBase enemy)

@@ -24,11 +24,11 @@ public class FishTrigger : MonoBehaviour
         HowinLog.Log("FishTrigger: fish " + fish.fishId + " touched, " + (caught ? "caught, coins " + GameDataManager.getVali(G_DataType.角色金币) : "got away"));
     }
 
-    void OnTriggerEnter(Collider other)
+    /// <summary>
+    /// A player's bullet reached the fish: its flight ends here.
+    /// </summary>
+    public void Shot(Bullet bullet)
     {
-        Bullet bullet = other.GetComponent<Bullet>();
-        if (bullet == null || bullet.isFlyEnd || fish == null)
-            return;
         bullet.Hit();
         bool caught = isBoss ? fish.CatchBossTouch(bullet.transform.position) : fish.Catch();
         HowinLog.Log("FishTrigger: fish " + fish.fishId + " shot, " + (caught ? "caught, coins " + GameDataManager.getVali(G_DataType.角色金币) : "got away"));

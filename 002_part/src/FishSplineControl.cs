@@ -511,9 +511,9 @@ public class FishSplineControl : MonoBehaviour
 			DestoryFish();
 			return true;
 		}
-		// A failed catch marks the fish hurt but leaves curHurtTime unchanged, unlike CatchTouch,
-		// which resets it.
+		// A failed catch marks the fish hurt for its whole hurt time, as CatchTouch does.
 		isHurt = true;
+		curHurtTime = 0f;
 		if ((bool)hurtMaterial)
 		{
 			renderer.material = hurtMaterial;
