@@ -14,7 +14,7 @@ public class RunnerTests : GameTest
     }
 
     // A trigger zone around a point of the road, holding T.
-    static T Zone<T>(Vector3 center, Vector3 size) where T : Component
+    internal static T Zone<T>(Vector3 center, Vector3 size) where T : Component
     {
         GameObject zone = new GameObject("Zone");
         zone.transform.position = center;

@@ -15,21 +15,10 @@ public class SkillTests : GameTest
         return ItemManager.instance.GetItem(ItemIDCustom.CoinID).Count;
     }
 
-    // A trigger box of the given size there.
-    static T Zone<T>(Vector3 center, Vector3 size) where T : Component
-    {
-        GameObject zone = new GameObject("Zone");
-        zone.transform.position = center;
-        BoxCollider box = zone.AddComponent<BoxCollider>();
-        box.isTrigger = true;
-        box.size = size;
-        return zone.AddComponent<T>();
-    }
-
     // A harmful obstacle of that id there, as an obstacle plan holds it.
     static ObstacleComponent Obstacle(Vector3 position, int id)
     {
-        ObstacleComponent obstacle = Zone<ObstacleComponent>(position, new Vector3(2, 2, 2));
+        ObstacleComponent obstacle = RunnerTests.Zone<ObstacleComponent>(position, new Vector3(2, 2, 2));
         obstacle.tag = "Obstacle";
         obstacle.obstacleID = id;
         return obstacle;
@@ -38,7 +27,7 @@ public class SkillTests : GameTest
     // Something of the player's that flies (a trigger with a body), there.
     static T Flier<T>(Vector3 position) where T : Component
     {
-        T flier = Zone<T>(position, Vector3.one);
+        T flier = RunnerTests.Zone<T>(position, Vector3.one);
         flier.gameObject.AddComponent<Rigidbody>().isKinematic = true;
         return flier;
     }
@@ -178,17 +167,17 @@ public class SkillTests : GameTest
         List<GameEvent> equipped = new List<GameEvent>();
         GameEventDispatcher.addListener(EquipCreatedEvent.Name, (sender, evt) => equipped.Add(evt));
         Vector3 player = PlayerControl.Instance.trans.position;
-        CreateEquipTrigger plain = Zone<CreateEquipTrigger>(player + new Vector3(0, 1, 4), new Vector3(4, 4, 1));
+        CreateEquipTrigger plain = RunnerTests.Zone<CreateEquipTrigger>(player + new Vector3(0, 1, 4), new Vector3(4, 4, 1));
         Assert.Equal(0, plain.transform.childCount);
         GroundManager.instance.isEquipRoad = true;
-        CreateEquipTrigger equip = Zone<CreateEquipTrigger>(player + new Vector3(0, 1, 8), new Vector3(4, 4, 1));
+        CreateEquipTrigger equip = RunnerTests.Zone<CreateEquipTrigger>(player + new Vector3(0, 1, 8), new Vector3(4, 4, 1));
         Assert.Equal("Equipment_1(Clone)", equip.transform.GetChild(0).name);
         PlayerControl.Instance.character.isRide = true;
         PlayerControl.Instance.shipsContrl.driverId = 1;
-        Zone<EagleTrigger>(player + new Vector3(0, 1, 12), new Vector3(4, 4, 1)).height = 3;
+        RunnerTests.Zone<EagleTrigger>(player + new Vector3(0, 1, 12), new Vector3(4, 4, 1)).height = 3;
         RainbowManger rainbow = new GameObject("Rainbow").AddComponent<RainbowManger>();
         rainbow.isRainbowRoad = true;
-        Zone<ExitRainbowRoad>(player + new Vector3(0, 1, 16), new Vector3(4, 4, 1));
+        RunnerTests.Zone<ExitRainbowRoad>(player + new Vector3(0, 1, 16), new Vector3(4, 4, 1));
 
         EnemyTests.Until(() => equipped.Count > 0, 30);
         Assert.True(((EquipCreatedEvent)equipped[0]).isRide);
@@ -199,7 +188,7 @@ public class SkillTests : GameTest
         EnemyTests.Until(() => flight.targetFlyHeight == 3, 30);
         Assert.False(flight.isFlyUp);
         PlayerControl.Instance.shipsContrl.driverId = 0;
-        Zone<EagleTrigger>(PlayerControl.Instance.trans.position + new Vector3(0, 1, 3), new Vector3(4, 4, 1)).height = 2;
+        RunnerTests.Zone<EagleTrigger>(PlayerControl.Instance.trans.position + new Vector3(0, 1, 3), new Vector3(4, 4, 1)).height = 2;
         EnemyTests.Until(() => flight.targetFlyHeight == 2, 30);
         EnemyTests.Until(() => !flight.isFlyUp, 30);
         Assert.Equal(2f, flight.transform.localPosition.y);
