@@ -17,9 +17,3 @@ namespace Spine.Unity
         public void Reset() { resetCount++; }
     }
 }
-
-// The runtime's core namespace, which the game imports without using a type of it.
-namespace Spine
-{
-    internal static class NamespaceMarker { }
-}

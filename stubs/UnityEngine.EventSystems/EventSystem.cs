@@ -16,9 +16,6 @@ namespace UnityEngine.EventSystems
             if (!ExecuteEvents.Execute<IPointerClickHandler>(go, data, (h, d) => h.OnPointerClick((PointerEventData)d)))
                 Debug.LogWarning("click: nothing at " + path + " takes a click");
         }
-
-        public bool IsPointerOverGameObject() { return false; }
-        public bool IsPointerOverGameObject(int pointerId) { return false; }
     }
 
     public class UIBehaviour : MonoBehaviour
@@ -29,27 +26,19 @@ namespace UnityEngine.EventSystems
     public class BaseEventData
     {
         public BaseEventData(EventSystem eventSystem) { }
-        public bool used;
-        public void Use() { used = true; }
     }
 
     public class PointerEventData : BaseEventData
     {
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public Vector2 position, delta, pressPosition;
-        public GameObject pointerPress, pointerEnter;
-        public int pointerId, clickCount = 1;
-        public enum InputButton { Left, Right, Middle }
-        public InputButton button;
+        public Vector2 position;
+        public GameObject pointerPress;
     }
 
     public interface IEventSystemHandler { }
     public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
     public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 
     public static class ExecuteEvents
     {

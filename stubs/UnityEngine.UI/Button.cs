@@ -7,10 +7,7 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour
     {
         public bool interactable = true;
-        public Graphic targetGraphic;
-        public Image image { get { return targetGraphic as Image; } set { targetGraphic = value; } }
         public virtual bool IsInteractable() { return interactable; }
-        public virtual void Select() { }
     }
 
     public class Button : Selectable, IPointerClickHandler

@@ -29,7 +29,6 @@ namespace UnityEngine
             return t;
         }
 
-        public void Call(string methodName, params object[] args) { Invoke(javaObject, methodName, args); }
         public T Call<T>(string methodName, params object[] args) { return Wrap<T>(Invoke(javaObject, methodName, args)); }
         public void CallStatic(string methodName, params object[] args) { Invoke(null, methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { return Wrap<T>(Invoke(null, methodName, args)); }

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum PlayMode { StopSameLayer = 0 }
     public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
 
     public class AnimationEvent
@@ -13,19 +13,13 @@ namespace UnityEngine
         public float time;
         public string functionName;
         public string stringParameter;
-        public float floatParameter;
-        public int intParameter;
     }
 
     public class AnimationClip : Object
     {
         public float length = 1f;
-        public float frameRate = 30f;
         public WrapMode wrapMode;
-        public bool legacy = true;
         public List<AnimationEvent> m_Events = new List<AnimationEvent>();
-        public AnimationEvent[] events { get { return m_Events.ToArray(); } set { m_Events = new List<AnimationEvent>(value); } }
-        public void AddEvent(AnimationEvent evt) { m_Events.Add(evt); }
     }
 
     public class AnimationState
@@ -37,10 +31,8 @@ namespace UnityEngine
         public float weight;
         public bool enabled;
         public WrapMode wrapMode;
-        public int layer;
         public float length { get { return clip.length; } }
         public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
-        public float normalizedSpeed { get { return length > 0f ? speed / length : 0f; } set { speed = value * length; } }
     }
 
     public class Animation : Behaviour, System.Collections.IEnumerable
@@ -81,16 +73,13 @@ namespace UnityEngine
             return states.GetEnumerator();
         }
 
-        public int GetClipCount() { return m_states.Count; }
         public void AddClip(AnimationClip c, string newName) { m_states[newName] = new AnimationState { clip = c, name = newName, wrapMode = c.wrapMode }; }
-        public void RemoveClip(string clipName) { m_states.Remove(clipName); }
         public AnimationClip GetClip(string name) { return this[name].clip; }
 
         public bool isPlaying { get { foreach (AnimationState s in m_states.Values) if (s.enabled) return true; return false; } }
         public bool IsPlaying(string name) { AnimationState s; return m_states.TryGetValue(name, out s) && s.enabled; }
 
         public bool Play() { return clip != null && Play(clip.name); }
-        public bool Play(PlayMode mode) { return Play(); }
         public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
         public bool Play(string animation, PlayMode mode)
         {
@@ -103,8 +92,6 @@ namespace UnityEngine
             return true;
         }
         public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength, PlayMode mode) { Play(animation); }
         public AnimationState PlayQueued(string animation) { return PlayQueued(animation, QueueMode.CompleteOthers); }
         public AnimationState PlayQueued(string animation, QueueMode queue)
         {
@@ -112,9 +99,6 @@ namespace UnityEngine
             return this[animation];
         }
         public void Stop() { foreach (AnimationState s in m_states.Values) { s.enabled = false; s.time = 0f; } m_queued.Clear(); }
-        public void Stop(string name) { AnimationState s; if (m_states.TryGetValue(name, out s)) { s.enabled = false; s.time = 0f; } }
-        public void Rewind() { foreach (AnimationState s in m_states.Values) s.time = 0f; }
-        public void Rewind(string name) { this[name].time = 0f; }
         public void Sample() { }
 
         void Awake() { if (playAutomatically && clip != null && enabled) Play(clip.name); }
@@ -136,46 +120,22 @@ namespace UnityEngine
         }
     }
 
-    public struct AnimatorStateInfo
-    {
-        internal string name;
-        public float normalizedTime;
-        public float length;
-        public float speed;
-        public bool IsName(string n) { return name == n || (name != null && name.EndsWith("." + n)); }
-        public int shortNameHash { get { return Animator.StringToHash(name); } }
-        public int fullPathHash { get { return Animator.StringToHash(name); } }
-    }
-
     public class Animator : Behaviour
     {
         readonly Dictionary<string, object> m_params = new Dictionary<string, object>();
         string m_state;
         float m_time;
         public float speed = 1f;
-        public bool applyRootMotion;
         public RuntimeAnimatorController runtimeAnimatorController;
 
         // The states and triggers asked for, in order.
         public readonly List<string> played = new List<string>();
 
-        public static int StringToHash(string name) { int h = 0; if (name != null) foreach (char c in name) h = h * 31 + c; return h; }
-
         public void Play(string stateName) { Play(stateName, -1, 0f); }
-        public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
         public void Play(string stateName, int layer, float normalizedTime) { m_state = stateName; m_time = float.IsInfinity(normalizedTime) ? 0f : normalizedTime; played.Add(stateName); }
         public void Play(int stateNameHash) { Play(stateNameHash, -1, 0f); }
         public void Play(int stateNameHash, int layer, float normalizedTime = 0f) { Play(stateNameHash == 0 ? "Default" : "#" + stateNameHash, layer, normalizedTime); }
-        public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
         public void SetTrigger(string name) { m_params[name] = true; played.Add(name); }
-        public void ResetTrigger(string name) { m_params[name] = false; }
-        public void SetBool(string name, bool value) { m_params[name] = value; }
-        public bool GetBool(string name) { object v; return m_params.TryGetValue(name, out v) && (bool)v; }
-        public void SetInteger(string name, int value) { m_params[name] = value; }
-        public int GetInteger(string name) { object v; return m_params.TryGetValue(name, out v) ? (int)v : 0; }
-        public void SetFloat(string name, float value) { m_params[name] = value; }
-        public float GetFloat(string name) { object v; return m_params.TryGetValue(name, out v) ? (float)v : 0f; }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo { name = m_state, normalizedTime = m_time, length = 1f, speed = speed }; }
 
         void Update() { if (m_state != null) m_time += Time.deltaTime * speed; }
     }
@@ -183,7 +143,6 @@ namespace UnityEngine
     public struct Keyframe
     {
         public float time, value, inTangent, outTangent;
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
         public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
     }
 
@@ -191,23 +150,14 @@ namespace UnityEngine
     public class AnimationCurve
     {
         List<Keyframe> m_keys;
-        public WrapMode preWrapMode, postWrapMode;
 
         public AnimationCurve(params Keyframe[] keys) { m_keys = new List<Keyframe>(keys); m_keys.Sort((a, b) => a.time.CompareTo(b.time)); }
-        public Keyframe[] keys { get { return m_keys.ToArray(); } set { m_keys = new List<Keyframe>(value); } }
         public int length { get { return m_keys.Count; } }
-        public Keyframe this[int index] { get { return m_keys[index]; } }
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-        public int AddKey(Keyframe key) { m_keys.Add(key); m_keys.Sort((a, b) => a.time.CompareTo(b.time)); return m_keys.IndexOf(key); }
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
             float t = (valueEnd - valueStart) / (timeEnd - timeStart);
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, t), new Keyframe(timeEnd, valueEnd, t, 0f));
-        }
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
         }
 
         public float Evaluate(float time)

@@ -11,15 +11,10 @@ namespace UnityEngine
 
         public static RuntimePlatform platform = RuntimePlatform.Android;
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-        public static bool runInBackground;
-        public static int targetFrameRate = -1;
         public static string version = "1.0";
         public static string productName = "Game";
         public static string companyName = "DefaultCompany";
         public static string identifier = "com.DefaultCompany.Game";
-        public static SystemLanguage systemLanguage = SystemLanguage.ChineseSimplified;
         public static NetworkReachability internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         internal static bool quitRequested;
         public static bool isQuitting { get { return quitRequested; } }
@@ -40,7 +35,6 @@ namespace UnityEngine
                 return s_dataPath = Path.Combine(Directory.GetCurrentDirectory(), "Assets");
             }
         }
-        public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 
         // Saved data lives in GAME_DATA_PATH when set (tests use a temporary folder), else in the user's local data folder.
         public static string persistentDataPath
@@ -57,7 +51,6 @@ namespace UnityEngine
         public static string temporaryCachePath { get { string p = Path.Combine(persistentDataPath, "cache"); Directory.CreateDirectory(p); return p; } }
 
         public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
-        public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
 
         internal static void RaiseLog(string text, LogType type)
         {
@@ -66,7 +59,6 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+    public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, Android = 11 }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork = 2 }
 }

@@ -23,8 +23,6 @@ namespace UnityEngine
             if (type == typeof(GameObject) || type == typeof(Object)) return new GameObject(name, true, false);
             return Placeholder.Make(type, name);
         }
-
-        public void Unload(bool unloadAllLoadedObjects) { }
     }
 
     public static class Caching

@@ -16,7 +16,6 @@ namespace UnityEngine
 
         public Vector3 center { get => m_Center; set => m_Center = value; }
         public Vector3 size { get => m_Extents * 2f; set => m_Extents = value * 0.5f; }
-        public Vector3 extents { get => m_Extents; set => m_Extents = value; }
         public Vector3 min { get => m_Center - m_Extents; set => SetMinMax(value, max); }
         public Vector3 max { get => m_Center + m_Extents; set => SetMinMax(min, value); }
 
@@ -24,14 +23,6 @@ namespace UnityEngine
         {
             m_Extents = (max - min) * 0.5f;
             m_Center = min + m_Extents;
-        }
-
-        public bool Contains(Vector3 point)
-        {
-            Vector3 mn = min, mx = max;
-            return point.x >= mn.x && point.x <= mx.x
-                && point.y >= mn.y && point.y <= mx.y
-                && point.z >= mn.z && point.z <= mx.z;
         }
 
         public bool Intersects(Bounds bounds)
@@ -43,33 +34,6 @@ namespace UnityEngine
         }
 
         public void Encapsulate(Vector3 point) => SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point));
-
-        public void Encapsulate(Bounds bounds)
-        {
-            Encapsulate(bounds.center - bounds.extents);
-            Encapsulate(bounds.center + bounds.extents);
-        }
-
-        public void Expand(float amount)
-        {
-            amount *= 0.5f;
-            m_Extents += new Vector3(amount, amount, amount);
-        }
-
-        public void Expand(Vector3 amount) => m_Extents += amount * 0.5f;
-
-        public Vector3 ClosestPoint(Vector3 point)
-        {
-            Vector3 mn = min, mx = max;
-            return new Vector3(
-                Mathf.Clamp(point.x, mn.x, mx.x),
-                Mathf.Clamp(point.y, mn.y, mx.y),
-                Mathf.Clamp(point.z, mn.z, mx.z));
-        }
-
-        public float SqrDistance(Vector3 point) => (ClosestPoint(point) - point).sqrMagnitude;
-
-        public bool IntersectRay(Ray ray) => IntersectRay(ray, out _);
 
         // Slab test. distance = entry distance along the ray, 0 when the origin is inside.
         public bool IntersectRay(Ray ray, out float distance)
@@ -95,9 +59,6 @@ namespace UnityEngine
             distance = tMin > 0f ? tMin : 0f;
             return true;
         }
-
-        public static bool operator ==(Bounds lhs, Bounds rhs) => lhs.center == rhs.center && lhs.extents == rhs.extents;
-        public static bool operator !=(Bounds lhs, Bounds rhs) => !(lhs == rhs);
 
         public bool Equals(Bounds other) => m_Center.Equals(other.m_Center) && m_Extents.Equals(other.m_Extents);
         public override bool Equals(object other) => other is Bounds b && Equals(b);

@@ -9,14 +9,8 @@ namespace UnityEngine
         public float farClipPlane = 1000f;
         public bool orthographic;
         public float orthographicSize = 5f;
-        public float depth;
-        public int cullingMask = -1;
-        public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 0f);
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
 
         public float aspect { get { return (float)Screen.width / Screen.height; } }
-        public int pixelWidth { get { return Screen.width; } }
-        public int pixelHeight { get { return Screen.height; } }
 
         // The enabled camera tagged "MainCamera".
         public static Camera main
@@ -28,7 +22,6 @@ namespace UnityEngine
                 return null;
             }
         }
-        public static Camera[] allCameras { get { return FindObjectsOfType<Camera>(); } }
 
         float HalfHeightAt(float z) { return orthographic ? orthographicSize : z * Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad); }
 
@@ -52,7 +45,6 @@ namespace UnityEngine
         }
         public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
         public Vector3 ScreenToViewportPoint(Vector3 position) { return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z); }
-        public Vector3 ViewportToScreenPoint(Vector3 position) { return new Vector3(position.x * Screen.width, position.y * Screen.height, position.z); }
         public Ray ViewportPointToRay(Vector3 position)
         {
             Vector3 near = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
@@ -61,6 +53,4 @@ namespace UnityEngine
         }
         public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
     }
-
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
 }

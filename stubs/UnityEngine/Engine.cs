@@ -319,11 +319,6 @@ namespace UnityEngine
             s_invokes.RemoveAll(e => e.owner == (object)owner && (method == null || e.method == method));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return s_invokes.Exists(e => e.owner == (object)owner && (method == null || e.method == method));
-        }
-
         static void RunInvokes()
         {
             foreach (InvokeEntry e in s_invokes.ToArray())

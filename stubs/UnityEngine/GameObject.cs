@@ -13,7 +13,6 @@ namespace UnityEngine
 
         public string tag = "Untagged";
         public int layer;
-        public bool isStatic;
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
@@ -66,7 +65,6 @@ namespace UnityEngine
                 return p == null || p.gameObject.activeInHierarchy;
             }
         }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
         public void SetActive(bool value)
         {
@@ -75,8 +73,6 @@ namespace UnityEngine
             m_activeSelf = value;
             Engine.ActiveChanged(this, before);
         }
-
-        public bool CompareTag(string t) { return tag == t; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
@@ -99,17 +95,9 @@ namespace UnityEngine
                 if (!c.destroyed && type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (!c.destroyed && c.GetType().Name == type) return c;
-            return null;
-        }
         public T[] GetComponents<T>() { List<T> l = new List<T>(); Collect(this, typeof(T), false, true, l); return l.ToArray(); }
-        public Component[] GetComponents(Type type) { List<Component> l = new List<Component>(); Collect(this, type, false, true, l); return l.ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
             List<Component> l = new List<Component>();
@@ -118,7 +106,6 @@ namespace UnityEngine
         }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { List<T> l = new List<T>(); Collect(this, typeof(T), true, includeInactive, l); return l.ToArray(); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { List<Component> l = new List<Component>(); Collect(this, type, true, includeInactive, l); return l.ToArray(); }
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
         public Component GetComponentInParent(Type type)
         {
@@ -129,13 +116,6 @@ namespace UnityEngine
                     if (c != null) return c;
                 }
             return null;
-        }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            List<T> l = new List<T>();
-            for (Transform t = transform; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy || t.gameObject.isAsset) Collect(t.gameObject, typeof(T), false, true, l);
-            return l.ToArray();
         }
 
         static void Collect<T>(GameObject go, Type type, bool deep, bool includeInactive, List<T> into)
@@ -157,24 +137,6 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = false;
-            for (Transform t = transform; t != null; t = t.parent) received |= Messages.Send(t.gameObject, methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = Broadcast(this, methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-        static bool Broadcast(GameObject go, string methodName, object value)
-        {
-            if (!go.activeInHierarchy) return false;
-            bool received = Messages.Send(go, methodName, value);
-            foreach (Transform child in go.transform.Children()) received |= Broadcast(child.gameObject, methodName, value);
-            return received;
-        }
 
         // Finds an active object by name or by a path such as "Managers/BezierCurveManager".
         public static GameObject Find(string name)
@@ -193,30 +155,7 @@ namespace UnityEngine
             }
             return null;
         }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (GameObject go in Engine.AllSceneObjects())
-                if (go.tag == tag && go.activeInHierarchy) return go;
-            return null;
-        }
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> l = new List<GameObject>();
-            foreach (GameObject go in Engine.AllSceneObjects())
-                if (go.tag == tag && go.activeInHierarchy) l.Add(go);
-            return l.ToArray();
-        }
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            GameObject go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>();
-            go.AddComponent<MeshRenderer>();
-            if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>(); else go.AddComponent<BoxCollider>();
-            return go;
-        }
     }
 
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 }

@@ -19,24 +19,10 @@ namespace UnityEngine
         static FrameInput s_frame = new FrameInput();
         static Vector3 s_mousePosition;
 
-        public static bool multiTouchEnabled = true;
-        public static bool touchSupported { get { return true; } }
         public static int touchCount { get { return s_frame.touches.Length; } }
-        public static Touch[] touches { get { return (Touch[])s_frame.touches.Clone(); } }
         public static Touch GetTouch(int index) { return s_frame.touches[index]; }
         public static Vector3 mousePosition { get { return s_mousePosition; } }
-        public static bool GetMouseButtonDown(int button) { return button == 0 && s_frame.mouseDown; }
-        public static bool GetMouseButtonUp(int button) { return button == 0 && s_frame.mouseUp; }
-        public static bool GetMouseButton(int button) { return button == 0 && (s_frame.mouseHeld || s_frame.mouseDown); }
         public static bool GetKeyDown(KeyCode key) { return s_frame.keyDown == key; }
-        public static bool GetKeyUp(KeyCode key) { return s_frame.keyUp == key; }
-        public static bool GetKey(KeyCode key) { return s_frame.keyDown == key; }
-        public static bool anyKeyDown { get { return s_frame.keyDown != null || s_frame.mouseDown; } }
-        public static bool anyKey { get { return s_frame.keyDown != null || s_frame.mouseHeld || s_frame.mouseDown; } }
-        public static float GetAxis(string axisName) { return 0f; }
-        public static float GetAxisRaw(string axisName) { return 0f; }
-        public static bool GetButtonDown(string buttonName) { return false; }
-        public static Vector3 acceleration { get { return Vector3.zero; } }
 
         // ---- the host's queue ----
 
@@ -90,5 +76,5 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved, Ended = 3 }
 }

@@ -5,19 +5,14 @@ namespace UnityEngine
     {
         public float duration = 1f;
         public bool loop;
-        public bool playOnAwake = true;
         bool m_playing;
         float m_started;
 
         public bool isPlaying { get { return m_playing && (loop || Time.time - m_started < duration); } }
-        public bool isStopped { get { return !isPlaying; } }
         public void Play() { Play(true); }
         public void Play(bool withChildren) { m_playing = true; m_started = Time.time; if (withChildren) foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) if (p != this) p.Play(false); }
         public void Stop() { Stop(true); }
         public void Stop(bool withChildren) { m_playing = false; if (withChildren) foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) if (p != this) p.Stop(false); }
-        public void Pause() { m_playing = false; }
         public void Clear() { }
-        public void Clear(bool withChildren) { }
-        public void Simulate(float t) { }
     }
 }

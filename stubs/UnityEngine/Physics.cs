@@ -1,4 +1,4 @@
-// Stand-in for Unity (UnityEngine.Physics, Collider, BoxCollider, SphereCollider, CapsuleCollider, MeshCollider, Rigidbody):
+// Stand-in for Unity (UnityEngine.Physics, Collider, BoxCollider, SphereCollider, MeshCollider, Rigidbody):
 // no physics engine; each frame overlapping collider bounds give trigger messages, and rays are tested against the same bounds.
 using System;
 using System.Collections.Generic;
@@ -8,8 +8,6 @@ namespace UnityEngine
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
-        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
         public static bool queriesHitTriggers = true;
 
         static HashSet<(Collider, Collider)> s_touching = new HashSet<(Collider, Collider)>();
@@ -94,17 +92,7 @@ namespace UnityEngine
             hitInfo = hits.Length > 0 ? hits[0] : new RaycastHit();
             return hits.Length > 0;
         }
-        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { RaycastHit h; return Raycast(ray, out h, maxDistance, layerMask); }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, maxDistance, layerMask); }
-
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
-        {
-            List<Collider> l = new List<Collider>();
-            foreach (Collider c in Engine.colliders.ToArray())
-                if (c.IsLive && ((1 << c.gameObject.layer) & layerMask) != 0 && c.bounds.SqrDistance(position) <= radius * radius) l.Add(c);
-            return l.ToArray();
-        }
     }
 
     public struct RaycastHit
@@ -113,14 +101,11 @@ namespace UnityEngine
         public Vector3 normal;
         public float distance;
         public Collider collider;
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
     }
 
     public struct LayerMask
     {
         public int value;
-        public static implicit operator int(LayerMask mask) { return mask.value; }
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
         // The layer names of the project's settings (ProjectSettings/TagManager.asset beside Assets/, one "  - name" a line
         // under "layers:", from layer 0), or Unity's built-in ones when there is none.
@@ -142,14 +127,12 @@ namespace UnityEngine
             }
             return layerName == "" ? -1 : Array.IndexOf(s_layers, layerName);
         }
-        public static int GetMask(params string[] layerNames) { int m = 0; foreach (string n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; } return m; }
     }
 
     public class Collider : Component
     {
         public bool enabled = true;
         public bool isTrigger;
-        public PhysicMaterial material, sharedMaterial;
         internal Bounds cachedBounds;
 
         internal bool IsLive { get { return !destroyed && enabled && gameObject.activeInHierarchy; } }
@@ -168,15 +151,6 @@ namespace UnityEngine
         }
 
         internal virtual bool IntersectRay(Ray ray, out float distance) { return bounds.IntersectRay(ray, out distance); }
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            hitInfo = new RaycastHit();
-            float d;
-            if (!IsLive || !IntersectRay(ray, out d) || d > maxDistance) return false;
-            hitInfo.point = ray.GetPoint(d); hitInfo.distance = d; hitInfo.collider = this; hitInfo.normal = -ray.direction;
-            return true;
-        }
-        public Vector3 ClosestPoint(Vector3 position) { return bounds.ClosestPoint(position); }
     }
 
     public class BoxCollider : Collider
@@ -206,27 +180,9 @@ namespace UnityEngine
         }
     }
 
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center = Vector3.zero;
-        public float radius = 0.5f;
-        public float height = 2f;
-        public int direction = 1;
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 size = Vector3.one * (2f * radius);
-                size[direction] = Mathf.Max(height, 2f * radius);
-                return WorldBox(center, size);
-            }
-        }
-    }
-
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh;
-        public bool convex;
         public override Bounds bounds { get { return sharedMesh != null ? WorldBox(sharedMesh.bounds.center, sharedMesh.bounds.size) : base.bounds; } }
     }
 
@@ -234,23 +190,5 @@ namespace UnityEngine
     {
         public bool isKinematic;
         public bool useGravity = true;
-        public float mass = 1f;
-        public float drag, angularDrag = 0.05f;
-        public Vector3 velocity, angularVelocity;
-        public RigidbodyConstraints constraints;
-        public bool detectCollisions = true;
-        public CollisionDetectionMode collisionDetectionMode;
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-        public void MovePosition(Vector3 p) { transform.position = p; }
-        public void MoveRotation(Quaternion r) { transform.rotation = r; }
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { velocity += force / mass; }
-        public void Sleep() { }
-        public void WakeUp() { }
     }
-
-    public class PhysicMaterial : Object { }
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-    public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic, ContinuousSpeculative }
-    [Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
 }

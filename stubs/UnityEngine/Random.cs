@@ -25,30 +25,6 @@ namespace UnityEngine
             return minInclusive;
         }
 
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    var v = new Vector3(Next01() * 2f - 1f, Next01() * 2f - 1f, Next01() * 2f - 1f);
-                    if (v.sqrMagnitude <= 1f) return v;
-                }
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    var v = new Vector2(Next01() * 2f - 1f, Next01() * 2f - 1f);
-                    if (v.sqrMagnitude <= 1f) return v;
-                }
-            }
-        }
-
         public static Vector3 onUnitSphere
         {
             get
@@ -61,18 +37,5 @@ namespace UnityEngine
                 }
             }
         }
-
-        // Uniformly distributed rotation (Shoemake's method).
-        public static Quaternion rotation
-        {
-            get
-            {
-                double u1 = s_rng.NextDouble(), u2 = s_rng.NextDouble() * 2.0 * Math.PI, u3 = s_rng.NextDouble() * 2.0 * Math.PI;
-                double a = Math.Sqrt(1.0 - u1), b = Math.Sqrt(u1);
-                return new Quaternion((float)(a * Math.Sin(u2)), (float)(a * Math.Cos(u2)), (float)(b * Math.Sin(u3)), (float)(b * Math.Cos(u3)));
-            }
-        }
-
-        public static Quaternion rotationUniform => rotation;
     }
 }

@@ -38,28 +38,7 @@ namespace UnityEngine
             return Cached(type.Name + ":" + path, () => Placeholder.Make(type, Path.GetFileName(path)));
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            List<T> list = new List<T>();
-            string dir = Path.Combine(Root, path);
-            if (!Directory.Exists(dir)) return list.ToArray();
-            List<string> names = new List<string>();
-            foreach (string f in Directory.GetFiles(dir))
-            {
-                string n = Path.GetFileNameWithoutExtension(f);
-                if (!names.Contains(n)) names.Add(n);
-            }
-            names.Sort(StringComparer.Ordinal);
-            foreach (string n in names)
-            {
-                T t = Load(path.Length > 0 ? path + "/" + n : n, typeof(T)) as T;
-                if (t != null) list.Add(t);
-            }
-            return list.ToArray();
-        }
-
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-        public static void UnloadAsset(Object assetToUnload) { }
 
         internal static void ClearCache() { s_cache.Clear(); }
 
@@ -94,9 +73,7 @@ namespace UnityEngine
     {
         readonly byte[] m_bytes;
         public TextAsset() : this(new byte[0]) { }
-        public TextAsset(string text) : this(System.Text.Encoding.UTF8.GetBytes(text)) { }
         internal TextAsset(byte[] bytes) { m_bytes = bytes; }
-        public byte[] bytes { get { return m_bytes; } }
         public string text
         {
             get

@@ -7,17 +7,10 @@ namespace UnityEngine
         public const float FrameLength = 1f / 30f;
 
         public static float timeScale = 1f;
-        public static float fixedDeltaTime = FrameLength;
-        public static float maximumDeltaTime = 1f / 3f;
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time; } }
-        public static float fixedTime { get { return time; } }
         public static int frameCount { get; private set; }
         public static float deltaTime { get { return FrameLength * timeScale; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float unscaledDeltaTime { get { return FrameLength; } }
 
         internal static void Advance()
         {

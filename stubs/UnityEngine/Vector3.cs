@@ -40,8 +40,6 @@ namespace UnityEngine
             }
         }
 
-        public void Set(float newX, float newY, float newZ) { x = newX; y = newY; z = newZ; }
-
         public static Vector3 zero => new Vector3(0f, 0f, 0f);
         public static Vector3 one => new Vector3(1f, 1f, 1f);
         public static Vector3 up => new Vector3(0f, 1f, 0f);
@@ -50,8 +48,6 @@ namespace UnityEngine
         public static Vector3 right => new Vector3(1f, 0f, 0f);
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
         public static Vector3 back => new Vector3(0f, 0f, -1f);
-        public static Vector3 positiveInfinity => new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity);
-        public static Vector3 negativeInfinity => new Vector3(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity);
 
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         public float sqrMagnitude => x * x + y * y + z * z;
@@ -98,58 +94,8 @@ namespace UnityEngine
         public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t)
             => new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
 
-        // Treats a and b as directions: rotates the direction and lerps the magnitude.
-        public static Vector3 Slerp(Vector3 a, Vector3 b, float t) => SlerpUnclamped(a, b, Mathf.Clamp01(t));
-
-        public static Vector3 SlerpUnclamped(Vector3 a, Vector3 b, float t)
-        {
-            float magA = a.magnitude, magB = b.magnitude;
-            if (magA < kEpsilon || magB < kEpsilon) return LerpUnclamped(a, b, t);
-            Vector3 da = a / magA, db = b / magB;
-            float dot = Mathf.Clamp(Dot(da, db), -1f, 1f);
-            float angle = (float)Math.Acos(dot);
-            return RotateUnit(da, db, dot, angle * t) * (magA + (magB - magA) * t);
-        }
-
-        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-        {
-            Vector3 to = target - current;
-            float sqDist = to.sqrMagnitude;
-            if (sqDist == 0f || (maxDistanceDelta >= 0f && sqDist <= maxDistanceDelta * maxDistanceDelta))
-                return target;
-            float dist = (float)Math.Sqrt(sqDist);
-            return current + to / dist * maxDistanceDelta;
-        }
-
-        public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadiansDelta, float maxMagnitudeDelta)
-        {
-            float magC = current.magnitude, magT = target.magnitude;
-            if (magC < kEpsilon || magT < kEpsilon) return MoveTowards(current, target, maxMagnitudeDelta);
-            Vector3 dc = current / magC, dt = target / magT;
-            float newMag = Mathf.MoveTowards(magC, magT, maxMagnitudeDelta);
-            float dot = Mathf.Clamp(Dot(dc, dt), -1f, 1f);
-            float angle = (float)Math.Acos(dot);
-            Vector3 dir = maxRadiansDelta >= angle ? dt : RotateUnit(dc, dt, dot, maxRadiansDelta);
-            return dir * newMag;
-        }
-
-        // Rotates unit vector 'from' by 'radians' within the plane spanned by 'from' and unit vector 'to'.
-        static Vector3 RotateUnit(Vector3 from, Vector3 to, float dot, float radians)
-        {
-            Vector3 perp = to - from * dot;
-            if (perp.sqrMagnitude < 1e-12f)
-            {
-                perp = Cross(from, Math.Abs(from.x) < 0.9f ? right : up);
-            }
-            perp = Normalize(perp);
-            return from * (float)Math.Cos(radians) + perp * (float)Math.Sin(radians);
-        }
-
         public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
             => SmoothDamp(current, target, ref currentVelocity, smoothTime, Mathf.Infinity, Time.deltaTime);
-
-        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed)
-            => SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
 
         // Critically damped spring (Game Programming Gems 4, ch. 1.10).
         public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
@@ -181,25 +127,6 @@ namespace UnityEngine
             return (float)Math.Acos(dot) * Mathf.Rad2Deg;
         }
 
-        public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis)
-        {
-            float unsignedAngle = Angle(from, to);
-            Vector3 c = Cross(from, to);
-            return unsignedAngle * Mathf.Sign(Dot(axis, c));
-        }
-
-        public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-        {
-            float sqrMag = Dot(onNormal, onNormal);
-            if (sqrMag < Mathf.Epsilon) return zero;
-            return onNormal * (Dot(vector, onNormal) / sqrMag);
-        }
-
-        public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal) => vector - Project(vector, planeNormal);
-
-        public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal)
-            => -2f * Dot(inNormal, inDirection) * inNormal + inDirection;
-
         public static Vector3 ClampMagnitude(Vector3 vector, float maxLength)
         {
             float sqr = vector.sqrMagnitude;
@@ -212,7 +139,6 @@ namespace UnityEngine
         }
 
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-        public void Scale(Vector3 scale) { x *= scale.x; y *= scale.y; z *= scale.z; }
 
         public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
         public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));

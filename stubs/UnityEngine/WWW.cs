@@ -19,7 +19,6 @@ namespace UnityEngine
 
         public readonly string url;
 
-        public WWW(string url) : this(url, (WWWForm)null) { }
         public WWW(string url, WWWForm form)
             : this(url, cancel => Fetch(url, form == null ? null : new FormUrlEncodedContent(form.fields), cancel)) { }
 
