@@ -225,11 +225,12 @@ public class RoleScreenTests : GameTest
     [Fact]
     public void TheBottomButtonsShowTheirStateAndOneHintThatStaysAfterPaging()
     {
+        PaymentTests.StartGame();
         ItemManager.instance.AddItem(31, 1);
         ItemManager.instance.UpgradeItemTo(ItemIDCustom.Pet1, 1);
         PetManager.instance.ICurrentID = 31;
         ItemManager.instance.AddItem(ItemIDCustom.Coin, 1000);
-        StartOnCurrentRole();
+        UIMain.Show(false);
         // Pet: current and upgradable with coins; backpack and equipment: to unlock with coins; companion: diamonds only.
         Assert.True(Shown(MAIN + "Bottom/Pet/NormalUpgrade"));
         Assert.Equal("icon_pet1", GameObject.Find(MAIN + "Bottom/Pet/Item").GetComponent<Image>().sprite.name);
