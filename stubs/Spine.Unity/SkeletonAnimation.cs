@@ -1,5 +1,5 @@
 // Stand-in for the Spine runtime for Unity (Spine.Unity.SkeletonAnimation, SkeletonDataAsset): skeletal 2D animation is art;
-// the component keeps the data asset set on it and counts its rebuilds, and draws nothing.
+// the component keeps the data asset set on it and draws nothing.
 using UnityEngine;
 
 namespace Spine.Unity
@@ -11,9 +11,8 @@ namespace Spine.Unity
     public class SkeletonAnimation : MonoBehaviour
     {
         public SkeletonDataAsset skeletonDataAsset;
-        public int resetCount;
 
-        // Rebuilds the skeleton from skeletonDataAsset.
-        public void Reset() { resetCount++; }
+        // Rebuilds the skeleton from skeletonDataAsset: nothing to build here.
+        public void Reset() { }
     }
 }

@@ -17,14 +17,11 @@ namespace UnityEngine
         readonly Task<byte[]> m_task;
         AssetBundle m_bundle;
 
-        public readonly string url;
-
         public WWW(string url, WWWForm form)
-            : this(url, cancel => Fetch(url, form == null ? null : new FormUrlEncodedContent(form.fields), cancel)) { }
+            : this(cancel => Fetch(url, form == null ? null : new FormUrlEncodedContent(form.fields), cancel)) { }
 
-        WWW(string url, Func<CancellationToken, Task<byte[]>> start)
+        WWW(Func<CancellationToken, Task<byte[]>> start)
         {
-            this.url = url;
             m_task = start(m_cancel.Token);
         }
 
@@ -35,9 +32,9 @@ namespace UnityEngine
             if (File.Exists(file))
             {
                 byte[] cached = File.ReadAllBytes(file);
-                return new WWW(url, cancel => Task.FromResult(cached));
+                return new WWW(cancel => Task.FromResult(cached));
             }
-            return new WWW(url, async cancel =>
+            return new WWW(async cancel =>
             {
                 byte[] data = await Fetch(url, null, cancel);
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
