@@ -153,7 +153,7 @@ public static class GameHelper
         IPayData current = getDataCurrent(manager);
         if (current == null)
         {
-            return getListAvailabeleUnlockDontPay(manager).Count > 0 || getListAvailableIsGet(manager).Count > 0 ? DealReason.EQUIP : DealReason.Other;
+            return getEquipState(manager);
         }
         return isUpgradeDontPay(current) ? DealReason.UPGRADE : DealReason.Other;
     }
@@ -163,11 +163,18 @@ public static class GameHelper
     /// </summary>
     public static DealReason getDataCurrentsPayState(IManager manager)
     {
-        if (isEmptyCurrents(manager))
+        List<IPayData> currents = getDataCurrents(manager).FindAll(data => data != null);
+        if (currents.Count == 0)
         {
-            return getListAvailabeleUnlockDontPay(manager).Count > 0 || getListAvailableIsGet(manager).Count > 0 ? DealReason.EQUIP : DealReason.Other;
+            return getEquipState(manager);
         }
-        return getDataCurrents(manager).Exists(data => data != null && isUpgradeDontPay(data)) ? DealReason.UPGRADE : DealReason.Other;
+        return currents.Exists(isUpgradeDontPay) ? DealReason.UPGRADE : DealReason.Other;
+    }
+
+    // With nothing current: EQUIP when something can be had without cash or is held, else Other.
+    static DealReason getEquipState(IManager manager)
+    {
+        return getListAvailabeleUnlockDontPay(manager).Count > 0 || getListAvailableIsGet(manager).Count > 0 ? DealReason.EQUIP : DealReason.Other;
     }
 
     #endregion
