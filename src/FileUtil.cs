@@ -63,16 +63,11 @@ public static class FileUtil
         }
     }
 
-    public static void writeConfigToFile<T>(string name, T data)
-    {
-        writeConfigToFile(name, data, false);
-    }
-
     /// <summary>
     /// Writes data as the named file under the PRIVATE folder. A table written so (not isPrivate data) is replaced, and
     /// its listeners are told.
     /// </summary>
-    public static void writeConfigToFile<T>(string name, T data, bool isPrivate)
+    public static void writeConfigToFile<T>(string name, T data, bool isPrivate = false)
     {
         LTool.SerializeInfo(data, PathConfig.getFilePath(ConfigType.PRIVATE, name, true), false);
         List<CallBack_Void_S> list;
