@@ -28,12 +28,7 @@ public class UIModelShow : MonoBehaviour
         GameHelper.HidePanelPoor(UIManager.instance, c_name, false);
     }
 
-    public void init(Item role)
-    {
-        init(role, null);
-    }
-
-    public void init(Item role, Item pet)
+    public void init(Item role, Item pet = null)
     {
         m_role.init(role, true);
         m_pet.init(pet, false);
