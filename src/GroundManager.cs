@@ -28,7 +28,7 @@ public class GroundManager : MonoBehaviour
 
     // The piece the player runs on, and the next one.
     public Ground curGround;
-    public Ground nextMapGround;
+    public Ground nextMapGround { get { return curGround.nextGround; } }
 
     // A boss fights on the road (until it dies), or not.
     public GroundType groundType;
@@ -70,7 +70,6 @@ public class GroundManager : MonoBehaviour
             PlaceAfter(lastGround, ground);
         lastGround = ground;
         laidCount++;
-        nextMapGround = curGround.nextGround;
         HowinLog.Log("GroundManager: laid " + ground.name + " at " + ground.StartPoint.position + ", obstacle plan " + ground.obstacleID + ", decoration plan " + ground.buildID);
     }
 
@@ -81,7 +80,6 @@ public class GroundManager : MonoBehaviour
     {
         curGround.SetOldFlag(true);
         curGround = ground;
-        nextMapGround = ground.nextGround;
         AssetManager.instance.LoadNewGround(groundIds[laidCount % groundIds.Length]);
     }
 
