@@ -44,11 +44,11 @@ public abstract class GameRunSkillButton : MonoBehaviour
     }
 
     /// <summary>
-    /// Uses the skill in a run going on: the skill's event tells what it does for how long.
+    /// Uses the skill (the click has checked that a run goes on): the skill's event tells what it does for how long.
     /// </summary>
     protected bool useSkill(SkillV2 skill)
     {
-        if (skill == null || !LTUIInterface.instance.IsGameRunState())
+        if (skill == null)
             return false;
         GameEventDispatcher.dispatcherEvent(this, new UsePetSkillEvent(skill.skillType, skill.duration));
         return true;
