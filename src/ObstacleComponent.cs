@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// An obstacle of a road piece's obstacle plan. A camera zone on an obstacle is applied by the obstacle, not by a touch.
+/// An obstacle of a road piece's obstacle plan. A camera zone on an obstacle's object does not fire on a touch.
 /// It hurts the player who runs into it until it is cleared (a skill or the boat takes it away) or knocked flying
 /// (it flies off along the knock and is gone after its time); shown again, it stands again.
 /// </summary>

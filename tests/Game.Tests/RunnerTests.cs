@@ -205,7 +205,7 @@ public class RunnerTests : GameTest
         wide.height = 8;
         wide.fileOfView = 40;
         wide.targetPos = new Vector3(0, 2, 0);
-        // A zone of an obstacle is applied by the obstacle only.
+        // A zone on an obstacle does not fire on a touch.
         Zone<CameraParameterRecorder>(new Vector3(0, 1, 10), new Vector3(20, 4, 1)).gameObject.AddComponent<ObstacleComponent>();
         Zone<CameraParameterRecorder>(new Vector3(0, 1, 30), new Vector3(20, 4, 1)).restorePreParam = true;
 
