@@ -3,12 +3,10 @@
 /// </summary>
 public class TrackMaterial
 {
-    public readonly TrackMaterialType type;
     public readonly int WAYPOINT_INTERPOLATION_RESOLUTION;
 
-    public TrackMaterial(TrackMaterialType type, int resolution)
+    public TrackMaterial(int resolution)
     {
-        this.type = type;
         WAYPOINT_INTERPOLATION_RESOLUTION = resolution;
     }
 }

@@ -1,7 +1,5 @@
-using System.Collections.Generic;
-
 /// <summary>
-/// Hands out the track surfaces' build settings, one per surface type.
+/// Hands out the build settings of a track surface type.
 /// </summary>
 public class TrackMaterialFactory
 {
@@ -12,16 +10,8 @@ public class TrackMaterialFactory
     const int RoadResolution = 1;
     const int WaterResolution = 2;
 
-    readonly Dictionary<TrackMaterialType, TrackMaterial> materials = new Dictionary<TrackMaterialType, TrackMaterial>();
-
     public TrackMaterial GetMaterial(TrackMaterialType type)
     {
-        TrackMaterial material;
-        if (!materials.TryGetValue(type, out material))
-        {
-            material = new TrackMaterial(type, type == TrackMaterialType.WATER ? WaterResolution : RoadResolution);
-            materials[type] = material;
-        }
-        return material;
+        return new TrackMaterial(type == TrackMaterialType.WATER ? WaterResolution : RoadResolution);
     }
 }

@@ -5,13 +5,6 @@ using UnityEngine;
 /// </summary>
 public class TrackPointGenerator
 {
-    public readonly TrackPointGeneratorType type;
-
-    public TrackPointGenerator(TrackPointGeneratorType type)
-    {
-        this.type = type;
-    }
-
     /// <summary>
     /// The edge points, left then right, of a road halfWidth wide on each side of the waypoint.
     /// </summary>
