@@ -211,15 +211,12 @@ public class GameFlowTests : GameTest
         StartRun();
         Ground ground = GroundManager.instance.curGround;
         ground.key = "river";
+        // Two zones on the first piece, which lies at the world's origin.
         for (int i = 0; i < 2; i++)
         {
-            GameObject zone = new GameObject("Story");
-            zone.transform.SetParent(ground.transform, false);
-            zone.transform.localPosition = new Vector3(0, 1, 3 + 6 * i);
-            BoxCollider box = zone.AddComponent<BoxCollider>();
-            box.isTrigger = true;
-            box.size = new Vector3(20, 4, 1);
-            zone.AddComponent<StoryControl>().storyID = 1;
+            StoryControl story = RunnerTests.Zone<StoryControl>(new Vector3(0, 1, 3 + 6 * i), new Vector3(20, 4, 1));
+            story.transform.parent = ground.transform;
+            story.storyID = 1;
         }
         Engine.Frames(6);
         Assert.Equal("小白：前面是河，小心！", Text("UI/UISpeak/Text"));
