@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// A fresh scene and an empty data folder for each test.
+/// A fresh scene and an empty data folder for each test, and the point check the tests share (Near).
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -24,5 +24,11 @@ public abstract class GameTest : IDisposable
     {
         Engine.Reset();
         Directory.Delete(dataPath, true);
+    }
+
+    // The two points lie within the distance of each other.
+    protected static void Near(Vector3 expected, Vector3 actual, float within = 1e-3f)
+    {
+        Assert.True((expected - actual).magnitude < within, "expected " + expected + " but was " + actual);
     }
 }

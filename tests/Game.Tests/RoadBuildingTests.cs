@@ -33,11 +33,6 @@ public class RoadBuildingTests : GameTest
         return root;
     }
 
-    static void Near(Vector3 expected, Vector3 actual)
-    {
-        Assert.True((expected - actual).magnitude < 1e-3f, "expected " + expected + " but was " + actual);
-    }
-
     [Fact]
     public void TheStartBuildsAndChainsRoadPiecesFromTheShippedSegments()
     {

@@ -46,11 +46,6 @@ public class RunnerTests : GameTest
         return road;
     }
 
-    static void Near(Vector3 expected, Vector3 actual, float within = 1e-3f)
-    {
-        Assert.True((expected - actual).magnitude < within, "expected " + expected + " but was " + actual);
-    }
-
     [Fact]
     public void TheStartRunsThePlayerOverPiecesLaidAheadAndRecycledBehindWithTheCameraFollowing()
     {
