@@ -78,7 +78,7 @@ namespace UnityEngine
         // ---- scene bookkeeping ----
 
         internal static void AddRoot(GameObject go) { if (!go.isAsset && !s_roots.Contains(go)) s_roots.Add(go); }
-        internal static void RemoveRoot(GameObject go) { s_roots.RemoveAll(r => ReferenceEquals(r, go)); }
+        internal static void RemoveRoot(GameObject go) { s_roots.Remove(go); }
 
         internal static IEnumerable<GameObject> AllSceneObjects()
         {
@@ -221,8 +221,7 @@ namespace UnityEngine
                 if (go.activeInHierarchy) SleepTree(go, true);
                 DestroyTree(go);
                 Transform p = go.transform.parent;
-                // By reference: a destroyed object equals no other, not even itself.
-                if (p != null) p.Children().RemoveAll(t => ReferenceEquals(t, go.transform)); else RemoveRoot(go);
+                if (p != null) p.Children().Remove(go.transform); else RemoveRoot(go);
                 return;
             }
             Component c = obj as Component;

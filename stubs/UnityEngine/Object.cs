@@ -16,7 +16,8 @@ namespace UnityEngine
         public int GetInstanceID() { return m_id; }
 
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
-        public override bool Equals(object other) { Object o = other as Object; return (o != null || other == null) && this == o; }
+        // As in Unity: an object equals itself, destroyed or not (so a list still finds it), and null once destroyed.
+        public override bool Equals(object other) { return other == null ? destroyed : ReferenceEquals(this, other); }
         public override int GetHashCode() { return m_id; }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
