@@ -31,8 +31,15 @@ public class EnemyTests : GameTest
         return new List<T>(UnityEngine.Object.FindObjectsOfType<T>());
     }
 
+    // A UI click, taken the next frame.
+    internal static void Click(string path)
+    {
+        Engine.Click(path);
+        Engine.Frame();
+    }
+
     // Nothing can hit the player (it runs on whatever comes at it), or again.
-    static void OutOfReach(bool outOfReach = true)
+    internal static void OutOfReach(bool outOfReach = true)
     {
         PlayerControl.Instance.GetComponent<BoxCollider>().enabled = !outOfReach;
     }
@@ -99,7 +106,7 @@ public class EnemyTests : GameTest
             Assert.True(Mathf.Abs(e.transform.forward.x) > 0.99f, e.name + " faces " + e.transform.forward);
     }
 
-    static int Coins()
+    internal static int Coins()
     {
         return ItemManager.instance.GetItem(ItemIDCustom.CoinID).Count;
     }
@@ -431,12 +438,7 @@ public class EnemyTests : GameTest
 
     static SwitchRoadMode RoadModeZone(float z, SwitchRoadMode.RoadType roadType)
     {
-        GameObject zone = new GameObject("Zone");
-        zone.transform.position = new Vector3(0, 1, z);
-        BoxCollider box = zone.AddComponent<BoxCollider>();
-        box.isTrigger = true;
-        box.size = new Vector3(15, 2, 1);
-        SwitchRoadMode mode = zone.AddComponent<SwitchRoadMode>();
+        SwitchRoadMode mode = RunnerTests.Zone<SwitchRoadMode>(new Vector3(0, 1, z), new Vector3(15, 2, 1));
         mode.roadType = roadType;
         return mode;
     }

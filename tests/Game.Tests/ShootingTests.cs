@@ -5,12 +5,6 @@ using ZPStudio;
 
 public class ShootingTests : GameTest
 {
-    // Nothing reaches the player, who runs on.
-    internal static void OutOfReach()
-    {
-        PlayerControl.Instance.GetComponent<BoxCollider>().enabled = false;
-    }
-
     // Where the collider's middle is on the screen.
     internal static Vector3 OnScreen(Collider collider)
     {
@@ -34,7 +28,7 @@ public class ShootingTests : GameTest
     static Enemy MinionInLane(int bulletType)
     {
         EnemyTests.PlayLevel(3);
-        OutOfReach();
+        EnemyTests.OutOfReach();
         PlayerControl.Instance.equipProperty.attack = 1;
         PlayerControl.Instance.equipProperty.critAdd = 0;
         BulletManager.instance.SetBulletPrefab(bulletType, 3);
@@ -77,7 +71,7 @@ public class ShootingTests : GameTest
     public void TheRestingCarrotBossIsHurtByATap()
     {
         EnemyTests.PlayLevel(4, level => level.grounds = new[] { 1, 6, 2, 3, 2, 3, 2, 3, 2, 3, 2, 3, 2, 3, 2, 3 });
-        OutOfReach();
+        EnemyTests.OutOfReach();
         PlayerControl.Instance.equipProperty.critAdd = 0;
         EnemyTests.Until(() => EnemyTests.Live<CarrotBoss>().Count > 0);
         CarrotBoss boss = EnemyTests.Live<CarrotBoss>()[0];
@@ -121,7 +115,7 @@ public class ShootingTests : GameTest
     public void TheEnemiesOnScreenSortNearestFirstForSkillsAndAResurrectionKillsThoseNearThePlayer()
     {
         EnemyTests.PlayLevel(3);
-        OutOfReach();
+        EnemyTests.OutOfReach();
         EnemyTests.Until(() => BulletManager.instance.enemyList.Count >= 4);
         BulletManager.instance.SkillSortEnemy();
         List<float> distances = BulletManager.instance.enemyList.ConvertAll(e => Vector3.Distance(PlayerControl.Instance.trans.position, e.GetComponentInChildren<Collider>().transform.position));

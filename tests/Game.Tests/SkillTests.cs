@@ -4,17 +4,6 @@ using Xunit;
 
 public class SkillTests : GameTest
 {
-    static void Click(string path)
-    {
-        Engine.Click(path);
-        Engine.Frame();
-    }
-
-    static int Coins()
-    {
-        return ItemManager.instance.GetItem(ItemIDCustom.CoinID).Count;
-    }
-
     // A harmful obstacle of that id there, as an obstacle plan holds it.
     static ObstacleComponent Obstacle(Vector3 position, int id)
     {
@@ -36,7 +25,7 @@ public class SkillTests : GameTest
     static void MinionsIn()
     {
         EnemyTests.PlayLevel(3, level => level.grounds = new[] { 1, 5, 3, 5, 3, 3, 3, 3, 3, 3, 3, 3, 3, 3, 3, 3, 3 });
-        ShootingTests.OutOfReach();
+        EnemyTests.OutOfReach();
         EnemyTests.Until(() => BulletManager.instance.enemyList.Count >= 3);
     }
 
@@ -44,7 +33,7 @@ public class SkillTests : GameTest
     public void TheRabbitPropSendsRabbitsAtTheEnemiesAboutThenRandomOnesThenStops_AndCoolsDown()
     {
         MinionsIn();
-        Click("UI/GameRunUI/Prop/Skill1");
+        EnemyTests.Click("UI/GameRunUI/Prop/Skill1");
         float used = Time.time;
         SkillRabbitManager rabbits = SkillManager.Instance.rabbitManager;
         Assert.True(rabbits.gameObject.activeSelf);
@@ -103,11 +92,11 @@ public class SkillTests : GameTest
     {
         EnemyTests.PlayLevel(6, level => { level.type = LevelType.GetObstacle; level.targetId = 7; });
         EnemyTests.Until(() => PlayerControl.Instance.character.isRide);
-        int coins = Coins();
+        int coins = EnemyTests.Coins();
         Vector3 ahead = PlayerControl.Instance.trans.position + Vector3.forward * 15;
         ObstacleComponent counted = Obstacle(ahead + Vector3.up, 7);
         ObstacleComponent other = Obstacle(ahead + new Vector3(3, 1, 3), 8);
-        Click("UI/GameRunUI/Prop/Skill3");
+        EnemyTests.Click("UI/GameRunUI/Prop/Skill3");
         SkillMusic music = Assert.Single(EnemyTests.Live<SkillMusic>());
         EnemyTests.Until(() => !counted.gameObject.activeSelf && !other.gameObject.activeSelf, 60);
         Assert.False(counted.CheckPlayerHurt());
@@ -120,7 +109,7 @@ public class SkillTests : GameTest
         Assert.All(notes, n => Assert.Same(SpawnManager.Instance.musicItem, n.transform.parent));
         EnemyTests.Until(() => !music, 60);
         EnemyTests.Until(() => EnemyTests.Live<PickupSpawn>().Count == 0, 60);
-        Assert.Equal(coins + 9, Coins());
+        Assert.Equal(coins + 9, EnemyTests.Coins());
     }
 
     [Fact]
