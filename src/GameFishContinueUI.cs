@@ -9,12 +9,6 @@ public class GameFishContinueUI : MonoBehaviour
 {
     public const string c_name = "GameFishContinueUI";
     public const int c_payConfigId = 3;
-    public static GameFishContinueUI instance;
-
-    void Awake()
-    {
-        instance = this;
-    }
 
     // The round asked about (a FishRewardType).
     public static void Show(int rewardType)

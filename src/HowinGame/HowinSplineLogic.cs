@@ -13,7 +13,6 @@ namespace HowinGame
         public bool isClose;
         public bool isLoop;
         public float duration;
-        public HowinSplineTimeType timeType;
         public List<HowinSplinePointVO> pointList = new List<HowinSplinePointVO>();
 
         // The indexes of the points the way passes.
@@ -24,7 +23,6 @@ namespace HowinGame
             this.isClose = isClose;
             this.isLoop = isLoop;
             this.duration = duration;
-            this.timeType = timeType;
             pointList = new List<HowinSplinePointVO>(points);
             dots.Clear();
             for (int i = 0; i < pointList.Count; i++)
