@@ -43,13 +43,15 @@ namespace HowinGame
             float start = Dot(k).time, end = EndTime(k);
             float u = end > start ? Mathf.Clamp01((t - start) / (end - start)) : 1f;
 
-            // The control points after this point, up to the next one (to the list's end for the closing way).
-            List<Vector3> bezier = new List<Vector3> { Dot(k).pos };
-            for (int i = dots[k] + 1; i < (k + 1 < dots.Count ? dots[k + 1] : pointList.Count); i++)
-                bezier.Add(pointList[i].pos);
-            bezier.Add(Dot(k + 1).pos);
-            if (bezier.Count > 2)
+            // The control points after this point, up to the next one (to the list's end for the closing way); the
+            // curve through them is made only when there are some.
+            int from = dots[k] + 1, to = k + 1 < dots.Count ? dots[k + 1] : pointList.Count;
+            if (to > from)
             {
+                List<Vector3> bezier = new List<Vector3> { Dot(k).pos };
+                for (int i = from; i < to; i++)
+                    bezier.Add(pointList[i].pos);
+                bezier.Add(Dot(k + 1).pos);
                 for (int n = bezier.Count - 1; n > 0; n--)
                     for (int i = 0; i < n; i++)
                         bezier[i] = Vector3.Lerp(bezier[i], bezier[i + 1], u);
