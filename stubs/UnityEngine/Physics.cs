@@ -108,7 +108,7 @@ namespace UnityEngine
         public int value;
         public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
         // The layer names of the project's settings (ProjectSettings/TagManager.asset beside Assets/, one "  - name" a line
-        // under "layers:", from layer 0), or Unity's built-in ones when there is none.
+        // under "layers:", from layer 0).
         static string[] s_layers;
         public static int NameToLayer(string layerName)
         {
@@ -117,7 +117,7 @@ namespace UnityEngine
                 string file = System.IO.Path.Combine(Application.dataPath, "..", "ProjectSettings", "TagManager.asset");
                 List<string> names = new List<string>();
                 bool inLayers = false;
-                foreach (string line in System.IO.File.Exists(file) ? System.IO.File.ReadAllLines(file) : new[] { "layers:", "- Default", "- TransparentFX", "- Ignore Raycast", "- ", "- Water", "- UI" })
+                foreach (string line in System.IO.File.ReadAllLines(file))
                 {
                     string t = line.Trim();
                     if (t.EndsWith(":")) inLayers = t == "layers:";
