@@ -443,11 +443,6 @@ public class EnemyTests : GameTest
         return mode;
     }
 
-    static void Near(Vector3 expected, Vector3 actual)
-    {
-        Assert.True((expected - actual).magnitude < 1e-3f, "expected " + expected + " but was " + actual);
-    }
-
     [Fact]
     public void InAShootingStretchTheCompanionCatsComeInOnTheirCurvesAndKeepBesideThePlayerTillTheStreetComesBack()
     {
