@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The river fish part of the run screen, shown while the run is on the river: whether a shot or touched fish is caught
+/// The river fish part of the run screen, shown from the run's start until a switch to a street or shooting stretch hides it: whether a shot or touched fish is caught
 /// (at its chance) and the coins it gives, the coins flying off caught fish and the banner of the bonus round (the fish
 /// frenzy) with its length.
 /// </summary>

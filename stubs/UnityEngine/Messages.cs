@@ -33,8 +33,6 @@ namespace UnityEngine
             try
             {
                 ParameterInfo[] ps = m.GetParameters();
-                // A view's fixed number argument is read as a float; an int parameter takes it as Unity's int argument.
-                if (arg is float && ps.Length > 0 && ps[0].ParameterType == typeof(int)) arg = (int)(float)arg;
                 object result = m.Invoke(c, ps.Length == 0 ? null : new[] { arg ?? (ps[0].HasDefaultValue ? ps[0].DefaultValue : null) });
                 var routine = result as System.Collections.IEnumerator;
                 if (routine != null && c is MonoBehaviour && c.gameObject.activeInHierarchy) ((MonoBehaviour)c).StartCoroutine(routine);

@@ -136,7 +136,9 @@ namespace UnityEngine
                     Component c = call.TryGetProperty("component", out comp) ? target.GetComponent(FindType(comp.GetString())) : null;
                     if (c == null) foreach (Component x in target.components) if (x is MonoBehaviour && Messages.Find(x.GetType(), method) != null) { c = x; break; }
                     if (c == null) throw new FormatException("no receiver for " + method + " on " + target.name);
-                    ev.AddPersistent(c, method, call.TryGetProperty("arg", out arg) ? (arg.ValueKind == JsonValueKind.String ? (object)arg.GetString() : arg.ValueKind == JsonValueKind.Number ? (object)arg.GetSingle() : arg.GetBoolean()) : null);
+                    // A fixed argument is read as the receiving method's parameter.
+                    ParameterInfo[] ps = Messages.Find(c.GetType(), method).GetParameters();
+                    ev.AddPersistent(c, method, call.TryGetProperty("arg", out arg) && ps.Length == 1 ? Convert(arg, ps[0].ParameterType, root) : null);
                 }
                 return ev;
             }

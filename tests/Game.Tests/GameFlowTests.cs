@@ -238,7 +238,6 @@ public class GameFlowTests : GameTest
         GameRunUI ui = StartRun();
         ui.m_tipsUI.ShowNumberEnemy(-25, new Vector3(100, 200, 0));
         ui.m_tipsUI.ShowNumberFlyingCrit(-50, new Vector3(100, 300, 0));
-        ui.m_fishUI.gameObject.SetActive(true);
         ui.m_fishUI.ShowNumberFlying(5, Vector3.zero);
         ui.m_tipsUI.ShowClick(new Vector3(360, 640, 0));
         GameRunEnemyText[] numbers = ui.GetComponentsInChildren<GameRunEnemyText>();
