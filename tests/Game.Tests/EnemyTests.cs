@@ -31,13 +31,6 @@ public class EnemyTests : GameTest
         return new List<T>(UnityEngine.Object.FindObjectsOfType<T>());
     }
 
-    // A UI click, taken the next frame.
-    internal static void Click(string path)
-    {
-        Engine.Click(path);
-        Engine.Frame();
-    }
-
     // Nothing can hit the player (it runs on whatever comes at it), or again.
     internal static void OutOfReach(bool outOfReach = true)
     {
@@ -370,14 +363,6 @@ public class EnemyTests : GameTest
         return (int)typeof(CatBoss).GetField("HP", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(boss);
     }
 
-    // The start with the run started, one frame in.
-    static void StartRun()
-    {
-        new GameObject("GameControl").AddComponent<GameControl>();
-        GameControl.instance.StartGame();
-        Engine.Frame();
-    }
-
     static T Child<T>(GameObject parent, string name) where T : Component
     {
         GameObject child = new GameObject(name);
@@ -388,7 +373,7 @@ public class EnemyTests : GameTest
     [Fact]
     public void AFlyingEnemyDropsInFliesOnAsATargetAndWhenItsBloodIsGoneDiesTwiceOverAndGoesBackToItsPool()
     {
-        StartRun();
+        StartRunning();
         GameObject prefab = new GameObject("FlyEnemy");
         prefab.SetActive(false);
         prefab.AddComponent<BoxCollider>();
@@ -446,7 +431,7 @@ public class EnemyTests : GameTest
     [Fact]
     public void InAShootingStretchTheCompanionCatsComeInOnTheirCurvesAndKeepBesideThePlayerTillTheStreetComesBack()
     {
-        StartRun();
+        StartRunning();
         RoadModeZone(10, SwitchRoadMode.RoadType.射击模式);
         RoadModeZone(60, SwitchRoadMode.RoadType.街道模式);
         GameObject cat1 = CatFollowManager.instance.cat1;
@@ -551,7 +536,7 @@ public class EnemyTests : GameTest
     [Fact]
     public void TrackWalkersTurnIntoTheNextSegmentAndMeasureEveryWholeSegmentBetweenThem()
     {
-        StartRun();
+        StartRunning();
         // 10 and 10 north, a diagonal to the north-east, then a next piece on north.
         Ground bend = Bend("Bend", new Vector3(0, 0, 0), new Vector3(0, 0, 10), new Vector3(0, 0, 20), new Vector3(10, 0, 30), new Vector3(20, 0, 40));
         Ground next = Bend("Next", new Vector3(20, 0, 40), new Vector3(20, 0, 50), new Vector3(20, 0, 60), new Vector3(20, 0, 70));

@@ -100,10 +100,10 @@ public class FishTests : GameTest
     public void AFishPropStartsABonusRoundOnTheRiverOnly_ItsLayoutsFishComeFromAroundTheBoatAndItEndsAfterItsTime()
     {
         EnemyTests.PlayLevel(6);
-        EnemyTests.Click("UI/GameRunUI/Prop/Fish3");
+        Click("UI/GameRunUI/Prop/Fish3");
         Assert.False(FishAwardLevelManager.instance.CheckAward());
         EnemyTests.Until(() => PlayerControl.Instance.character.isRide);
-        EnemyTests.Click("UI/GameRunUI/Prop/Fish3");
+        Click("UI/GameRunUI/Prop/Fish3");
         Assert.True(FishAwardLevelManager.instance.CheckAward());
         // The river's fish ahead flee, the boat stops, and after a second the round goes.
         Assert.All(Fishes(FishCreatType.道路), f => Assert.True(f.transform.position.z > 140 || !f.model.activeSelf || f.transform.rotation != Quaternion.Euler(0, 180, 0)));
@@ -135,7 +135,7 @@ public class FishTests : GameTest
         OnTheRiver();
         List<GameEvent> answers = new List<GameEvent>();
         GameEventDispatcher.addListener(GameContinueFish.Name, (sender, evt) => answers.Add(evt));
-        EnemyTests.Click("UI/GameRunUI/Prop/Fish4");
+        Click("UI/GameRunUI/Prop/Fish4");
         EnemyTests.Until(() => FishAwardLevelManager.instance.IsRewardShark(), 40);
         FishSplineControl shark = Assert.Single(Fishes(FishCreatType.奖励关));
         Assert.Equal(2, shark.fishId);
@@ -151,7 +151,7 @@ public class FishTests : GameTest
         EnemyTests.Until(() => (prompt = GameObject.Find("UI/GameFishContinueUI")) != null, 200);
         Assert.True(ShotManager.instance.isWaitPay);
         ItemManager.instance.AddItem(ItemIDCustom.Resurrect, 1);
-        EnemyTests.Click("UI/GameFishContinueUI/Continue");
+        Click("UI/GameFishContinueUI/Continue");
         Assert.True(((GameContinueFish)Assert.Single(answers)).isContinue);
         Assert.False(prompt.activeSelf);
         Assert.False(ShotManager.instance.isWaitPay);
@@ -161,9 +161,9 @@ public class FishTests : GameTest
         Assert.False(prompt.activeSelf);
         EnemyTests.Until(() => prompt.activeSelf, 20);
         // Without a resurrection, continuing asks to pay, unpaid here, and the prompt stays.
-        EnemyTests.Click("UI/GameFishContinueUI/Continue");
+        Click("UI/GameFishContinueUI/Continue");
         Assert.True(prompt.activeSelf);
-        EnemyTests.Click("UI/GameFishContinueUI/Close");
+        Click("UI/GameFishContinueUI/Close");
         Assert.False(((GameContinueFish)answers[1]).isContinue);
         EnemyTests.Until(() => !FishAwardLevelManager.instance.CheckAward(), 60);
         Assert.Empty(Fishes(FishCreatType.奖励关));

@@ -8,22 +8,6 @@ using Xunit;
 /// </summary>
 public class GameFlowTests : GameTest
 {
-    static void Click(string path)
-    {
-        Engine.Click(path);
-        Engine.Frame();
-    }
-
-    static bool Shown(string path)
-    {
-        return GameObject.Find(path) != null;
-    }
-
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<Text>().text;
-    }
-
     // The start with the run started, one frame in.
     static GameRunUI StartRun()
     {
@@ -39,13 +23,6 @@ public class GameFlowTests : GameTest
         List<GameEvent> events = new List<GameEvent>();
         GameEventDispatcher.addListener(name, (sender, evt) => events.Add(evt));
         return events;
-    }
-
-    // The start, on the role screen at the current role (the start's own open may show a role to unlock).
-    static void StartOnRoleScreen()
-    {
-        PaymentTests.StartGame();
-        UIMain.Show(false);
     }
 
     // From the role screen through the map into the level, its cut-scene played out: the run has just started.

@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// A fresh scene and an empty data folder for each test, and the point check the tests share (Near).
+/// A fresh scene and an empty data folder for each test, and what the tests share: the start, UI clicks and looks, Near.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -24,6 +24,39 @@ public abstract class GameTest : IDisposable
     {
         Engine.Reset();
         Directory.Delete(dataPath, true);
+    }
+
+    // The start with the run started, one frame in: the first pieces laid and the player at the start of the first.
+    protected static PlayerControl StartRunning()
+    {
+        new GameObject("GameControl").AddComponent<GameControl>();
+        GameControl.instance.StartGame();
+        Engine.Frame();
+        return PlayerControl.Instance;
+    }
+
+    // The start, then the role screen on the current role (the start's own open may show a role to unlock).
+    protected static void StartOnRoleScreen()
+    {
+        PaymentTests.StartGame();
+        UIMain.Show(false);
+    }
+
+    // A UI click, taken the next frame.
+    protected static void Click(string path)
+    {
+        Engine.Click(path);
+        Engine.Frame();
+    }
+
+    protected static bool Shown(string path)
+    {
+        return GameObject.Find(path) != null;
+    }
+
+    protected static string Text(string path)
+    {
+        return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
     }
 
     // The two points lie within the distance of each other.

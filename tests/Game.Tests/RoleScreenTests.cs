@@ -11,29 +11,6 @@ public class RoleScreenTests : GameTest
 {
     const string MAIN = "UI/UIMain/";
 
-    // The start, then the role screen on the current role (the start's own open may show a role to unlock).
-    static void StartOnCurrentRole()
-    {
-        PaymentTests.StartGame();
-        UIMain.Show(false);
-    }
-
-    static void Click(string path)
-    {
-        Engine.Click(path);
-        Engine.Frame();
-    }
-
-    static string Text(string path)
-    {
-        return GameObject.Find(path).GetComponent<Text>().text;
-    }
-
-    static bool Shown(string path)
-    {
-        return GameObject.Find(path) != null;
-    }
-
     static int Level(int itemId)
     {
         return ItemManager.instance.GetItem(itemId).Level;
@@ -74,7 +51,7 @@ public class RoleScreenTests : GameTest
     [Fact]
     public void ButtonsAndSwipesPageThroughTheRolesAndRedrawAllOfIt()
     {
-        StartOnCurrentRole();
+        StartOnRoleScreen();
         Click(MAIN + "Next");
         Assert.Equal("角色2", Text(MAIN + "Name"));
         Assert.Equal("敏捷的射手", Text(MAIN + "Description"));
@@ -102,7 +79,7 @@ public class RoleScreenTests : GameTest
     [Fact]
     public void StartingWithAnOwnedRoleSavesItAndOpensTheMapUnlessItsModelIsMissing()
     {
-        StartOnCurrentRole();
+        StartOnRoleScreen();
         ItemManager.instance.AddItem(102, 1);
         Click(MAIN + "Next");
         Click(MAIN + "Next");
@@ -127,7 +104,7 @@ public class RoleScreenTests : GameTest
     [Fact]
     public void ARoleIsBoughtForCashCoinsOrDiamondsWhenItIsToBeUsed()
     {
-        StartOnCurrentRole();
+        StartOnRoleScreen();
         Click(MAIN + "Next");
         Click(MAIN + "Start");
         Assert.Equal("当前角色未购买\n  是否花费6元购买？", Text("UI/UIUniversalView/Message"));
@@ -164,7 +141,7 @@ public class RoleScreenTests : GameTest
     [Fact]
     public void TheShownRoleIsUnlockedUpgradedAndQuickUpgradedAndRedrawn()
     {
-        StartOnCurrentRole();
+        StartOnRoleScreen();
         ItemManager.instance.AddItem(ItemIDCustom.Coin, 2000);
         ItemManager.instance.AddItem(ItemIDCustom.Diamond, 20);
         Click(MAIN + "RoleUpgrade/RoleUpgrade");
@@ -195,7 +172,7 @@ public class RoleScreenTests : GameTest
     [Fact]
     public void TheRoleScreenLeadsToTheOtherScreens()
     {
-        StartOnCurrentRole();
+        StartOnRoleScreen();
         string[,] screens = {
             { "Bottom/Pet", "UIPet" }, { "Bottom/Equipment", "EquipmentUI" }, { "Hat", "UIHat" }, { "Bottom/Backpack", "UIBackpack" },
             { "Bottom/Companion", "UICompanionMain" }, { "Activity", "UIActivity" }, { "Close", "SelectModelUI" } };
@@ -214,7 +191,7 @@ public class RoleScreenTests : GameTest
     [Fact]
     public void ACountChangeRedrawsTheBottomButtons()
     {
-        StartOnCurrentRole();
+        StartOnRoleScreen();
         Assert.False(Shown(MAIN + "Bottom/Backpack/Flag"));
         ItemManager.instance.AddItem(ItemIDCustom.Coin, 1000);
         Assert.True(Shown(MAIN + "Bottom/Backpack/Flag"));

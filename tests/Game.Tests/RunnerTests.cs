@@ -4,15 +4,6 @@ using Xunit;
 
 public class RunnerTests : GameTest
 {
-    // The start with the run started, one frame in: the first pieces laid and the player at the start of the first.
-    static PlayerControl StartGame()
-    {
-        new GameObject("GameControl").AddComponent<GameControl>();
-        GameControl.instance.StartGame();
-        Engine.Frame();
-        return PlayerControl.Instance;
-    }
-
     // A trigger zone around a point of the road, holding T.
     internal static T Zone<T>(Vector3 center, Vector3 size) where T : Component
     {
@@ -49,7 +40,7 @@ public class RunnerTests : GameTest
     [Fact]
     public void TheStartRunsThePlayerOverPiecesLaidAheadAndRecycledBehindWithTheCameraFollowing()
     {
-        PlayerControl player = StartGame();
+        PlayerControl player = StartRunning();
         Assert.Equal(new[] { "Road_1(Clone)", "Road_2(Clone)", "Road_3(Clone)" }, Road().ConvertAll(g => g.name));
         Ground first = GroundManager.instance.curGround;
         Ground second = first.nextGround;
@@ -87,7 +78,7 @@ public class RunnerTests : GameTest
     [Fact]
     public void ASwipeMovesThePlayerALaneAsideWithinTheRoad()
     {
-        PlayerControl player = StartGame();
+        PlayerControl player = StartRunning();
         Engine.Swipe(new Vector2(360, 640), new Vector2(160, 640));
         Engine.Frames(15);
         Assert.Equal(TurnDir.Left, player.turnInput);
@@ -111,7 +102,7 @@ public class RunnerTests : GameTest
     [Fact]
     public void AnObstacleThatHitsThePlayerStopsTheRun()
     {
-        PlayerControl player = StartGame();
+        PlayerControl player = StartRunning();
         GameEventDispatcher.dispatcherEvent(this, new CharacterGetObstacleEvent(this, new GameObject("Other").AddComponent<CharacterControl>(), 0));
         Engine.Frame();
         float distance = DynamicData.RunDistance;
@@ -125,7 +116,7 @@ public class RunnerTests : GameTest
     [Fact]
     public void ALaneSwitchZoneSwitchesThePiecesPathAndLaysTheRoadOnFromItsEnd()
     {
-        PlayerControl player = StartGame();
+        PlayerControl player = StartRunning();
         Ground ground = GroundManager.instance.curGround;
         AddLanePath(ground, new Vector3(0, 0, 0), new Vector3(10, 0, 10), new Vector3(10, 0, 20));
         GroundManager.instance.groundIds = new[] { 2 };
@@ -152,7 +143,7 @@ public class RunnerTests : GameTest
     [Fact]
     public void ASwipeInATouchZoneSwitchesTheLanePathOfThisPieceAndTheNext()
     {
-        PlayerControl player = StartGame();
+        PlayerControl player = StartRunning();
         Ground ground = GroundManager.instance.curGround;
         Ground next = ground.nextGround;
         AddLanePath(ground, new Vector3(0, 0, 0), new Vector3(-10, 0, 20));
@@ -181,7 +172,7 @@ public class RunnerTests : GameTest
     [Fact]
     public void ALoadingZoneLaysAnotherPieceAtTheEndOfTheRoad()
     {
-        PlayerControl player = StartGame();
+        PlayerControl player = StartRunning();
         Zone<LoadingGroundTrigger>(new Vector3(0, 1, 3), new Vector3(20, 4, 1)).groundId = 2;
         Engine.Frames(6);
         List<Ground> road = Road();
@@ -193,7 +184,7 @@ public class RunnerTests : GameTest
     [Fact]
     public void CameraZonesReplaceTheFollowSettingsAndRestoreThem()
     {
-        PlayerControl player = StartGame();
+        PlayerControl player = StartRunning();
         CameraFollow follow = CameraFollow.Instance;
         CameraParameterRecorder wide = Zone<CameraParameterRecorder>(new Vector3(0, 1, 2), new Vector3(20, 4, 1));
         wide.distance = 20;
@@ -235,7 +226,7 @@ public class RunnerTests : GameTest
     [Fact]
     public void TheCameraSettingsSnapshotCopiesBothWays()
     {
-        PlayerControl player = StartGame();
+        PlayerControl player = StartRunning();
         CameraFollow follow = CameraFollow.Instance;
         follow.distance = 14;
         follow.target.localPosition = new Vector3(0, 3, 1);
@@ -258,7 +249,7 @@ public class RunnerTests : GameTest
     [Fact]
     public void RoadModeZonesSwitchThePlayerBetweenStreetRiverAndShooting()
     {
-        PlayerControl player = StartGame();
+        PlayerControl player = StartRunning();
         LevelModelManager level = new GameObject("LevelModelManager").AddComponent<LevelModelManager>();
         GameObject cats = new GameObject("Cats");
         cats.SetActive(false);
@@ -327,7 +318,7 @@ public class RunnerTests : GameTest
     [Fact]
     public void TheDebugOverlayShowsThePiecesAroundThePlayerOrTheDistanceRun()
     {
-        StartGame();
+        StartRunning();
         Engine.Frames(35);
         // Road_2's obstacle plan is drawn at random from its two.
         Assert.Equal("上张地图名称: Road_1(Clone), 障碍ID: 1, 建筑ID: 1\n当前地图名称: Road_2(Clone), 障碍ID: " + GroundManager.instance.curGround.obstacleID + ", 建筑ID: 1\n下张地图名称: Road_3(Clone), 障碍ID: 1, 建筑ID: 1", GUI.lastBox);
@@ -339,7 +330,7 @@ public class RunnerTests : GameTest
     [Fact]
     public void TheSkyBoxShowsTheTextureOfTheRoadsScene()
     {
-        StartGame();
+        StartRunning();
         SkyBoxSet sky = Object.FindObjectOfType<SkyBoxSet>();
         Assert.Same(sky.skyBoxs[0], sky.mat.mainTexture);
         GroundManager.instance.SceneID = 3;

@@ -33,7 +33,7 @@ public class SkillTests : GameTest
     public void TheRabbitPropSendsRabbitsAtTheEnemiesAboutThenRandomOnesThenStops_AndCoolsDown()
     {
         MinionsIn();
-        EnemyTests.Click("UI/GameRunUI/Prop/Skill1");
+        Click("UI/GameRunUI/Prop/Skill1");
         float used = Time.time;
         SkillRabbitManager rabbits = SkillManager.Instance.rabbitManager;
         Assert.True(rabbits.gameObject.activeSelf);
@@ -96,7 +96,7 @@ public class SkillTests : GameTest
         Vector3 ahead = PlayerControl.Instance.trans.position + Vector3.forward * 15;
         ObstacleComponent counted = Obstacle(ahead + Vector3.up, 7);
         ObstacleComponent other = Obstacle(ahead + new Vector3(3, 1, 3), 8);
-        EnemyTests.Click("UI/GameRunUI/Prop/Skill3");
+        Click("UI/GameRunUI/Prop/Skill3");
         SkillMusic music = Assert.Single(EnemyTests.Live<SkillMusic>());
         EnemyTests.Until(() => !counted.gameObject.activeSelf && !other.gameObject.activeSelf, 60);
         Assert.False(counted.CheckPlayerHurt());
