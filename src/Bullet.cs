@@ -81,7 +81,10 @@ public class Bullet : MonoBehaviour
         transform.position += direction * step;
         flown += step;
         if (range >= 0 && flown >= range)
+        {
+            HowinLog.Log("Bullet: ends at " + transform.position);
             PlayHitEffect();
+        }
         return isFlyEnd;
     }
 

@@ -21,7 +21,7 @@ public class GroundManager : MonoBehaviour
     public int defaultRoadID = 1;
 
     // How many pieces are kept laid beyond the one the player runs on.
-    public int groundsAhead = 2;
+    public int groundsAhead = 3;
 
     // The scene the road belongs to (1-based).
     public int SceneID = 1;

@@ -45,6 +45,7 @@ public class PickupSpawn : MonoBehaviour
     {
         isFly = false;
         ItemManager.instance.AddItem(itemId, count);
+        HowinLog.Log("PickupSpawn: " + name + " taken, item " + itemId + " now " + ItemManager.instance.GetItem(itemId).Count);
         SpawnManager.Instance.PutbackSpawnObject(gameObject);
     }
 }

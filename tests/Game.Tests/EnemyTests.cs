@@ -183,6 +183,29 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
+    public void Level2BringsInTheTutorialEnemiesOnItsMapAndIsWonWhenFiveAreShot()
+    {
+        PlayLevel(2);
+        OutOfReach();
+        List<Enemy> tutorial = EnemyManager.instance.enemyTutorialList;
+        Until(() => tutorial.Count > 0 && tutorial.TrueForAll(e => e.enemyAni.IsPlaying("Run")));
+        for (int i = 0; i < 4; i++)
+            tutorial[0].OnHurt();
+        Assert.Empty(tutorial);
+        Assert.Equal(4f, LevelModelManager.Instance.targetProgress);
+        // The next enemy piece brings the fifth.
+        Until(() =>
+        {
+            Enemy next = Live<Enemy>().Find(e => BulletManager.instance.enemyList.Contains(e.gameObject) && e.CanShoot());
+            if (next != null)
+                next.OnHurt();
+            return LevelModelManager.Instance.targetProgress >= 5;
+        });
+        Until(() => LevelModelManager.Instance.isComplete);
+        Assert.True(LevelModelManager.Instance.IsLevelComplete());
+    }
+
+    [Fact]
     public void ATreasureBoxDropsACoinEveryHitAndFliesOffWhenKilled()
     {
         PlayLevel(3);
@@ -356,6 +379,41 @@ public class EnemyTests : GameTest
         Until(() => !boss.gameObject.activeSelf, 40);
         Assert.Equal(GroundType.Normal, GroundManager.instance.groundType);
         Assert.Single(Live<BossTreasure>());
+    }
+
+    [Fact]
+    public void Level4IsWonByTapsOnTheRestingCarrotBossWhoseThrowsLandOnLaidRoad_ItsChestOpensBeforeTheEnd()
+    {
+        PlayLevel(4);
+        OutOfReach();
+        List<string> errors = Errors();
+        Until(() => Live<CarrotBoss>().Count > 0);
+        CarrotBoss boss = Live<CarrotBoss>()[0];
+        Until(() =>
+        {
+            if (boss.CheckRest())
+                ShootingTests.Tap(boss.GetComponentInChildren<Collider>());
+            return boss.CheckDead();
+        }, 900);
+        OutOfReach(false);
+        int coins = Coins();
+        Until(() => Coins() == coins + 50 || LevelModelManager.Instance.isComplete);
+        Assert.Equal(coins + 50, Coins());
+        Until(() => LevelModelManager.Instance.isComplete);
+        Assert.True(LevelModelManager.Instance.IsLevelComplete());
+        Assert.Empty(errors);
+    }
+
+    [Fact]
+    public void Level5sCatBossChestIsReachedBeforeTheEnd()
+    {
+        PlayLevel(5);
+        Until(() => Live<BossTreasure>().Count > 0, 900);
+        int coins = Coins();
+        Until(() => Coins() == coins + 50 || LevelModelManager.Instance.isComplete);
+        Assert.Equal(coins + 50, Coins());
+        Until(() => LevelModelManager.Instance.isComplete);
+        Assert.True(LevelModelManager.Instance.IsLevelComplete());
     }
 
     static int BossHP(CatBoss boss)

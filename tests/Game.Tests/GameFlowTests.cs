@@ -57,7 +57,7 @@ public class GameFlowTests : GameTest
         Assert.True(level.isEnemyTutorial);
         Assert.True(GameControl.instance.isLevelMode);
         Assert.False(backdrop);
-        Assert.Equal(new[] { 1, 2, 3, 4 }, GroundManager.instance.groundIds);
+        Assert.Equal(new[] { 1, 5, 3, 5, 4 }, GroundManager.instance.groundIds);
         CGAnimation cg = Object.FindObjectOfType<CGAnimation>();
         Assert.True(cg.Cameras[0].enabled);
         Assert.False(cg.Cameras[2].enabled);

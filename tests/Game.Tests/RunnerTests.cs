@@ -41,16 +41,16 @@ public class RunnerTests : GameTest
     public void TheStartRunsThePlayerOverPiecesLaidAheadAndRecycledBehindWithTheCameraFollowing()
     {
         PlayerControl player = StartRunning();
-        Assert.Equal(new[] { "Road_1(Clone)", "Road_2(Clone)", "Road_3(Clone)" }, Road().ConvertAll(g => g.name));
+        Assert.Equal(new[] { "Road_1(Clone)", "Road_2(Clone)", "Road_3(Clone)", "Road_1(Clone)" }, Road().ConvertAll(g => g.name));
         Ground first = GroundManager.instance.curGround;
         Ground second = first.nextGround;
 
         Engine.Frames(89);
-        // 3 s at 20 a second: past the first three pieces (20, 20 and 16 long), on the fourth, with two more laid ahead.
+        // 3 s at 20 a second: past the first three pieces (20, 20 and 16 long), on the fourth, with three more laid ahead.
         Assert.Equal(60f, DynamicData.RunDistance, 2);
         Assert.Equal(3f, DynamicData.RunTime, 2);
         Near(new Vector3(0, 0, 60), player.trans.position, 0.01f);
-        Assert.Equal(new[] { "Road_1(Clone)", "Road_2(Clone)", "Road_3(Clone)" }, Road().ConvertAll(g => g.name));
+        Assert.Equal(new[] { "Road_1(Clone)", "Road_2(Clone)", "Road_3(Clone)", "Road_1(Clone)" }, Road().ConvertAll(g => g.name));
         Near(new Vector3(0, 0, 56), GroundManager.instance.curGround.StartPoint.position);
         Assert.Same(GroundManager.instance.curGround.nextGround, GroundManager.instance.nextMapGround);
         Near(new Vector3(0, 0, 76), GroundManager.instance.nextMapGround.StartPoint.position);
@@ -176,9 +176,9 @@ public class RunnerTests : GameTest
         Zone<LoadingGroundTrigger>(new Vector3(0, 1, 3), new Vector3(20, 4, 1)).groundId = 2;
         Engine.Frames(6);
         List<Ground> road = Road();
-        Assert.Equal(4, road.Count);
-        Assert.Equal("Road_2(Clone)", road[3].name);
-        Near(road[2].EndPoint.position, road[3].StartPoint.position);
+        Assert.Equal(5, road.Count);
+        Assert.Equal("Road_2(Clone)", road[4].name);
+        Near(road[3].EndPoint.position, road[4].StartPoint.position);
     }
 
     [Fact]

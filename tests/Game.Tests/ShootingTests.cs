@@ -81,6 +81,21 @@ public class ShootingTests : GameTest
     }
 
     [Fact]
+    public void OnTheStreetTheMusicPropLaysNotesAndATapMissingTheEnemiesShootsIntoTheRoad()
+    {
+        EnemyTests.PlayLevel(3);
+        EnemyTests.OutOfReach();
+        Click("UI/GameRunUI/Prop/Skill3");
+        EnemyTests.Until(() => EnemyTests.Live<PickupSpawn>().Exists(n => n.isSkill), 60);
+
+        Engine.Tap(100, 700);
+        Engine.Frames(2);
+        Bullet bullet = Assert.Single(EnemyTests.Live<Bullet>());
+        EnemyTests.Until(() => bullet.isFlyEnd, 30);
+        Assert.Equal(0f, bullet.transform.position.y, 1);
+    }
+
+    [Fact]
     public void ASpreadGunFiresAVolleyWhoseFirstHitEndsItAndHurtsOnce()
     {
         Enemy minion = MinionInLane(2);
