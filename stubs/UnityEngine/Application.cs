@@ -9,7 +9,7 @@ namespace UnityEngine
         public delegate void LogCallback(string condition, string stackTrace, LogType type);
         public static event LogCallback logMessageReceived;
 
-        public static RuntimePlatform platform = RuntimePlatform.Android;
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static bool isPlaying { get { return true; } }
         public static string version = "1.0";
         public static string productName = "Game";
