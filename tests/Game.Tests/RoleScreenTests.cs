@@ -16,6 +16,17 @@ public class RoleScreenTests : GameTest
         return ItemManager.instance.GetItem(itemId).Level;
     }
 
+    // Every entry of the tables held at its top level.
+    static void HoldAtTop(params IManager[] managers)
+    {
+        foreach (IManager manager in managers)
+            foreach (IPayData data in manager.IData)
+            {
+                ItemManager.instance.AddItem(data.Iitem.itemId, 1);
+                ItemManager.instance.UpgradeItemTo((ItemIDCustom)data.Iitem.itemId, data.getMaxLevel() * (data.getRebornMaxCount() + 1));
+            }
+    }
+
     [Fact]
     public void TheStartOpensTheRoleScreenOnceTheSdkIsUp()
     {
@@ -230,12 +241,7 @@ public class RoleScreenTests : GameTest
     {
         // Everything is held at its top level but the pet, at the top of its first reborn cycle.
         PaymentTests.StartGame();
-        foreach (IManager manager in new IManager[] { RoleManager.instance, EquipmentManage.instance, BackpackManager.instance, CompanionManager.instance })
-            foreach (IPayData data in manager.IData)
-            {
-                ItemManager.instance.AddItem(data.Iitem.itemId, 1);
-                ItemManager.instance.UpgradeItemTo((ItemIDCustom)data.Iitem.itemId, data.getMaxLevel() * (data.getRebornMaxCount() + 1));
-            }
+        HoldAtTop(RoleManager.instance, EquipmentManage.instance, BackpackManager.instance, CompanionManager.instance);
         ItemManager.instance.AddItem(31, 1);
         ItemManager.instance.UpgradeItemTo(ItemIDCustom.Pet1, 2);
         ItemManager.instance.AddItem(ItemIDCustom.Coin, 1000);
@@ -258,6 +264,18 @@ public class RoleScreenTests : GameTest
         // Maxed: nothing left to sell, so the current role is shown.
         Assert.Equal("roleModel", push.m_model.m_model.transform.GetChild(0).name);
         Assert.False(Shown("UI/UIPush/Buy/Price"));
+    }
+
+    [Fact]
+    public void ThePromotionPanelShowsTheWeaponsFourLinesAndItsPrice()
+    {
+        PaymentTests.StartGame();
+        HoldAtTop(RoleManager.instance, BackpackManager.instance, CompanionManager.instance, PetManager.instance);
+        UIManager.instance.ShowPanel("UIPush");
+        GameObject.Find("UI/UIPush").GetComponent<UIPushHelper>().init();
+        Assert.Equal(new[] { "攻击:攻击+20", "生命:生命+200", "暴击:暴击+2%", "射程:射程+10" }, new[] {
+            Text("UI/UIPush/Property4/0"), Text("UI/UIPush/Property4/1"), Text("UI/UIPush/Property4/2"), Text("UI/UIPush/Property4/3") });
+        Assert.Equal("1000金币", Text("UI/UIPush/Buy/Price"));
     }
 
     [Fact]
