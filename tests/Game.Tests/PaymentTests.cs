@@ -120,6 +120,22 @@ public class PaymentTests : GameTest
     }
 
     [Fact]
+    public void APetOrWoodBoughtForCashIsChargedAndCreditedUnderItsOwnChargePoint()
+    {
+        StartGame();
+        AndroidHost.PaymentJoy.answerPaid = true;
+        GameHelper.dealPay(PetManager.instance.getPetAttributeByItemID(31), DealReason.Unlock, PayPosCustom.宠物界面);
+        Engine.Frame();
+        Assert.Equal(1, PaymentManager.instance.GetPaySuccessTimes(8));
+        Assert.Equal(1, Count(ItemIDCustom.Pet1));
+        Assert.Equal(0, Count((ItemIDCustom)101));
+
+        PaymentManager.instance.StartBuyItem(-1, ItemIDCustom.Wood, 50);
+        Engine.Frame();
+        Assert.Equal(100, Count(ItemIDCustom.Wood));
+    }
+
+    [Fact]
     public void AnUnlockSpendsCoinsFirstAndBuysTheMissingCoinsWithCash()
     {
         StartGame();
