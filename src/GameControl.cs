@@ -133,10 +133,12 @@ public class GameControl : MonoBehaviour
     }
 
     /// <summary>
-    /// The level is over: back to the map, with a new run's scene behind it.
+    /// The level is over: its distance score is kept, and back to the map, with a new run's scene behind it.
     /// </summary>
     public void EndGame()
     {
+        // The run's distance score, the base of the competition's score (CompetitionManager.addCompetitionData).
+        GameDataManager.setVal(G_DataType.Dis, Mathf.FloorToInt(DynamicData.RunDistance));
         Master.GameState = GameState.None;
         isLevelMode = false;
         GameRunUI.Hide();

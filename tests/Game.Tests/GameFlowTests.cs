@@ -183,6 +183,19 @@ public class GameFlowTests : GameTest
     }
 
     [Fact]
+    public void ALevelsEndKeepsItsDistanceScoreForTheCompetition()
+    {
+        // Level 1 with its target missed runs to its end without a story to close.
+        StartOnRoleScreen();
+        LevelModelManager.Instance.levels[0].targetCount = 1;
+        Click("UI/UIMain/Start");
+        Click("UI/UIMap/Level1");
+        Engine.Frames(270);
+        Assert.True(Shown("UI/UIMap"));
+        Assert.Equal(34, GameDataManager.getVali(G_DataType.Dis));
+    }
+
+    [Fact]
     public void AStoryOnTheRoadIsToldLineByLineAndOnceForItsKey()
     {
         StartRun();
