@@ -50,7 +50,8 @@ public static class GameHelper
     }
 
     /// <summary>
-    /// While the owner is active, a swipe to the right calls onPrevious and a swipe to the left onNext.
+    /// While the owner is active and no prompt (UIUniversalView, NoticeUI) is open over it, a swipe to the right calls
+    /// onPrevious and a swipe to the left onNext.
     /// </summary>
     public static void addTouchListener(MonoBehaviour owner, CallBack_Void onPrevious, CallBack_Void onNext)
     {
@@ -67,7 +68,7 @@ public static class GameHelper
 
         void Update()
         {
-            if (Input.touchCount == 0) return;
+            if (Input.touchCount == 0 || isOnEnable(UIUniversalView.instance) || isOnEnable(NoticeUI.instance)) return;
             Touch touch = Input.GetTouch(0);
             if (touch.phase == TouchPhase.Began)
             {

@@ -88,6 +88,17 @@ public class RoleScreenTests : GameTest
     }
 
     [Fact]
+    public void ASwipeBehindAPromptPagesNothing()
+    {
+        StartOnRoleScreen();
+        Click(MAIN + "Next");
+        Click(MAIN + "Start");
+        Engine.Swipe(new Vector2(360, 640), new Vector2(160, 640));
+        Engine.Frames(4);
+        Assert.Equal("角色2", Text(MAIN + "Name"));
+    }
+
+    [Fact]
     public void StartingWithAnOwnedRoleSavesItAndOpensTheMapUnlessItsModelIsMissing()
     {
         StartOnRoleScreen();
