@@ -204,7 +204,14 @@ public class RoleScreenTests : GameTest
             Assert.True(Shown("UI/" + screens[i, 1]), screens[i, 1]);
             Assert.False(Shown("UI/UIMain"), screens[i, 1]);
             if (screens[i, 1] == "UIActivity") Assert.Equal(2, GameDataManager.getVali(G_DataType.UI_INFO_UIMAIN_NUMBER));
-            UIMain.Show(false);
+            // The first five lead back to the role screen by their Back button.
+            if (i < 5)
+            {
+                Click("UI/" + screens[i, 1] + "/Back");
+                Assert.False(Shown("UI/" + screens[i, 1]), screens[i, 1]);
+                Assert.True(Shown("UI/UIMain"), screens[i, 1]);
+            }
+            else UIMain.Show(false);
         }
         Click(MAIN + "Ship");
         Assert.True(Shown("UI/UIShip"));
