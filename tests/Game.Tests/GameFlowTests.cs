@@ -34,6 +34,15 @@ public class GameFlowTests : GameTest
         Engine.Frames(61);
     }
 
+    // Level 1 from the role screen with its target missed: it runs to its end without a story to close.
+    static void PlayLevel1Missed()
+    {
+        StartOnRoleScreen();
+        LevelModelManager.Instance.levels[0].targetCount = 1;
+        Click("UI/UIMain/Start");
+        Click("UI/UIMap/Level1");
+    }
+
     [Fact]
     public void ALevelChosenOnTheMapGetsItsOwnRunWhoseCutSceneStartsIt()
     {
@@ -171,10 +180,7 @@ public class GameFlowTests : GameTest
     [Fact]
     public void ALevelWhoseTargetsAreMissedEndsWithoutStoryOrWin()
     {
-        StartOnRoleScreen();
-        LevelModelManager.Instance.levels[0].targetCount = 1;
-        Click("UI/UIMain/Start");
-        Click("UI/UIMap/Level1");
+        PlayLevel1Missed();
         Engine.Frames(200);
         Assert.False(Shown("UI/UISpeak"));
         Assert.Equal(34f, PlayerControl.Instance.trans.position.z, 3);
@@ -185,11 +191,7 @@ public class GameFlowTests : GameTest
     [Fact]
     public void ALevelsEndKeepsItsDistanceScoreForTheCompetition()
     {
-        // Level 1 with its target missed runs to its end without a story to close.
-        StartOnRoleScreen();
-        LevelModelManager.Instance.levels[0].targetCount = 1;
-        Click("UI/UIMain/Start");
-        Click("UI/UIMap/Level1");
+        PlayLevel1Missed();
         Engine.Frames(270);
         Assert.True(Shown("UI/UIMap"));
         Assert.Equal(34, GameDataManager.getVali(G_DataType.Dis));
