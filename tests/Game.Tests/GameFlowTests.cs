@@ -34,6 +34,15 @@ public class GameFlowTests : GameTest
         Engine.Frames(61);
     }
 
+    // Level 1 from the role screen with its target missed: it runs to its end without a story to close.
+    static void PlayLevel1Missed()
+    {
+        StartOnRoleScreen();
+        LevelModelManager.Instance.levels[0].targetCount = 1;
+        Click("UI/UIMain/Start");
+        Click("UI/UIMap/Level1");
+    }
+
     [Fact]
     public void ALevelChosenOnTheMapGetsItsOwnRunWhoseCutSceneStartsIt()
     {
@@ -171,15 +180,21 @@ public class GameFlowTests : GameTest
     [Fact]
     public void ALevelWhoseTargetsAreMissedEndsWithoutStoryOrWin()
     {
-        StartOnRoleScreen();
-        LevelModelManager.Instance.levels[0].targetCount = 1;
-        Click("UI/UIMain/Start");
-        Click("UI/UIMap/Level1");
+        PlayLevel1Missed();
         Engine.Frames(200);
         Assert.False(Shown("UI/UISpeak"));
         Assert.Equal(34f, PlayerControl.Instance.trans.position.z, 3);
         Assert.DoesNotContain("Role_Win_Idle", PlayerControl.Instance.characterModelCtrl.animator.played);
         Assert.Equal("关卡失败", Text("UI/GameRunUI/Finish"));
+    }
+
+    [Fact]
+    public void ALevelsEndKeepsItsDistanceScoreForTheCompetition()
+    {
+        PlayLevel1Missed();
+        Engine.Frames(270);
+        Assert.True(Shown("UI/UIMap"));
+        Assert.Equal(34, GameDataManager.getVali(G_DataType.Dis));
     }
 
     [Fact]

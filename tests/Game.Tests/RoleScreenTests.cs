@@ -16,6 +16,17 @@ public class RoleScreenTests : GameTest
         return ItemManager.instance.GetItem(itemId).Level;
     }
 
+    // Every entry of the tables held at its top level.
+    static void HoldAtTop(params IManager[] managers)
+    {
+        foreach (IManager manager in managers)
+            foreach (IPayData data in manager.IData)
+            {
+                ItemManager.instance.AddItem(data.Iitem.itemId, 1);
+                ItemManager.instance.UpgradeItemTo((ItemIDCustom)data.Iitem.itemId, data.getMaxLevel() * (data.getRebornMaxCount() + 1));
+            }
+    }
+
     [Fact]
     public void TheStartOpensTheRoleScreenOnceTheSdkIsUp()
     {
@@ -74,6 +85,17 @@ public class RoleScreenTests : GameTest
         Click(MAIN + "Previous");
         Assert.Equal("角色4", Text(MAIN + "Name"));
         Assert.Equal("dot_fill", UIMain.instance.m_postionPoint.m_listNode[3].sprite.name);
+    }
+
+    [Fact]
+    public void ASwipeBehindAPromptPagesNothing()
+    {
+        StartOnRoleScreen();
+        Click(MAIN + "Next");
+        Click(MAIN + "Start");
+        Engine.Swipe(new Vector2(360, 640), new Vector2(160, 640));
+        Engine.Frames(4);
+        Assert.Equal("角色2", Text(MAIN + "Name"));
     }
 
     [Fact]
@@ -182,7 +204,14 @@ public class RoleScreenTests : GameTest
             Assert.True(Shown("UI/" + screens[i, 1]), screens[i, 1]);
             Assert.False(Shown("UI/UIMain"), screens[i, 1]);
             if (screens[i, 1] == "UIActivity") Assert.Equal(2, GameDataManager.getVali(G_DataType.UI_INFO_UIMAIN_NUMBER));
-            UIMain.Show(false);
+            // The first five lead back to the role screen by their Back button.
+            if (i < 5)
+            {
+                Click("UI/" + screens[i, 1] + "/Back");
+                Assert.False(Shown("UI/" + screens[i, 1]), screens[i, 1]);
+                Assert.True(Shown("UI/UIMain"), screens[i, 1]);
+            }
+            else UIMain.Show(false);
         }
         Click(MAIN + "Ship");
         Assert.True(Shown("UI/UIShip"));
@@ -230,12 +259,7 @@ public class RoleScreenTests : GameTest
     {
         // Everything is held at its top level but the pet, at the top of its first reborn cycle.
         PaymentTests.StartGame();
-        foreach (IManager manager in new IManager[] { RoleManager.instance, EquipmentManage.instance, BackpackManager.instance, CompanionManager.instance })
-            foreach (IPayData data in manager.IData)
-            {
-                ItemManager.instance.AddItem(data.Iitem.itemId, 1);
-                ItemManager.instance.UpgradeItemTo((ItemIDCustom)data.Iitem.itemId, data.getMaxLevel() * (data.getRebornMaxCount() + 1));
-            }
+        HoldAtTop(RoleManager.instance, EquipmentManage.instance, BackpackManager.instance, CompanionManager.instance);
         ItemManager.instance.AddItem(31, 1);
         ItemManager.instance.UpgradeItemTo(ItemIDCustom.Pet1, 2);
         ItemManager.instance.AddItem(ItemIDCustom.Coin, 1000);
@@ -258,6 +282,18 @@ public class RoleScreenTests : GameTest
         // Maxed: nothing left to sell, so the current role is shown.
         Assert.Equal("roleModel", push.m_model.m_model.transform.GetChild(0).name);
         Assert.False(Shown("UI/UIPush/Buy/Price"));
+    }
+
+    [Fact]
+    public void ThePromotionPanelShowsTheWeaponsFourLinesAndItsPrice()
+    {
+        PaymentTests.StartGame();
+        HoldAtTop(RoleManager.instance, BackpackManager.instance, CompanionManager.instance, PetManager.instance);
+        UIManager.instance.ShowPanel("UIPush");
+        GameObject.Find("UI/UIPush").GetComponent<UIPushHelper>().init();
+        Assert.Equal(new[] { "攻击:攻击+20", "生命:生命+200", "暴击:暴击+2%", "射程:射程+10" }, new[] {
+            Text("UI/UIPush/Property4/0"), Text("UI/UIPush/Property4/1"), Text("UI/UIPush/Property4/2"), Text("UI/UIPush/Property4/3") });
+        Assert.Equal("1000金币", Text("UI/UIPush/Buy/Price"));
     }
 
     [Fact]
