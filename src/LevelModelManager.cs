@@ -21,7 +21,7 @@ public class LevelModelManager : MonoBehaviour
     public LevelType type;
     public LevelType preType;
 
-    // The level's end is reached; the victory's last animation is over.
+    // The level's end is reached; its result is shown (after the victory's last animation, or on a hit).
     public bool isComplete;
     public bool isLevelFinish;
 
@@ -101,11 +101,11 @@ public class LevelModelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the level's result on the run screen, then goes back to the map.
+    /// Shows the level's result on the run screen (a lost level fails whatever its targets), then goes back to the map.
     /// </summary>
-    public void PlayFinishAni()
+    public void PlayFinishAni(bool isLost = false)
     {
-        GameRunUI.instance.ShowFinish(IsLevelComplete());
+        GameRunUI.instance.ShowFinish(!isLost && IsLevelComplete());
         HowinLog.Log("LevelModelManager: level " + levelID + " finished: " + GameRunUI.instance.m_textFinish.text);
         GameControl.instance.Invoke("EndGame", finishTime);
     }

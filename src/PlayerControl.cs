@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The player's runner: waits at the start of the road until the run starts (RestRun), then runs along the laid road
-/// pieces at its speed, moves a lane left or right on a swipe, and stops when it hits an obstacle.
+/// pieces at its speed, moves a lane left or right on a swipe, and stops when it hits an obstacle, which loses the level.
 /// </summary>
 public class PlayerControl : CharacterControl
 {
@@ -136,7 +136,7 @@ public class PlayerControl : CharacterControl
         HowinLog.Log("PlayerControl: swipe " + dir + ", lane " + character.trackId);
     }
 
-    // Hit by an obstacle or an enemy: the player is hurt and the run stops.
+    // Hit by an obstacle or an enemy: the run stops and the level (once) ends lost.
     void OnGetObstacle(object sender, GameEvent evt)
     {
         CharacterGetObstacleEvent hit = (CharacterGetObstacleEvent)evt;
@@ -144,6 +144,10 @@ public class PlayerControl : CharacterControl
             return;
         HowinLog.Log("PlayerControl: hit by " + hit.obstacleComp + " on lane " + hit.trackId + ", the run stops");
         StopRun();
+        if (!GameControl.instance.isLevelMode || LevelModelManager.Instance.isLevelFinish)
+            return;
+        LevelModelManager.Instance.isLevelFinish = true;
+        LevelModelManager.Instance.PlayFinishAni(true);
     }
 
     public void StopRun()

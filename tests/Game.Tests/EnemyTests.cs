@@ -45,7 +45,7 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
-    public void TheEnemyPieceSpawnsMinionsThatComeInAndRunAtThePlayerWhoIsStoppedByOneAndTheRestEscape()
+    public void TheEnemyPieceSpawnsMinionsThatComeInAndRunAtThePlayer_OneReachesItAndLosesTheLevelAndTheRestEscape()
     {
         PlayLevel(3);
         Assert.Equal(GameState.Running, Master.GameState);
@@ -97,6 +97,10 @@ public class EnemyTests : GameTest
         Assert.True(flyIn.transform.position.y > 0);
         foreach (EnemyBase e in Live<EnemyBase>())
             Assert.True(Mathf.Abs(e.transform.forward.x) > 0.99f, e.name + " faces " + e.transform.forward);
+        // The level is lost: its result shows, then the game goes back to the map.
+        Assert.Equal("关卡失败", Text("UI/GameRunUI/Finish"));
+        Until(() => Shown("UI/UIMap"), 60);
+        Assert.Equal(GameState.None, Master.GameState);
     }
 
     internal static int Coins()
@@ -333,7 +337,7 @@ public class EnemyTests : GameTest
         Assert.Equal(0f, weed.transform.position.x, 3);
 
         // The player moves into the torpedo's lane: it runs back into the player and stops the run, and is put away; the
-        // waterweed passes by.
+        // waterweed passes by. The hit loses the level: back on the map, it is played again.
         PlayerControl.Instance.character.trackId = lane;
         Until(() => !torpedo.gameObject.activeSelf);
         float stoppedAt = DynamicData.RunDistance;
@@ -341,9 +345,14 @@ public class EnemyTests : GameTest
         Assert.Equal(stoppedAt, DynamicData.RunDistance);
         Until(() => weed.transform.position.z < Player.z);
         Assert.Equal(3, BossHP(boss));
+        Until(() => Shown("UI/UIMap"), 60);
+        Click("UI/UIMap/Level5");
+        Engine.Key(KeyCode.E);
+        Until(() => Live<CatBoss>().Count > 0);
+        boss = Live<CatBoss>()[0];
 
-        // The next waterweed comes down the player's lane, touches the player and flies back into the boss: a hit
-        // that shows its effect for a while.
+        // A waterweed comes down the player's lane, touches the player and flies back into the boss: a hit that shows
+        // its effect for a while.
         Until(() => BossHP(boss) == 2);
         Assert.Contains("Hurt", boss.bossAni.played);
         Assert.True(boss.hitEffect.activeSelf);
