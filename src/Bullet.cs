@@ -121,7 +121,7 @@ public class Bullet : MonoBehaviour
 
     void HitEnemy(EnemyBase enemy)
     {
-        HowinLog.Log("Bullet: hits " + enemy.name + " at " + transform.position);
+        HowinLog.Log("Bullet: hits " + enemy.name + " at " + transform.position + ", shot as " + name);
         enemy.OnHurt();
         Hit();
     }

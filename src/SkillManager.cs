@@ -4,7 +4,7 @@ using UnityEngine;
 /// The player's skills, used by the props of the run screen (by skill id): rabbits (1) or skill bullets (2) sent at
 /// the enemies about (SkillRabbitManager), rows of music notes laid ahead (3, SkillMusic), and light bullets (4): the
 /// gun shoots the skill bullet instead for the skill's duration. Each skill's duration and cooldown go by its item's
-/// level (Skill).
+/// level (Skill). The pet's skill (UsePetSkillEvent) plays the effect of its kind: the rabbits or the light bullets.
 /// </summary>
 public class SkillManager : MonoBehaviour
 {
@@ -24,6 +24,12 @@ public class SkillManager : MonoBehaviour
     {
         Instance = this;
         readyTime = new float[skills.Length];
+        GameEventDispatcher.addListener(UsePetSkillEvent.Name, OnUsePetSkill);
+    }
+
+    void OnDestroy()
+    {
+        GameEventDispatcher.removeListener(UsePetSkillEvent.Name, OnUsePetSkill);
     }
 
     /// <summary>
@@ -36,6 +42,14 @@ public class SkillManager : MonoBehaviour
             return false;
         Skill skill = skills[index];
         readyTime[index] = Time.time + skill.GetCDTime(skill.SkillItem.Level);
+        Play(skillID, skill.Duration);
+        HowinLog.Log("SkillManager: " + skill.name + " used, again in " + (readyTime[index] - Time.time) + " s");
+        return true;
+    }
+
+    // The skill's effect; the light bullets last the duration.
+    void Play(int skillID, float duration)
+    {
         switch (skillID)
         {
             case 1:
@@ -50,11 +64,18 @@ public class SkillManager : MonoBehaviour
             case 4:
                 isLightEffect = true;
                 CancelInvoke("EndLightEffect");
-                Invoke("EndLightEffect", skill.Duration);
+                Invoke("EndLightEffect", duration);
                 break;
         }
-        HowinLog.Log("SkillManager: " + skill.name + " used, again in " + (readyTime[index] - Time.time) + " s");
-        return true;
+    }
+
+    void OnUsePetSkill(object sender, GameEvent evt)
+    {
+        UsePetSkillEvent use = (UsePetSkillEvent)evt;
+        if (use.skillType != TypeSkill.小兔子 && use.skillType != TypeSkill.动感光波)
+            return;
+        Play(use.skillType == TypeSkill.小兔子 ? 1 : 4, use.duration);
+        HowinLog.Log("SkillManager: the pet's skill plays " + use.skillType + " for " + use.duration + " s");
     }
 
     void EndLightEffect()

@@ -1,7 +1,8 @@
 using System;
+using SkillType = TypeSkill;
 
 /// <summary>
-/// A skill of the skill table ("skillCfg"): its name, the item that shows it, what it does (SkillType) for how long,
+/// A skill of the skill table ("skillCfg"): its name, the item that shows it, what it does (its kind, 001's TypeSkill) for how long,
 /// and its cooldown.
 /// </summary>
 [Serializable]

@@ -1,4 +1,5 @@
 using Hello.Framework;
+using SkillType = TypeSkill;
 
 /// <summary>
 /// duration defaults to 0.

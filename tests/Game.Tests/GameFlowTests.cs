@@ -280,10 +280,15 @@ public class GameFlowTests : GameTest
         Click("UI/UICompanionUpgrade/Close");
         Assert.Equal(5f, ((UsePetSkillEvent)Assert.Single(used)).duration);
         Assert.Equal("冲刺", Text("UI/GameRunUI/Skill/Show/Name"));
+        // Its kind's effect for its duration: the gun shoots light bullets for 5 s.
+        Assert.True(SkillManager.Instance.isLightEffect);
 
         // Cooling down: 10 s, drawn as it runs out.
         Engine.Frames(120);
         Assert.Equal(0.6f, ui.m_skillUI.m_petButton.m_imageCD.fillAmount, 2);
+        Assert.True(SkillManager.Instance.isLightEffect);
+        Engine.Frames(31);
+        Assert.False(SkillManager.Instance.isLightEffect);
         Click(PET);
         Assert.Equal("技能正在恢复中！", Text("UI/AlertTip"));
         Assert.Single(used);
