@@ -14,9 +14,11 @@ public class PlayerControl : CharacterControl
     // The character whose lane the road re-derives and the swipes move.
     public CharacterControl character;
 
-    // The run speed (units a second), and the speed the player runs at now.
+    // The run speed (units a second; 0 while the run is stopped), and the speed the player runs at now.
     public float speed = 20f;
     public float currentSpeed;
+    // The run speed a stopped run gets back.
+    float runSpeed;
 
     // Swipes move the player between lanes (the street; the river and shooting keep the middle lane).
     public bool isDirKey = true;
@@ -65,6 +67,7 @@ public class PlayerControl : CharacterControl
     {
         Instance = this;
         trans = transform;
+        runSpeed = speed;
         GameEventDispatcher.addListener(CharacterGetObstacleEvent.Name, OnGetObstacle);
     }
 
@@ -152,11 +155,16 @@ public class PlayerControl : CharacterControl
 
     public void StopRun()
     {
+        if (isRun)
+            runSpeed = speed;
         isRun = false;
+        speed = 0;
     }
 
     public void RestRun()
     {
+        if (!isRun)
+            speed = runSpeed;
         isRun = true;
     }
 }

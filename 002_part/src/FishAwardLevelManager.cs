@@ -442,6 +442,7 @@ public class FishAwardLevelManager : MonoBehaviour
                         PlayerControl.Instance.RestRun();
                     }
                     ShotManager.instance.isWaitPay = true;
+                    HowinLog.Log("FishAwardLevelManager: the shark at " + splineControl.transform.position + " caught the boat at " + PlayerControl.Instance.trans.position);
                     GameFishContinueUI.Show((int) rewardType);
                 }
             }

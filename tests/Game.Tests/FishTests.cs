@@ -146,9 +146,10 @@ public class FishTests : GameTest
         Assert.Equal(20, Coins());
         Assert.True(shark.gameObject.activeInHierarchy);
 
-        // After its catch time the prompt asks, and taps wait for the answer.
+        // After its catch time, the shark at the stopped boat, the prompt asks, and taps wait for the answer.
         GameObject prompt = null;
         EnemyTests.Until(() => (prompt = GameObject.Find("UI/GameFishContinueUI")) != null, 200);
+        Near(PlayerControl.Instance.trans.position, shark.transform.position, 0.01f);
         Assert.True(ShotManager.instance.isWaitPay);
         ItemManager.instance.AddItem(ItemIDCustom.Resurrect, 1);
         Click("UI/GameFishContinueUI/Continue");

@@ -135,7 +135,8 @@ public class GameFlowTests : GameTest
         Engine.Frames(80);
         // Past the middle marker: the victory's camera took over and the story stops the run.
         Assert.True(LevelModelManager.Instance.isComplete);
-        Assert.Equal(5f, player.speed);
+        Assert.Equal(5f, player.currentSpeed);
+        Assert.Equal(0f, player.speed);
         Assert.True(winCamera.gameObject.activeSelf);
         Assert.False(gameCamera.gameObject.activeSelf);
         Assert.Equal("船长：你跑到终点了！", Text("UI/UISpeak/Text"));
