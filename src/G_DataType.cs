@@ -10,6 +10,6 @@ public enum G_DataType
     Dis,//the run's distance score
     UI_INFO_UIMAIN_NUMBER,//where the player is: 0 on the role screen, 1 in a game, 2 on the activity screen
     PET_SKILL_HIDE,//1: the pet's skill may not be used in a run
-    角色金币,//the coins the player's catches (river fish) earned
+    角色金币,//the player's coins (the coin item's count), which catches (river fish) add to
     CULL,//the coins a fish bonus round counts against its lowest (FishAwardLevelManager.awardGold); nothing sets it
 }

@@ -3,6 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The game's saved settings, one value a key of G_DataType, kept across runs in PlayerPrefs; an unset key reads as 0 or "".
+/// 角色金币 is the coin item's count (ItemManager).
 /// </summary>
 public static class GameDataManager
 {
@@ -19,6 +20,8 @@ public static class GameDataManager
 
     public static int getVali(G_DataType type, bool flag = false)
     {
+        if (type == G_DataType.角色金币)
+            return ItemManager.instance.GetItem(ItemIDCustom.Coin).Count;
         int value;
         return int.TryParse(getValstr(type), NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : 0;
     }
@@ -35,6 +38,9 @@ public static class GameDataManager
 
     public static void addVal(G_DataType type, int value)
     {
-        setVal(type, getVali(type) + value);
+        if (type == G_DataType.角色金币)
+            ItemManager.instance.AddItem(ItemIDCustom.Coin, value);
+        else
+            setVal(type, getVali(type) + value);
     }
 }

@@ -8,11 +8,6 @@ using Xunit;
 
 public class FishTests : GameTest
 {
-    static int Coins()
-    {
-        return GameDataManager.getVali(G_DataType.角色金币);
-    }
-
     // The river level, its run started and the boat out on the river.
     static void OnTheRiver()
     {
@@ -76,12 +71,13 @@ public class FishTests : GameTest
             Assert.Equal("fish_hurt (Instance)", body.material.name);
             Engine.Frames(5);
         }
-        Assert.Equal(0, Coins());
+        Assert.Equal(0, EnemyTests.Coins());
 
         FishManager.instance.getFishConfigByFishID(1).catchRate = 1;
         ShootingTests.Tap(fish.GetComponentInChildren<Collider>());
         Engine.Frames(2);
-        Assert.Equal(5, Coins());
+        // Its coins go to the coin item that prices use.
+        Assert.Equal(5, EnemyTests.Coins());
         Assert.Equal(1f, LevelModelManager.Instance.targetProgress);
         Assert.False(fish.transform.parent.gameObject.activeSelf);
         Assert.Contains(GameRunUI.instance.m_fishUI.GetComponentsInChildren<GameRunEnemyText>(true), t => t.m_text.text == "+5");
@@ -92,7 +88,7 @@ public class FishTests : GameTest
         bullet.transform.position = next.GetComponentInChildren<Collider>().bounds.center + Vector3.left * 5;
         bullet.SetForwardDirection(Vector3.right, 20);
         EnemyTests.Until(() => bullet.Logic(), 5);
-        Assert.Equal(10, Coins());
+        Assert.Equal(10, EnemyTests.Coins());
         Assert.False(next.transform.parent.gameObject.activeSelf);
     }
 
@@ -143,7 +139,7 @@ public class FishTests : GameTest
         Engine.Frames(2);
         ShootingTests.Tap(shark.GetComponentInChildren<Collider>());
         Engine.Frames(2);
-        Assert.Equal(20, Coins());
+        Assert.Equal(20, EnemyTests.Coins());
         Assert.True(shark.gameObject.activeInHierarchy);
 
         // After its catch time, the shark at the stopped boat, the prompt asks, and taps wait for the answer.
