@@ -84,7 +84,7 @@ public class GameControl : MonoBehaviour
         Spawn("Managers");
         BulletManager bullets = Spawn("BulletManager").GetComponent<BulletManager>();
         bullets.shootPoint = player.transform.Find("Model/Gun");
-        bullets.SetBulletPrefab(player.equipProperty.bulletType, player.equipProperty.bulletCount);
+        player.SetEquipment((EquipmentConfig)GameHelper.getDataCurrent(EquipmentManage.instance));
         Instantiate(Resources.Load<GameObject>("SkillManager"), player.transform);
         fishPrefab = Spawn("FishPrefab");
         Transform cats = Spawn("CatFollow").transform.Find("Cats");

@@ -29,7 +29,7 @@ public class PayDataConfig : IPayData, IPropertyData
     /// <summary>
     /// Raises the item to the level the deal stands for when the pay logic has not already (an unlock reaches level 1 there).
     /// </summary>
-    public void dealSuccess(DealReason reason, int toLevel)
+    public virtual void dealSuccess(DealReason reason, int toLevel)
     {
         if (Iitem.Level < toLevel)
         {

@@ -24,7 +24,7 @@ public class PlayerControl : CharacterControl
     public bool isDirKey = true;
 
     public PlayerRunning running = new PlayerRunning();
-    // What the player's gun does to what it hits.
+    // What the player's gun does to what it hits: the current weapon's (SetEquipment).
     public EquipProperty equipProperty = new EquipProperty();
     // The run as on a spline ground: the same run along the lane path.
     public PlayerRunning splineRun { get { return running; } }
@@ -151,6 +151,24 @@ public class PlayerControl : CharacterControl
             return;
         LevelModelManager.Instance.isLevelFinish = true;
         LevelModelManager.Instance.PlayFinishAni(true);
+    }
+
+    /// <summary>
+    /// Arms the gun with the weapon (none: the bare gun): its bullet and count, and its attack with what the weapon's
+    /// attack line adds at its level (as the role screen shows it).
+    /// </summary>
+    public void SetEquipment(EquipmentConfig weapon)
+    {
+        equipProperty = new EquipProperty();
+        if (weapon != null)
+        {
+            equipProperty.bulletType = weapon.bulletType;
+            equipProperty.bulletCount = weapon.bulletCount;
+            string attack = AdditionManager.instance.GetAddition(weapon.getPropertyDataByLevel(weapon.Iitem.Level, 0)).desc;
+            equipProperty.attack += int.Parse(attack.Substring(attack.LastIndexOf('+') + 1));
+        }
+        BulletManager.instance.SetBulletPrefab(equipProperty.bulletType, equipProperty.bulletCount);
+        HowinLog.Log("PlayerControl: the gun shoots Bullet_" + equipProperty.bulletType + " (" + equipProperty.bulletCount + "), attack " + equipProperty.attack);
     }
 
     public void StopRun()

@@ -305,17 +305,24 @@ public class GameFlowTests : GameTest
     }
 
     [Fact]
-    public void TheRunOffersAWeaponOnceWhoseWindowPausesTheRunUntilClosedOrBought()
+    public void TheRunOffersAWeaponOnceWhoseWindowPausesTheRunUntilClosedOrBought_ThenItArmsTheGun()
     {
-        GameRunUI ui = StartRun();
+        // The other two weapons owned, the lightning gun is the one on offer.
+        PaymentTests.StartGame();
+        ItemManager.instance.AddItem(851, 1);
+        ItemManager.instance.AddItem(852, 1);
+        Assert.Equal(1, PlayerControl.Instance.equipProperty.bulletType);
+        GameControl.instance.StartGame();
+        Engine.Frame();
+        GameRunUI ui = GameRunUI.instance;
         const string BUTTON = "UI/GameRunUI/Equipment/Button";
-        Assert.Equal("icon_weapon1", GameObject.Find(BUTTON).GetComponent<Image>().sprite.name);
+        Assert.Equal("icon_weapon3", GameObject.Find(BUTTON).GetComponent<Image>().sprite.name);
         Assert.True(GameObject.Find(BUTTON).GetComponent<DG.Tweening.DOTweenAnimation>().isPlaying);
 
         Click(BUTTON);
         Assert.Equal(GameState.Pause, Master.GameState);
         Assert.False(Shown("UI/GameRunUI"));
-        Assert.Equal("水枪", Text("UI/UIStrenthen/Name"));
+        Assert.Equal("闪电枪", Text("UI/UIStrenthen/Name"));
         Click("UI/UIStrenthen/Close");
         Assert.Equal(GameState.Running, Master.GameState);
         Assert.True(Shown("UI/GameRunUI"));
@@ -324,12 +331,21 @@ public class GameFlowTests : GameTest
         Click(BUTTON);
         ItemManager.instance.AddItem(ItemIDCustom.Coin, 1000);
         Click("UI/UIStrenthen/Buy");
-        Assert.Equal(1, ItemManager.instance.GetItem(851).Count);
+        Assert.Equal(1, ItemManager.instance.GetItem(853).Count);
         Assert.False(Shown("UI/UIStrenthen"));
         Assert.Equal(GameState.Running, Master.GameState);
         Assert.True(Shown("UI/GameRunUI"));
+        // Bought, it is the player's weapon: the next tap fires its bullet, with its attack at level 1 (10 + 10), and
+        // the next run's gun is its own.
+        Assert.Equal(20f, PlayerControl.Instance.equipProperty.attack);
+        Engine.Tap(360, 900);
+        Engine.Frames(2);
+        Assert.Equal("Bullet_3(Clone)", GameObject.Find("Bullet").transform.GetChild(0).name);
+        GameControl.instance.EndGame();
+        Assert.Equal(3, PlayerControl.Instance.equipProperty.bulletType);
 
         // Once a run: the offer does not come back; and no weapon is on offer once all are owned.
+        GameControl.instance.StartGame();
         ui.m_equipmentUI.Show();
         ui.m_equipmentUI.PlayButtonAnimation();
         Assert.False(Shown(BUTTON));
