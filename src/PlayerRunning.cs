@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The player's run along the road: each frame Ground.MoveDirection locates the player on the current piece's lane path
-/// (or on the next piece, which it then enters), and the player moves on along that path and sideways to its lane.
+/// (or on the next piece, which it then enters; or, where neither finds it, the point of the path it is level with), and
+/// the player moves on along that path and sideways to its lane.
 /// </summary>
 [Serializable]
 public class PlayerRunning
@@ -35,19 +36,17 @@ public class PlayerRunning
     {
         deltaDistance = step;
         deltaFrame = Time.frameCount;
-        GroundManager manager = GroundManager.instance;
-        Vector3 pos = player.trans.position;
-        if (!manager.curGround.MoveDirection(pos, ref groundTrackInfo, true))
-        {
-            Ground next = manager.curGround.nextGround;
-            if (next != null && next.MoveDirection(pos, ref groundTrackInfo, true))
-                manager.EnterGround(next);
-        }
+        // The point of the path the player is level with: where neither piece finds the player (an outer lane past a
+        // sharp bend), it moves the player on to the next node; and the player runs on from it, its lane turning with the
+        // path.
+        Vector3 level = player.trans.position - player.trans.right * shift;
+        if (!Locate(player.trans.position))
+            Locate(level);
 
         // On along the segment, and round onto the next one past its end.
         float length = groundTrackInfo.direct.magnitude;
         Vector3 direct = groundTrackInfo.direct / length;
-        float along = Vector3.Dot(direct, pos - groundTrackInfo.start) + step;
+        float along = Vector3.Dot(direct, level - groundTrackInfo.start) + step;
         Vector3 centre;
         if (along <= length)
         {
@@ -64,5 +63,18 @@ public class PlayerRunning
         shift = Mathf.MoveTowards(shift, player.character.trackId * player.roadWidth, shiftSpeed * Time.deltaTime);
         player.trans.rotation = Quaternion.LookRotation(groundMoveDirection);
         player.trans.position = centre + player.trans.right * shift;
+    }
+
+    // The segment of the current piece, or of the next one (then entered), that holds the point.
+    bool Locate(Vector3 point)
+    {
+        GroundManager manager = GroundManager.instance;
+        if (manager.curGround.MoveDirection(point, ref groundTrackInfo, true))
+            return true;
+        Ground next = manager.curGround.nextGround;
+        if (next == null || !next.MoveDirection(point, ref groundTrackInfo, true))
+            return false;
+        manager.EnterGround(next);
+        return true;
     }
 }

@@ -344,12 +344,14 @@ public class Ground : MonoBehaviour {
 
 	public bool MoveDirection(Vector3 pos, ref TrackInfo trackInfo, bool changeStartNode)
 	{
+		// The road holds three lanes RoadWidth apart: the outer ones lie half a lane inside its edge.
+		float halfWidth = RoadWidth * 1.5f;
 		// Searching starts from the last matched segment, so segments the player has left behind
 		// are never matched again.
 		for(int i = startNodeId; i < trackNode.Length - 1; i++)
 		{
-			if((i == 0 && GroundUtil.IsPointInQuad(pos, trackNode[0], trackNode[1], RoadWidth)) || 
-			   (i == trackNode.Length - 2 && GroundUtil.IsPointInQuad(pos, trackNode[i].position, trackNode[i + 1], RoadWidth)))
+			if((i == 0 && GroundUtil.IsPointInQuad(pos, trackNode[0], trackNode[1], halfWidth)) || 
+			   (i == trackNode.Length - 2 && GroundUtil.IsPointInQuad(pos, trackNode[i].position, trackNode[i + 1], halfWidth)))
 			{
 				SetTrackInfo(i, pos, ref trackInfo, changeStartNode);
 				return true;
@@ -361,13 +363,13 @@ public class Ground : MonoBehaviour {
 				// instead of the joined three-node one.
 				if(roadBreakPoint[i] && roadBreakPoint[i+1])
 				{
-					if(GroundUtil.IsPointInQuad(pos, trackNode[i].position, trackNode[i+1], RoadWidth))
+					if(GroundUtil.IsPointInQuad(pos, trackNode[i].position, trackNode[i+1], halfWidth))
 					{
 						SetTrackInfo(i, pos, ref trackInfo, changeStartNode);
 						return true;
 					}
 				}
-				else if(GroundUtil.IsPointInQuad(pos, trackNode[i].position, trackNode[i+1].position, trackNode[i+2].position, RoadWidth))
+				else if(GroundUtil.IsPointInQuad(pos, trackNode[i].position, trackNode[i+1].position, trackNode[i+2].position, halfWidth))
 				{
 					SetTrackInfo(i, pos, ref trackInfo, changeStartNode);
 					return true;

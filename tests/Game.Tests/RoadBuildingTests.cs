@@ -164,7 +164,7 @@ public class RoadBuildingTests : GameTest
         Assert.Equal(-1, player.trackId);
         ground.Reset(1);
         Assert.True(ground.MoveDirection(new Vector3(0, 0, 4), ref info, true));
-        Assert.True(ground.MoveDirection(new Vector3(6, 0, 10 - 0.5f * Ground.RoadWidth + 0.1f), ref info, true));
+        Assert.True(ground.MoveDirection(new Vector3(8, 0, 10 - 0.5f * Ground.RoadWidth + 0.1f), ref info, true));
         Assert.Equal(0, player.trackId);
 
         // A lane path the piece lacks falls back to its two end points.

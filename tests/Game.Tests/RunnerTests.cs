@@ -99,6 +99,26 @@ public class RunnerTests : GameTest
         Assert.Equal(-1, player.trackId);
     }
 
+    [Theory]
+    [InlineData(45f)]
+    [InlineData(70f)]
+    public void AnOuterLaneRunsRoundABendOfThePath(float angle)
+    {
+        PlayerControl player = StartRunning();
+        player.trackId = -1;
+        // The first piece's path runs 20 on, then turns right (the next piece, laid straight on, is moved out of its way).
+        Ground ground = GroundManager.instance.curGround;
+        Quaternion turn = Quaternion.Euler(0, angle, 0);
+        AddLanePath(ground, Vector3.zero, new Vector3(0, 0, 10), new Vector3(0, 0, 20), new Vector3(0, 0, 20) + turn * new Vector3(0, 0, 10));
+        ground.SetTrackNode(2);
+        ground.nextGround.transform.position = new Vector3(100, 0, 0);
+        // Past the bend, the player runs along the turned segment in its lane.
+        Engine.Frames(35);
+        Assert.Equal(2, player.running.groundTrackInfo.id);
+        Assert.True(Vector3.Angle(turn * Vector3.forward, player.trans.forward) < 0.1f);
+        Near(new Vector3(0, 0, 20) + turn * new Vector3(-Ground.RoadWidth, 0, 4), player.trans.position, 0.5f);
+    }
+
     [Fact]
     public void AnObstacleThatHitsThePlayerStopsTheRun()
     {
