@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The player's runner: waits at the start of the road until the run starts (RestRun), then runs along the laid road
-/// pieces at its speed, moves a lane left or right on a swipe, and stops when it hits an obstacle.
+/// pieces at its speed, moves a lane left or right on a swipe, and stops when it hits an obstacle, which loses the level.
 /// </summary>
 public class PlayerControl : CharacterControl
 {
@@ -14,15 +14,17 @@ public class PlayerControl : CharacterControl
     // The character whose lane the road re-derives and the swipes move.
     public CharacterControl character;
 
-    // The run speed (units a second), and the speed the player runs at now.
+    // The run speed (units a second; 0 while the run is stopped), and the speed the player runs at now.
     public float speed = 20f;
     public float currentSpeed;
+    // The run speed a stopped run gets back.
+    float runSpeed;
 
     // Swipes move the player between lanes (the street; the river and shooting keep the middle lane).
     public bool isDirKey = true;
 
     public PlayerRunning running = new PlayerRunning();
-    // What the player's gun does to what it hits.
+    // What the player's gun does to what it hits: the current weapon's (SetEquipment).
     public EquipProperty equipProperty = new EquipProperty();
     // The run as on a spline ground: the same run along the lane path.
     public PlayerRunning splineRun { get { return running; } }
@@ -65,6 +67,7 @@ public class PlayerControl : CharacterControl
     {
         Instance = this;
         trans = transform;
+        runSpeed = speed;
         GameEventDispatcher.addListener(CharacterGetObstacleEvent.Name, OnGetObstacle);
     }
 
@@ -136,7 +139,7 @@ public class PlayerControl : CharacterControl
         HowinLog.Log("PlayerControl: swipe " + dir + ", lane " + character.trackId);
     }
 
-    // Hit by an obstacle or an enemy: the player is hurt and the run stops.
+    // Hit by an obstacle or an enemy: the run stops and the level (once) ends lost.
     void OnGetObstacle(object sender, GameEvent evt)
     {
         CharacterGetObstacleEvent hit = (CharacterGetObstacleEvent)evt;
@@ -144,15 +147,42 @@ public class PlayerControl : CharacterControl
             return;
         HowinLog.Log("PlayerControl: hit by " + hit.obstacleComp + " on lane " + hit.trackId + ", the run stops");
         StopRun();
+        if (!GameControl.instance.isLevelMode || LevelModelManager.Instance.isLevelFinish)
+            return;
+        LevelModelManager.Instance.isLevelFinish = true;
+        LevelModelManager.Instance.PlayFinishAni(true);
+    }
+
+    /// <summary>
+    /// Arms the gun with the weapon (none: the bare gun): its bullet and count, and its attack with what the weapon's
+    /// attack line adds at its level (as the role screen shows it).
+    /// </summary>
+    public void SetEquipment(EquipmentConfig weapon)
+    {
+        equipProperty = new EquipProperty();
+        if (weapon != null)
+        {
+            equipProperty.bulletType = weapon.bulletType;
+            equipProperty.bulletCount = weapon.bulletCount;
+            string attack = AdditionManager.instance.GetAddition(weapon.getPropertyDataByLevel(weapon.Iitem.Level, 0)).desc;
+            equipProperty.attack += int.Parse(attack.Substring(attack.LastIndexOf('+') + 1));
+        }
+        BulletManager.instance.SetBulletPrefab(equipProperty.bulletType, equipProperty.bulletCount);
+        HowinLog.Log("PlayerControl: the gun shoots Bullet_" + equipProperty.bulletType + " (" + equipProperty.bulletCount + "), attack " + equipProperty.attack);
     }
 
     public void StopRun()
     {
+        if (isRun)
+            runSpeed = speed;
         isRun = false;
+        speed = 0;
     }
 
     public void RestRun()
     {
+        if (!isRun)
+            speed = runSpeed;
         isRun = true;
     }
 }
