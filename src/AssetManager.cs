@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// Makes the road pieces and keeps the ones taken back for reuse. A piece for ground id N is built from the
-/// shipped prefab "Road_N" (a RoadModelGenerator with its segment), with the fish of "data/FishGroupData_N" if any; the
+/// shipped prefab "Road_N" (a RoadModelGenerator with its segment, and a second lane path where it holds one), with the fish of "data/FishGroupData_N" if any; the
 /// pieces are kept under this object, and go with it.
 /// </summary>
 public class AssetManager : MonoBehaviour
@@ -34,6 +34,15 @@ public class AssetManager : MonoBehaviour
         if (fishes != null)
             RoadModelConfig.CreateFishMode(piece.transform, fishes);
         Ground ground = piece.GetComponent<Ground>();
+        // A second lane path, where the piece holds one: the points of its "LanePath2", in order.
+        Transform lane2 = piece.transform.Find("LanePath2");
+        if (lane2 != null)
+        {
+            Transform[] nodes = new Transform[lane2.childCount];
+            for (int i = 0; i < nodes.Length; i++)
+                nodes[i] = lane2.GetChild(i);
+            ground.trackNodes = new[] { ground.trackNodes[0], new GroundTrackNode { nodes = nodes } };
+        }
         Obstacles plans = piece.GetComponent<Obstacles>();
         HowinLog.Log("AssetManager: built " + piece.name + ": " + ground.trackNodes[0].nodes.Length + " track nodes, "
             + plans.obstacle.Length + " obstacle plans, " + plans.build.Length + " decoration plans" + (fishes != null ? ", fishes" : ""));

@@ -174,6 +174,7 @@ public class CameraFollow : MonoBehaviour
         isFollowTarget = param.isFollowTarget;
         isAutoRotate = param.isAutoRotate;
         wanted = param;
+        HowinLog.Log("CameraFollow: distance " + distance + ", height " + height);
         if (!isDamping)
         {
             if (param.fileOfView > 0)

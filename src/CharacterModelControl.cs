@@ -48,6 +48,7 @@ public class CharacterModelControl : MonoBehaviour
     public void PutOnEquipInTutorial()
     {
         gun.SetActive(true);
+        HowinLog.Log("CharacterModelControl: the tutorial's equipment taken, the gun shown");
     }
 
     public void HideGun()

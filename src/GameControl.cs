@@ -69,7 +69,10 @@ public class GameControl : MonoBehaviour
         GroundManager grounds = new GameObject("GroundManager").AddComponent<GroundManager>();
         grounds.transform.parent = run.transform;
         if (isLevelMode)
+        {
             grounds.groundIds = LevelModelManager.Instance.level.grounds;
+            grounds.isEquipRoad = LevelModelManager.Instance.level.isEquipRoad;
+        }
         grounds.gameObject.AddComponent<DebugMapInfo>();
         Spawn("SkyBox").GetComponent<SkyBoxSet>().groundsManager = grounds;
         PlayerControl player = Spawn("Player").GetComponent<PlayerControl>();

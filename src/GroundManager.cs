@@ -11,7 +11,8 @@ public class GroundManager : MonoBehaviour
     public static GroundManager Instance { get { return instance; } }
 
     // The lane width of each road kind, by road number - 1 ("Road_<n>"): the one road width of the game.
-    public float[] roadWidth = { Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth };
+    public float[] roadWidth = { Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth,
+        Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth, Ground.RoadWidth };
 
     // The first ground laid: destroyed, not pooled, once the player has left it.
     public GameObject FirstPlace;
@@ -111,6 +112,7 @@ public class GroundManager : MonoBehaviour
     {
         for (Ground ground = curGround; ground.nextGround != null; ground = ground.nextGround)
             PlaceAfter(ground, ground.nextGround);
+        HowinLog.Log("GroundManager: " + curGround.name + " on lane path " + curGround.curRoadID + ", the road goes on from " + curGround.EndPoint.position);
     }
 
     // Moves ground so that the start of its lane path lies on the end of pre's, facing the same way, and links the two.

@@ -3,7 +3,7 @@ using System;
 /// <summary>
 /// A level of the level table ("levelCfg"): its map (the ground ids laid in turn, the last one ending it), the kind
 /// of target it plays and how many of which target complete it (none: reaching the end does), and whether it
-/// teaches shooting enemies.
+/// teaches shooting enemies or offers the tutorial's equipment.
 /// </summary>
 [Serializable]
 public class LevelConfig
@@ -16,4 +16,6 @@ public class LevelConfig
     public int targetId;
     public int targetCount;
     public bool enemyTutorial;
+    // Its road is the tutorial's equipment road (GroundManager.isEquipRoad).
+    public bool isEquipRoad;
 }

@@ -1,14 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// An obstacle of a road piece's obstacle plan. A camera zone on an obstacle's object does not fire on a touch.
-/// It hurts the player who runs into it until it is cleared (a skill or the boat takes it away) or knocked flying
-/// (it flies off along the knock and is gone after its time); shown again, it stands again.
+/// An obstacle of a road piece's obstacle plan, with the settings of its record (ObstacleComponentFieldInfo; its
+/// obstacleID is what a level's GetObstacle target names). A camera zone on an obstacle's object does not fire on a touch.
+/// It hurts the player who runs into it (CharacterGetObstacleEvent) until it is cleared (a skill or the boat takes it
+/// away) or knocked flying (it flies off along the knock and is gone after its time); shown again, it stands again.
 /// </summary>
-public class ObstacleComponent : MonoBehaviour
+public class ObstacleComponent : ObstacleComponentFieldInfo
 {
-    // The obstacle's id, which a level's GetObstacle target names.
-    public int obstacleID;
     public float hitFlySpeed = 30f;
     public float hitFlyTime = 1f;
 
@@ -32,6 +31,12 @@ public class ObstacleComponent : MonoBehaviour
             gameObject.SetActive(false);
     }
 
+    void OnTriggerEnter(Collider collider)
+    {
+        if (collider.name == "Player" && collider.CompareTag("Player") && CheckPlayerHurt())
+            GameEventDispatcher.dispatcherEvent(this, new CharacterGetObstacleEvent(this, PlayerControl.Instance, 0, PlayerControl.Instance.character.trackId));
+    }
+
     public bool CheckPlayerHurt()
     {
         return !isCleared && !isHitFly;
@@ -48,6 +53,8 @@ public class ObstacleComponent : MonoBehaviour
     public void OnDestroy()
     {
         isCleared = true;
+        if (gameObject.activeInHierarchy)
+            HowinLog.Log("ObstacleComponent: " + name + " cleared");
         if (gameObject.activeSelf)
             gameObject.SetActive(false);
     }
@@ -55,6 +62,7 @@ public class ObstacleComponent : MonoBehaviour
     public void OnHitFly(Vector3 forward, Vector3 up)
     {
         isHitFly = true;
+        HowinLog.Log("ObstacleComponent: " + name + " knocked flying");
         flyDirection = (forward + up).normalized;
         flyTime = 0;
     }

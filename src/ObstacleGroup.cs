@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// An obstacle plan of a road piece, made from its saved records: a child for each record, holding the component its
-/// record turns into (ObstacleGroupTransition).
+/// record turns into (ObstacleGroupTransition); an obstacle's record turns into an ObstacleComponent.
 /// </summary>
 public class ObstacleGroup : MonoBehaviour
 {
@@ -15,7 +15,19 @@ public class ObstacleGroup : MonoBehaviour
     {
         this.data = data;
         foreach (ObstacleComponentFieldInfoData record in data.obstacles)
-            ObstacleGroupTransition.TransObstacleComponentFiledInfo(Add<ObstacleComponentFieldInfo>(), record);
+        {
+            // An obstacle stands where its record says, in its collider, tagged as what clears and hits.
+            ObstacleComponent obstacle = Add<ObstacleComponent>();
+            ObstacleGroupTransition.TransObstacleComponentFiledInfo(obstacle, record);
+            obstacle.transform.localPosition = obstacle.localPosition;
+            obstacle.transform.localRotation = obstacle.localRotation;
+            obstacle.transform.localScale = obstacle.localScale;
+            BoxCollider box = obstacle.gameObject.AddComponent<BoxCollider>();
+            box.isTrigger = true;
+            box.center = obstacle.colliderCenter;
+            box.size = obstacle.colliderSize;
+            obstacle.tag = "Obstacle";
+        }
         foreach (ObstacleContainerFieldInfoData record in data.containers)
             ObstacleGroupTransition.TransObstacleContainerFieldInfo(Add<ObstacleContainerFieldInfo>(), record);
         foreach (PropSpawnInfoData record in data.props)

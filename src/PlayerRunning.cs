@@ -55,8 +55,10 @@ public class PlayerRunning
         }
         else
         {
+            // Past the end, measured along the next segment once the point is on it (an inner lane at a bend stays
+            // located on this segment).
             groundMoveDirection = groundTrackInfo.nextDirect.normalized;
-            centre = groundTrackInfo.end + groundMoveDirection * (along - length);
+            centre = groundTrackInfo.end + groundMoveDirection * Mathf.Max(along - length, Vector3.Dot(groundMoveDirection, level - groundTrackInfo.end) + step);
         }
 
         splinePosition = centre;

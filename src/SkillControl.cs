@@ -21,5 +21,7 @@ public class SkillControl : MonoBehaviour
         pos.y = flyHeight;
         transform.localPosition = pos;
         isFlyUp = flyHeight != targetFlyHeight;
+        if (!isFlyUp)
+            HowinLog.Log("SkillControl: lifted to " + flyHeight);
     }
 }

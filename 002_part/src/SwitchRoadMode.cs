@@ -59,6 +59,7 @@ public class SwitchRoadMode : MonoBehaviour
 				PlayerControl.Instance.character.trackId = 0;
 			}
                  if(GameControl.instance.fishPrefab!=null)  GameControl.instance.fishPrefab.SetActive(roadType == RoadType.河流模式);
+            HowinLog.Log("SwitchRoadMode: " + roadType + (CatFollowManager.instance.cat1.activeSelf ? ", the cats come in" : ""));
         }
     }
     public enum RoadType

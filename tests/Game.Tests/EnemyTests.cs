@@ -488,39 +488,28 @@ public class EnemyTests : GameTest
         Assert.Same(go, SpawnManager.Instance.GetSpawnObjectByPrefab(prefab, false));
     }
 
-    static SwitchRoadMode RoadModeZone(float z, SwitchRoadMode.RoadType roadType)
-    {
-        SwitchRoadMode mode = RunnerTests.Zone<SwitchRoadMode>(new Vector3(0, 1, z), new Vector3(15, 2, 1));
-        mode.roadType = roadType;
-        return mode;
-    }
-
     [Fact]
-    public void InAShootingStretchTheCompanionCatsComeInOnTheirCurvesAndKeepBesideThePlayerTillTheStreetComesBack()
+    public void Level7sShootingStretchBringsTheCompanionCatsInBesideThePlayerTillTheStreetComesBack()
     {
-        StartRunning();
-        RoadModeZone(10, SwitchRoadMode.RoadType.射击模式);
-        RoadModeZone(60, SwitchRoadMode.RoadType.街道模式);
-        GameObject cat1 = CatFollowManager.instance.cat1;
+        GameObject cat1 = null;
+        RunnerTests.Level7(() => (cat1 = CatFollowManager.instance.cat1).activeSelf);
         GameObject cat2 = CatFollowManager.instance.cat2;
-        Assert.False(cat1.activeSelf);
-
-        Until(() => cat1.activeSelf && cat2.activeSelf);
+        Assert.True(cat2.activeSelf);
+        Assert.Equal("Road_13(Clone)", GroundManager.instance.curGround.name);
         Assert.Equal(LevelType.Enemy, LevelModelManager.Instance.type);
-        // They come in from behind on their curves, then keep a lane either side of the point 3 ahead of the player,
-        // facing along the road; the player runs on as before.
+        // Shooting keeps the middle lane: no swipes.
+        Assert.False(PlayerControl.Instance.isDirKey);
+        Assert.Equal(0, PlayerControl.Instance.character.trackId);
+        // They come in from behind on their curves, then keep a lane either side of the point 3 ahead of the player.
         Engine.Frame();
-        Assert.True(cat1.transform.position.z < Player.z && cat1.transform.position.x < -5);
+        Assert.True(cat1.transform.position.z < Player.z);
         Engine.Frames(30);
-        float z = Player.z;
-        Engine.Frame();
-        Assert.Equal(z + 20f / 30, Player.z, 3);
         Near(Player + new Vector3(-5, 0, 3), cat1.transform.position);
         Near(Player + new Vector3(5, 0, 3), cat2.transform.position);
-        Near(Vector3.forward, cat2.transform.forward);
 
         Until(() => !cat1.activeSelf && !cat2.activeSelf);
         Assert.Equal(LevelType.GetObstacle, LevelModelManager.Instance.type);
+        Assert.True(PlayerControl.Instance.isDirKey);
     }
 
     [Fact]

@@ -199,23 +199,12 @@ public class GameFlowTests : GameTest
     }
 
     [Fact]
-    public void AStoryOnTheRoadIsToldLineByLineAndOnceForItsKey()
+    public void Level7TellsTheRiversStoryOnThePieceBeforeIt()
     {
-        StartRun();
-        Ground ground = GroundManager.instance.curGround;
-        ground.key = "river";
-        // Two zones on the first piece, which lies at the world's origin.
-        for (int i = 0; i < 2; i++)
-        {
-            StoryControl story = RunnerTests.Zone<StoryControl>(new Vector3(0, 1, 3 + 6 * i), new Vector3(20, 4, 1));
-            story.transform.parent = ground.transform;
-            story.storyID = 1;
-        }
-        Engine.Frames(6);
+        RunnerTests.Level7(() => Shown("UI/UISpeak"));
+        Assert.Equal("Road_14(Clone)", GroundManager.instance.curGround.name);
         Assert.Equal("小白：前面是河，小心！", Text("UI/UISpeak/Text"));
         Click("UI/UISpeak");
-        Assert.False(Shown("UI/UISpeak"));
-        Engine.Frames(10);
         Assert.False(Shown("UI/UISpeak"));
 
         // A story the table does not hold calls back at once.

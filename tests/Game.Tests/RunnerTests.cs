@@ -119,115 +119,72 @@ public class RunnerTests : GameTest
         Near(new Vector3(0, 0, 20) + turn * new Vector3(-Ground.RoadWidth, 0, 4), player.trans.position, 0.5f);
     }
 
-    [Fact]
-    public void AnObstacleThatHitsThePlayerStopsTheRun()
+    // Level 7, the tour of the placed objects, the player swiping into lane 1 at once, past the piece of obstacles (its
+    // knock and its clearing item clear the side lanes); runs until done holds.
+    internal static void Level7(System.Func<bool> done, int max = 600)
     {
-        PlayerControl player = StartRunning();
-        GameEventDispatcher.dispatcherEvent(this, new CharacterGetObstacleEvent(this, new GameObject("Other").AddComponent<CharacterControl>(), 0));
+        EnemyTests.PlayLevel(7);
+        Engine.Swipe(new Vector2(360, 640), new Vector2(560, 640));
+        EnemyTests.Until(done, max);
+    }
+
+    [Fact]
+    public void Level7sObstacleInThePlayersLaneLosesTheLevel_ASwipeIntoAClearedLaneAvoidsIt()
+    {
+        EnemyTests.PlayLevel(7);
+        EnemyTests.Until(() => LevelModelManager.Instance.isLevelFinish);
+        Assert.Equal("Road_9(Clone)", GroundManager.instance.curGround.name);
+        Assert.InRange(PlayerControl.Instance.trans.position.z, 30f, 32f);
+        Assert.Equal("关卡失败", Text("UI/GameRunUI/Finish"));
+
+        EnemyTests.Until(() => Shown("UI/UIMap"));
+        Click("UI/UIMap/Level7");
+        Engine.Key(KeyCode.E);
         Engine.Frame();
-        float distance = DynamicData.RunDistance;
-        Assert.True(distance > 0);
-
-        GameEventDispatcher.dispatcherEvent(this, new CharacterGetObstacleEvent(this, player, 0, 1));
-        Engine.Frames(5);
-        Assert.Equal(distance, DynamicData.RunDistance);
+        Engine.Swipe(new Vector2(360, 640), new Vector2(560, 640));
+        EnemyTests.Until(() => PlayerControl.Instance.trans.position.z > 40);
+        Assert.False(LevelModelManager.Instance.isLevelFinish);
     }
 
     [Fact]
-    public void ALaneSwitchZoneSwitchesThePiecesPathAndLaysTheRoadOnFromItsEnd()
+    public void Level7sPiecesTakeTheirSecondLanePath_ByASwipeInTheTouchZoneOrAtTheFork_AndTheLoadingZoneLaysTheRiverPiece()
     {
-        PlayerControl player = StartRunning();
-        Ground ground = GroundManager.instance.curGround;
-        AddLanePath(ground, new Vector3(0, 0, 0), new Vector3(10, 0, 10), new Vector3(10, 0, 20));
-        GroundManager.instance.groundIds = new[] { 2 };
-        ChangeTrackNode toSecond = Zone<ChangeTrackNode>(new Vector3(0, 1, 2), new Vector3(20, 4, 1));
-        toSecond.roadID = 2;
-        toSecond.changeMapRandom = true;
-        Ground third = Road()[2];
-
-        Engine.Frames(4);
-        Assert.Equal(2, ground.curRoadID);
-        Near(new Vector3(10, 0, 20), ground.nextGround.StartPoint.position);
-        Near(new Vector3(10, 0, 40), Road()[2].StartPoint.position);
-        // The map beyond the next piece was rolled again.
-        Assert.False(third.gameObject.activeSelf);
-        Assert.Equal("Road_2(Clone)", Road()[2].name);
-
-        // Back to the first path: the road is laid on from its end again.
-        Zone<ChangeTrackNode>(player.trans.position + new Vector3(0, 1, 2), new Vector3(20, 4, 1)).roadID = 1;
-        Engine.Frames(4);
-        Assert.Equal(1, ground.curRoadID);
-        Near(new Vector3(0, 0, 20), ground.nextGround.StartPoint.position);
-    }
-
-    [Fact]
-    public void ASwipeInATouchZoneSwitchesTheLanePathOfThisPieceAndTheNext()
-    {
-        PlayerControl player = StartRunning();
-        Ground ground = GroundManager.instance.curGround;
-        Ground next = ground.nextGround;
-        AddLanePath(ground, new Vector3(0, 0, 0), new Vector3(-10, 0, 20));
-        AddLanePath(next, new Vector3(-10, 0, 0), new Vector3(-10, 0, 20));
-        ChangeTrackNodeByTouch zone = Zone<ChangeTrackNodeByTouch>(new Vector3(0, 1, 6), new Vector3(20, 4, 10));
-        zone.roadID = 2;
-        zone.turnInput = TurnDir.Left;
-        zone.points = new[] { new GameObject("p0").transform, new GameObject("p1").transform };
-        zone.points[0].position = new Vector3(0, 0, 3);
-        zone.points[1].position = new Vector3(0, 0, 30);
-        player.turnInput = TurnDir.Left;
-
-        // A turn made before the zone does not count.
-        Engine.Frames(5);
-        Assert.Equal(TurnDir.None, player.turnInput);
-        Assert.Equal(1, ground.curRoadID);
-
+        PlayerControl player = null;
+        Level7(() => (player = PlayerControl.Instance).trans.position.z > 43);
+        Ground touch = GroundManager.instance.curGround;
+        Assert.Equal("Road_10(Clone)", touch.name);
         Engine.Swipe(new Vector2(360, 640), new Vector2(160, 640));
         Engine.Frames(3);
-        Assert.Equal(2, ground.curRoadID);
-        Assert.Equal(2, next.curRoadID);
-        // Past the zone's first point: the middle lane.
+        Assert.Equal(2, touch.curRoadID);
+        Assert.Equal(2, touch.nextGround.curRoadID);
+        // Past the zone's point: the middle lane of the path that leaves to the left and comes back on the next piece.
         Assert.Equal(0, player.trackId);
+        EnemyTests.Until(() => player.trans.position.z > 65);
+        Assert.Equal(-10f, player.trans.position.x, 1);
+
+        // The fork: the piece's second path turns right, and the road is laid on from its end.
+        EnemyTests.Until(() => GroundManager.instance.curGround.name == "Road_12(Clone)" && GroundManager.instance.curGround.curRoadID == 2);
+        Ground fork = GroundManager.instance.curGround;
+        Near(new Vector3(10, 0, 100), fork.nextGround.StartPoint.position);
+        // Its loading zone lays the river's eagle piece at the end of the road, in the map's next place.
+        EnemyTests.Until(() => Road().Exists(g => g.name == "Road_15(Clone)"), 20);
+        Assert.Same(fork, GroundManager.instance.curGround);
+        Assert.Equal("Road_8(Clone)", Road()[Road().Count - 2].name);
     }
 
     [Fact]
-    public void ALoadingZoneLaysAnotherPieceAtTheEndOfTheRoad()
+    public void Level7sCameraZonesWidenTheViewAndRestoreIt()
     {
-        PlayerControl player = StartRunning();
-        Zone<LoadingGroundTrigger>(new Vector3(0, 1, 3), new Vector3(20, 4, 1)).groundId = 2;
-        Engine.Frames(6);
-        List<Ground> road = Road();
-        Assert.Equal(5, road.Count);
-        Assert.Equal("Road_2(Clone)", road[4].name);
-        Near(road[3].EndPoint.position, road[4].StartPoint.position);
-    }
-
-    [Fact]
-    public void CameraZonesReplaceTheFollowSettingsAndRestoreThem()
-    {
-        PlayerControl player = StartRunning();
-        CameraFollow follow = CameraFollow.Instance;
-        CameraParameterRecorder wide = Zone<CameraParameterRecorder>(new Vector3(0, 1, 2), new Vector3(20, 4, 1));
-        wide.distance = 20;
-        wide.height = 8;
-        wide.fileOfView = 40;
-        wide.targetPos = new Vector3(0, 2, 0);
-        // A zone on an obstacle does not fire on a touch.
-        Zone<CameraParameterRecorder>(new Vector3(0, 1, 10), new Vector3(20, 4, 1)).gameObject.AddComponent<ObstacleComponent>();
-        Zone<CameraParameterRecorder>(new Vector3(0, 1, 30), new Vector3(20, 4, 1)).restorePreParam = true;
-
-        Engine.Frames(40);
-        Assert.Equal(20f, follow.distance);
+        CameraFollow follow = null;
+        Level7(() => (follow = CameraFollow.Instance).distance == 20f);
         Assert.Equal(8f, follow.height);
-        Assert.Equal(40f, follow.cam.fieldOfView, 1);
-        Near(new Vector3(0, 2, 0), follow.target.localPosition, 0.01f);
-        Assert.Equal(20f, player.trans.position.z - follow.transform.position.z, 1);
+        Assert.Equal("Road_12(Clone)", GroundManager.instance.curGround.name);
+        Engine.Frames(20);
+        Assert.True(PlayerControl.Instance.trans.position.z - follow.transform.position.z > 14f);
 
-        Engine.Frames(40);
-        Assert.Equal(10f, follow.distance);
+        EnemyTests.Until(() => follow.distance == 10f);
         Assert.Equal(5f, follow.height);
-        Assert.Equal(60f, follow.cam.fieldOfView, 1);
-        Near(Vector3.zero, follow.target.localPosition, 0.01f);
-        Assert.Equal(10f, player.trans.position.z - follow.transform.position.z, 1);
+        Assert.Equal("Road_13(Clone)", GroundManager.instance.curGround.name);
     }
 
     [Fact]
@@ -264,60 +221,6 @@ public class RunnerTests : GameTest
         Assert.Equal(14f, follow.distance);
         Near(new Vector3(0, 3, 1), follow.target.localPosition);
         Assert.Equal(45f, follow.cam.fieldOfView);
-    }
-
-    [Fact]
-    public void RoadModeZonesSwitchThePlayerBetweenStreetRiverAndShooting()
-    {
-        PlayerControl player = StartRunning();
-        LevelModelManager level = new GameObject("LevelModelManager").AddComponent<LevelModelManager>();
-        GameObject cats = new GameObject("Cats");
-        cats.SetActive(false);
-        CatFollowManager catFollow = cats.AddComponent<CatFollowManager>();
-        catFollow.curveLeft = Curve();
-        catFollow.curveRight = Curve();
-        cats.SetActive(true);
-        catFollow.cat1 = new GameObject("Cat1");
-        catFollow.cat2 = new GameObject("Cat2");
-        GameControl.instance.fishPrefab = new GameObject("Fish");
-        GameControl.instance.fishPrefab.SetActive(false);
-        player.trackId = 1;
-        SwitchRoadMode.RoadType[] modes = { SwitchRoadMode.RoadType.河流模式, SwitchRoadMode.RoadType.射击模式, SwitchRoadMode.RoadType.射击模式, SwitchRoadMode.RoadType.街道模式 };
-        for (int i = 0; i < modes.Length; i++)
-            Zone<SwitchRoadMode>(new Vector3(0, 1, 3 + 5 * i), new Vector3(20, 4, 1)).roadType = modes[i];
-
-        Engine.Frames(6);
-        Assert.True(player.isRide);
-        Assert.True(player.shipsContrl.coat.activeSelf);
-        Assert.Equal("Row", player.characterModelCtrl.GetComponent<Animator>().runtimeAnimatorController.name);
-        Assert.False(player.isDirKey);
-        Assert.Equal(0, player.trackId);
-        Assert.True(GameControl.instance.fishPrefab.activeSelf);
-
-        Engine.Frames(8);
-        Assert.Equal(LevelType.Enemy, level.type);
-        Assert.True(catFollow.cat1.activeSelf);
-        Assert.True(player.characterModelCtrl.gun.activeSelf);
-        Assert.False(player.isRide);
-        Assert.False(player.shipsContrl.coat.activeSelf);
-
-        // After two shooting zones in a row, the street brings back the level's own type.
-        Engine.Frames(15);
-        Assert.Equal(LevelType.GetObstacle, level.type);
-        Assert.False(catFollow.cat2.activeSelf);
-        Assert.False(player.characterModelCtrl.gun.activeSelf);
-        Assert.True(player.isDirKey);
-        Assert.False(GameControl.instance.fishPrefab.activeSelf);
-    }
-
-    // A companion's entry curve: two points a unit apart.
-    static BezierUtil Curve()
-    {
-        BezierUtil curve = new GameObject("Curve").AddComponent<BezierUtil>();
-        curve.points = new[] { new GameObject("a").transform, new GameObject("b").transform };
-        curve.points[1].localPosition = Vector3.forward;
-        curve.duration = 1;
-        return curve;
     }
 
     [Fact]

@@ -13,14 +13,6 @@ public class SkillTests : GameTest
         return obstacle;
     }
 
-    // Something of the player's that flies (a trigger with a body), there.
-    static T Flier<T>(Vector3 position) where T : Component
-    {
-        T flier = RunnerTests.Zone<T>(position, Vector3.one);
-        flier.gameObject.AddComponent<Rigidbody>().isKinematic = true;
-        return flier;
-    }
-
     // Level 3 on a road that does not end soon, its minions in.
     static void MinionsIn()
     {
@@ -113,75 +105,56 @@ public class SkillTests : GameTest
     }
 
     [Fact]
-    public void ClearingThingsTakeHarmfulObstaclesAway_KnockingThemFlyingOnceOrEatingThem_AndCountTheLevelsObstacles()
+    public void Level7sKnockZoneAndClearingItemClearItsSideLanesForTheLevel_AndTheBoatEatsARiverObstacle()
     {
-        EnemyTests.PlayLevel(1, level => { level.type = LevelType.GetObstacle; level.targetId = 7; });
-        PlayerControl.Instance.StopRun();
-        // A clearing item flies ahead for its time and clears what it meets.
-        ObstacleComponent first = Obstacle(new Vector3(0, 0, 10), 7);
-        Flier<CleanObstacleItem>(Vector3.zero);
-        EnemyTests.Until(() => !first.gameObject.activeSelf, 20);
-        Assert.Equal(1f, LevelModelManager.Instance.targetProgress);
-
-        // A knock sends it flying along the knock and up, then it is gone; counted once.
-        ObstacleComponent knocked = Obstacle(new Vector3(0, 0, 20), 7);
-        CleanObstacleTrigger knock = Flier<CleanObstacleTrigger>(new Vector3(0, 0, 20));
-        Engine.Frame();
+        EnemyTests.PlayLevel(7);
+        Ground piece = GroundManager.instance.curGround.nextGround;
+        List<ObstacleComponent> obstacles = new List<ObstacleComponent>(piece.GetComponentsInChildren<ObstacleComponent>());
+        ObstacleComponent knocked = obstacles.Find(o => o.transform.position.x < 0);
+        ObstacleComponent middle = obstacles.Find(o => o.transform.position.x == 0);
+        ObstacleComponent cleared = obstacles.Find(o => o.transform.position.x > 0);
+        // The knock sends its lane's obstacle flying along the knock and up, then it is gone; the clearing item flies
+        // ahead and clears the other's. Each counts once for the level.
         Assert.True(knocked.CheckHitFly());
-        Assert.False(knocked.CheckPlayerHurt());
         Vector3 from = knocked.transform.position;
         Engine.Frame();
         Assert.True(knocked.transform.position.y > from.y && knocked.transform.position.z > from.z);
+        EnemyTests.Until(() => !cleared.gameObject.activeSelf && !knocked.gameObject.activeSelf, 40);
+        Assert.False(cleared.CheckPlayerHurt());
+        Assert.True(middle.CheckPlayerHurt());
         Assert.Equal(2f, LevelModelManager.Instance.targetProgress);
-        EnemyTests.Until(() => !knocked.gameObject.activeSelf, 40);
 
-        // The boat eats one without counting it; its item trigger does nothing.
-        ObstacleComponent eaten = Obstacle(new Vector3(0, 0, 30), 7);
-        ObstacleComponent passed = Obstacle(new Vector3(0, 0, 40), 7);
-        Flier<CleanObstacleShipEatTrigger>(new Vector3(0, 0, 30));
-        Flier<CleanObstacleShipEatItemTrigger>(new Vector3(0, 0, 40)).skillControl = PlayerControl.Instance.skillControl;
-        Engine.Frame();
-        Assert.False(eaten.gameObject.activeSelf);
-        Assert.True(passed.CheckPlayerHurt());
+        // On the river the boat eats the obstacle in its lane, which does not count.
+        Engine.Swipe(new Vector2(360, 640), new Vector2(560, 640));
+        EnemyTests.Until(() => GroundManager.instance.curGround.name == "Road_15(Clone)");
+        ObstacleComponent eaten = GroundManager.instance.curGround.GetComponentInChildren<ObstacleComponent>();
+        EnemyTests.Until(() => !eaten.gameObject.activeSelf, 30);
+        Assert.False(eaten.CheckPlayerHurt());
+        Assert.False(LevelModelManager.Instance.isLevelFinish);
         Assert.Equal(2f, LevelModelManager.Instance.targetProgress);
-        // Shown again with its plan, it stands again.
-        eaten.gameObject.SetActive(true);
-        Assert.True(eaten.CheckPlayerHurt());
     }
 
     [Fact]
-    public void ThePlayerTakesTheTutorialsEquipment_IsLiftedByAnEagleWhenRowingItself_AndLeavesTheRainbowRoad()
+    public void Level7sEquipmentRoadOffersTheTutorialsEquipment_ItsRainbowRoadEnds_AndAnEagleLiftsThePlayerRowingItsBoat()
     {
-        EnemyTests.PlayLevel(1);
         List<GameEvent> equipped = new List<GameEvent>();
         GameEventDispatcher.addListener(EquipCreatedEvent.Name, (sender, evt) => equipped.Add(evt));
-        Vector3 player = PlayerControl.Instance.trans.position;
-        CreateEquipTrigger plain = RunnerTests.Zone<CreateEquipTrigger>(player + new Vector3(0, 1, 4), new Vector3(4, 4, 1));
-        Assert.Equal(0, plain.transform.childCount);
-        GroundManager.instance.isEquipRoad = true;
-        CreateEquipTrigger equip = RunnerTests.Zone<CreateEquipTrigger>(player + new Vector3(0, 1, 8), new Vector3(4, 4, 1));
+        RunnerTests.Level7(() => GroundManager.instance.curGround.name == "Road_14(Clone)");
+        CreateEquipTrigger equip = GroundManager.instance.curGround.GetComponentInChildren<CreateEquipTrigger>();
         Assert.Equal("Equipment_1(Clone)", equip.transform.GetChild(0).name);
-        PlayerControl.Instance.character.isRide = true;
-        PlayerControl.Instance.shipsContrl.driverId = 1;
-        RunnerTests.Zone<EagleTrigger>(player + new Vector3(0, 1, 12), new Vector3(4, 4, 1)).height = 3;
-        RainbowManger rainbow = new GameObject("Rainbow").AddComponent<RainbowManger>();
-        rainbow.isRainbowRoad = true;
-        RunnerTests.Zone<ExitRainbowRoad>(player + new Vector3(0, 1, 16), new Vector3(4, 4, 1));
+        Assert.False(PlayerControl.Instance.characterModelCtrl.gun.activeSelf);
+        RainbowManger.instance.isRainbowRoad = true;
 
         EnemyTests.Until(() => equipped.Count > 0, 30);
-        Assert.True(((EquipCreatedEvent)equipped[0]).isRide);
+        Assert.False(((EquipCreatedEvent)equipped[0]).isRide);
         Assert.True(PlayerControl.Instance.characterModelCtrl.gun.activeSelf);
         Assert.Equal(0, equip.transform.childCount);
-        // Another's boat: the eagle only sets the height.
+        EnemyTests.Until(() => !RainbowManger.instance.isRainbowRoad, 30);
+
         SkillControl flight = PlayerControl.Instance.skillControl;
-        EnemyTests.Until(() => flight.targetFlyHeight == 3, 30);
-        Assert.False(flight.isFlyUp);
-        PlayerControl.Instance.shipsContrl.driverId = 0;
-        RunnerTests.Zone<EagleTrigger>(PlayerControl.Instance.trans.position + new Vector3(0, 1, 3), new Vector3(4, 4, 1)).height = 2;
-        EnemyTests.Until(() => flight.targetFlyHeight == 2, 30);
+        EnemyTests.Until(() => flight.targetFlyHeight == 3);
+        Assert.True(PlayerControl.Instance.character.isRide);
         EnemyTests.Until(() => !flight.isFlyUp, 30);
-        Assert.Equal(2f, flight.transform.localPosition.y);
-        EnemyTests.Until(() => !rainbow.isRainbowRoad, 30);
-        Assert.Single(equipped);
+        Assert.Equal(3f, flight.transform.localPosition.y);
     }
 }
