@@ -274,6 +274,7 @@ public class BulletManager : MonoBehaviour
             {
                 scattered.bulletList[i].PlayHitEffect();
             }
+            scatteredBulletList.Remove(scattered);
         }
     }
     /// <summary>

@@ -31,6 +31,8 @@ public class CatFollowManager : MovementBehaviour
 		this.showCurveLfet = true;
 		this.showCurveRight = true;
 		this.curTime = 0f;
+		this.preLeftPos = this.curveLeft.GetPointAtDistance(0f);
+		this.preRightPos = this.curveRight.GetPointAtDistance(0f);
 	}
 	private void OnLeftFinished(BezierUtil bezier)
 	{

@@ -27,9 +27,8 @@ public class CleanObstacleItem : MonoBehaviour
         }
         else
         {
-            // Translate uses local space by default, so the forward direction is applied relative
-            // to the item.
-            tr.Translate(moveDir * Time.deltaTime * speed);
+            // The forward direction captured on enable is a world direction.
+            tr.Translate(moveDir * Time.deltaTime * speed, Space.World);
         }
     }
 

@@ -522,7 +522,8 @@ public class FishAwardLevelManager : MonoBehaviour
 
     /// <summary>
     /// Spawns every entry whose gap has elapsed within one frame, recursing for chains of zero
-    /// gaps, and wraps to the start so the layout repeats. An empty dataList throws.
+    /// gaps up to the layout's end, and wraps to the start so the layout repeats from the next
+    /// frame. An empty dataList throws.
     /// </summary>
     void CheckDataTime(bool isUpdate)
     {
@@ -532,10 +533,9 @@ public class FishAwardLevelManager : MonoBehaviour
             AddFish();
             awardDataTimeCurr = 0f;
             awardDataInd++;
-            if (awardDataInd < dataList.Length){}
+            if (awardDataInd < dataList.Length)
+                CheckDataTime(false);
             else awardDataInd = 0;
-
-            CheckDataTime(false);
         }
     }
     

@@ -52,11 +52,11 @@ public class FishSplineManager : MonoBehaviour
 
 	public HowinSpline GetSplinePointList(int ind)
 	{
-		// A bad index is logged, but -1 is then used as the array index, which throws.
+		// A bad index is logged, and the first spline is used instead.
 		if (spline.Length == 0 || ind >= spline.Length || spline[ind] == null)
 		{
-			ind = -1;
 			HowinLog.Error("路径id不存在", ind);
+			ind = 0;
 		}
 		return spline[ind];
 	}

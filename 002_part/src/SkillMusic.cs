@@ -68,7 +68,7 @@ public class SkillMusic : MonoBehaviour {
             Destroy(gameObject);
         }
         else {
-            tr.Translate(moveDir * Time.deltaTime * speed);
+            tr.Translate(moveDir * Time.deltaTime * speed, Space.World);
 
             if (curRow < row) {//在设置的行数范围内
                 Vector3 curPos = initPos + moveDir * (firstDistance + curRow * levelInterval);

@@ -164,7 +164,7 @@ public class TresureBoxEnemy : EnemyBase
     }
 
     /// <summary>
-    /// Returns null when no entry matches the level; OnHurt then reads from it.
+    /// Returns null when no entry matches the level; OnHurt then drops no coins.
     /// </summary>
     private EnemyLostCoin InitEnemyLostCoin(int level)
     {
@@ -330,7 +330,7 @@ public class TresureBoxEnemy : EnemyBase
                         trans.forward = GetDirectionLerp(enemyTrackOut) * (dirType == EnemyControl.EnemyDirType.与主角反向 ? -1 : 1);
                     else
                     {
-                        Vector3 pointIn = enemyTrackIn.start + GetDirectionLerp(enemyTrackIn) * enemyTrackIn.trackPoint.deltaDistance
+                        Vector3 pointIn = enemyTrackIn.start + enemyTrackIn.moveDir * enemyTrackIn.trackPoint.deltaDistance
                        + Quaternion.LookRotation(GetDirectionLerp(enemyTrackIn)) * Vector3.right * enemyTrackIn.curGround.roadWidth * trackId;
                         if (Vector3.Dot(GetDirectionLerp(enemyTrackIn) * (totalDistance < 0 ? -1 : 1),
                             pointIn - trans.position) > 0)
@@ -505,8 +505,8 @@ public class TresureBoxEnemy : EnemyBase
         }
 
         // Coins drop on every hit, including the killing one; maxCount is inclusive because
-        // Random.Range with ints excludes its upper bound.
-        int num = Random.Range(curLostCoin.minCount, curLostCoin.maxCount + 1);
+        // Random.Range with ints excludes its upper bound. A level with no entry drops none.
+        int num = curLostCoin == null ? 0 : Random.Range(curLostCoin.minCount, curLostCoin.maxCount + 1);
         for (int i = 0; i < num; i++)
         {
             GameObject coinGo = SpawnManager.Instance.GetSpawnObject(

@@ -9,8 +9,8 @@ public class GameRunEnemyText : MonoBehaviour
     public void init(string number)
     {
         m_text.text = number;
-        // Plays the default layer's state from its start so repeated init calls replay the
+        // Plays the current state of the layer from its start so repeated init calls replay the
         // animation.
-        m_animator.Play(0);
+        m_animator.Play(0, -1, 0f);
     }
 }

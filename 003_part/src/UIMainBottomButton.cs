@@ -42,8 +42,8 @@ public class UIMainBottomButton : MonoBehaviour
                 break;
             case DealReason.EQUIP:
                 this.m_objectTips.SetActive(true);
-                // Restarts the first state of the hint animation from the beginning.
-                this.m_animator.Play(0);
+                // Restarts the current state of the hint animation from the beginning.
+                this.m_animator.Play(0, -1, 0f);
                 this.m_objectUpgrade.SetActive(false);
                 break;
             default:

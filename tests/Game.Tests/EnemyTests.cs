@@ -247,6 +247,11 @@ public class EnemyTests : GameTest
         box.gameObject.SetActive(true);
         box.Init(null, 0, 8, 1, EnemyControl.EnemyDirType.与主角反向, 0, 0, 0, 0, 0, 1, 3, true);
         Assert.False(box.isSkillShoot);
+
+        // A level with no lost-coin entry drops none.
+        box.Init(null, 0, 8, 1, EnemyControl.EnemyDirType.与主角反向, 0, 0, 0, 0, 0, 2, 3, true);
+        box.OnHurt();
+        Assert.Empty(Live<PickupSpawn>());
     }
 
     // The errors and exceptions logged from now on.

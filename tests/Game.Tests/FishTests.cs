@@ -126,6 +126,27 @@ public class FishTests : GameTest
     }
 
     [Fact]
+    public void ALayoutWhoseFishHaveNoGapsShowsThemAllInAFrame_AndAFishOnASplineNotThereTakesTheFirst()
+    {
+        OnTheRiver();
+        FishAwardLevelManager manager = FishAwardLevelManager.instance;
+        string folder = Path.Combine(Application.dataPath, "Resources", "fishAward"), name = "test_" + System.Guid.NewGuid().ToString("N");
+        File.WriteAllText(Path.Combine(folder, name + ".xml"), File.ReadAllText(Path.Combine(folder, "award_1.xml")).Replace("<showGapTime>1<", "<showGapTime>0<"));
+        try
+        {
+            manager.probList[0].mapName = manager.prob2List[0].mapName = name;
+            Click("UI/GameRunUI/Prop/Fish3");
+            EnemyTests.Until(() => manager.transform.childCount > 0, 60);
+            Assert.Equal(2, manager.transform.childCount);
+        }
+        finally
+        {
+            File.Delete(Path.Combine(folder, name + ".xml"));
+        }
+        Assert.Same(FishSplineManager.instance.GetSplinePointList(0), FishSplineManager.instance.GetSplinePointList(99));
+    }
+
+    [Fact]
     public void TheSharkChaseAsksToContinueWhenTheSharkCatchesTheBoat_ContinuingWindsItBack_GivingUpEndsIt()
     {
         OnTheRiver();

@@ -110,6 +110,7 @@ public class ShootingTests : GameTest
         Assert.All(pellets, p => Assert.Equal(GunShootType.散弹, p.shootType));
         EnemyTests.Until(() => hits.Count > 0, 30);
         Assert.All(pellets, p => Assert.True(p.isEffectHit));
+        Assert.All(pellets, p => Assert.Null(BulletManager.instance.GetCurrentScatteredBullet(p)));
         Engine.Frames(5);
         Assert.Single(hits);
         Assert.Equal(0.5f, minion.blood.bar.localScale.x);

@@ -105,6 +105,23 @@ public class SkillTests : GameTest
     }
 
     [Fact]
+    public void TheNotesContainerAndTheClearingItemFlyTheWayTheyFace()
+    {
+        EnemyTests.PlayLevel(6);
+        EnemyTests.Until(() => PlayerControl.Instance.character.isRide);
+        // Laid as the prop lays it, by a player facing along a turned road.
+        Object.Instantiate(SkillManager.Instance.musicEffect, PlayerControl.Instance.trans.position, Quaternion.Euler(0, 90, 0)).SetActive(true);
+        SkillMusic music = Assert.Single(EnemyTests.Live<SkillMusic>());
+        GameObject turned = new GameObject("Clearer");
+        turned.transform.rotation = Quaternion.Euler(0, 90, 0);
+        CleanObstacleItem clearer = turned.AddComponent<CleanObstacleItem>();
+        Vector3 musicFrom = music.transform.position, clearerFrom = clearer.transform.position;
+        Engine.Frames(3);
+        Near(Vector3.right, (music.transform.position - musicFrom).normalized);
+        Near(Vector3.right, (clearer.transform.position - clearerFrom).normalized);
+    }
+
+    [Fact]
     public void Level7sKnockZoneAndClearingItemClearItsSideLanesForTheLevel_AndTheBoatEatsARiverObstacle()
     {
         EnemyTests.PlayLevel(7);
