@@ -57,8 +57,7 @@ public class CompetitionManager : MonoBehaviour
 	private void onGotCompetitionData(string data)
 	{
 		Debug.Log("onGotCompetitionData");
-		// An empty reply gives the callback null; a non-empty reply is parsed and may give no
-		// callback at all.
+		// An empty reply gives the callback null; a non-empty reply is parsed.
 		if (data.Length == 0) {
 			if (comptitionCallback != null) {
 				comptitionCallback (null);
@@ -73,14 +72,15 @@ public class CompetitionManager : MonoBehaviour
 		CompetitionData comptData = new CompetitionData ();
 		
 		var dict = Json.Deserialize (data) as Dictionary<string, object>;
-		// Only status "1" reaches the callback; any other status, or an empty data object, returns
-		// silently.
+		// Any status but "1", or an empty data object, gives the callback null.
 		string status = string.Concat(dict ["status"]);
 		if (status == "1") {
 			if (comptData == null)
 				comptData = new CompetitionData ();
 			dict = dict ["data"] as Dictionary<string, object>;
 			if (dict.Count == 0) {
+				if(callback != null)
+					callback(null);
 				return;
 			}
 			if(!isOnlyRank){
@@ -140,6 +140,9 @@ public class CompetitionManager : MonoBehaviour
 
 				callback(comptData);
 			}
+		}
+		else if(callback != null){
+			callback(null);
 		}
 	}
 

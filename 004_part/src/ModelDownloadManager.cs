@@ -156,11 +156,11 @@ public class ModelDownloadManager : MonoBehaviour
 				Resources.UnloadUnusedAssets();
 			}
 		}catch{
-            // A failure while reading the bundle with internet available stores the current
-            // version again for this item.
+            // A failure while reading the bundle with internet available stores the next
+            // version for this item, so the next download skips the broken cached copy.
             if (PaymentManager.instance.paymentSdk.isHaveInternet)
             {
-                SetModelVersion(itemId, downVersion);
+                SetModelVersion(itemId, downVersion + 1);
             }
 		}finally{
 			// The callback reports whether a usable 3D model now exists, so failure and success

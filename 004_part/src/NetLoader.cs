@@ -52,10 +52,12 @@ public class NetLoader : MonoBehaviour
         form.AddField("app_id", "YOUR_APP_ID");
         if (Application.platform == RuntimePlatform.Android)
         {
-            AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-            AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-            string pkgName = jo.Call<string>("getPackageName");
-            Debug.Log("pkgName : " + pkgName);
+            using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+            {
+                string pkgName = jo.Call<string>("getPackageName");
+                Debug.Log("pkgName : " + pkgName);
+            }
         }
 
         // Stored in the field so getLoadPecent can read progress while the request runs.

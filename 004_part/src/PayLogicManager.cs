@@ -39,7 +39,7 @@ public class PayLogicManager {
             payItem.priceInMoney = PaymentManager.FindItemBuyMoney((int)itemId, 1);
         }
 
-        dealPay(payItem, itemId, 1, 1, DealPayReason.解锁, callback, false);
+        dealPay(payItem, itemId, minLevel, 1, DealPayReason.解锁, callback, false);
     }
 
     /// <summary>
@@ -200,9 +200,14 @@ public class PayLogicManager {
             switch (reason)
             {
                 case DealPayReason.解锁:
-                    // Unlocking adds one copy only if none is owned, then raises the level up to
+                    // A buy (toLevel -1) adds the count bought, unless its own cash charge has credited it
+                    // already; unlocking adds one copy only if none is owned, then raises the level up to
                     // toLevel if needed.
-                    if (item.Count <= 0)
+                    if (toLevel < 0 && !(force && payItem.priceInMoney > 0))
+                    {
+                        ItemManager.instance.AddItem(itemId, buyCount);
+                    }
+                    else if (item.Count <= 0)
                     {
                         ItemManager.instance.AddItem(itemId, 1);
                     }

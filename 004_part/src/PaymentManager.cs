@@ -208,8 +208,7 @@ public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
 
     public bool StartBuyItem(int requestCode, ItemID itemId, int nums = 1)
     {
-        StartBuyItem(requestCode, (int)itemId, nums, null);
-        return true;
+        return StartBuyItem(requestCode, (int)itemId, nums, null);
     }
     public bool StartUpgrade(int requestCode, int toLv, int id)
     {
@@ -239,7 +238,7 @@ public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
     public bool StartPayByTag(int requestCode, string tag, int nums, CallBack_Void_BII callback)
     {
         payCallback = callback;
-        ChargeItem item = tagsToChargeIdMap[tag];
+        ChargeItem item = FindChargeItemByTag(tag);
         if (item == null)
         {
             return false;
@@ -266,7 +265,7 @@ public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
         curItem = null;
         curInfo = null;
         ChargeItem chargeItem = findNearestChargeItem((int)itemId, nums, type);
-        if (chargeItem == null)
+        if (chargeItem == null || curInfo == null)
         {
             return false;
         }
@@ -313,10 +312,10 @@ public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
         return true;
     }
 
-    public void StartBuyItem(int request, int itemId, int nums, CallBack_Void_BII callback)
+    public bool StartBuyItem(int request, int itemId, int nums, CallBack_Void_BII callback)
     {
         payCallback = callback;
-        StartPay(request, (ItemID)itemId, nums, ChargeType.ITEM);
+        return StartPay(request, (ItemID)itemId, nums, ChargeType.ITEM);
     }
 
     public ChargeItem getNearChargeItem()
@@ -334,7 +333,7 @@ public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
     /// <param name="nums">item number</param>
     private ChargeItem findNearestChargeItem(int itemId, int nums, ChargeType type)
     {
-        List<int> ids = chargeTypeToChageIdMap[(int)type];
+        List<int> ids = chargeTypeToChageIdMap.ContainsKey((int)type) ? chargeTypeToChageIdMap[(int)type] : null;
         ChargeItem item = null;
         int id = -1;
         int len = 0;
@@ -373,6 +372,7 @@ public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
                     {
                         break;
                     }
+                    item = null;
                 }
             }
             else
@@ -381,7 +381,10 @@ public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
                 item = chargeIdToInfoMap[id];
             }
         }
-
+        if (item == null)
+        {
+            return null;
+        }
 
         len = item.content.Count;
         for (int i = 0; i < len; i++)
@@ -442,6 +445,9 @@ public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
             curInfo.chargeId = chargeId;
         }
         this.requestCode = requestCode;
+        mLastRecord.requestCode = requestCode;
+        mLastRecord.chargeId = chargeId;
+        mLastRecord.flag = flag;
 
         paymentSdk.startPayment(chargeId);
 
@@ -475,7 +481,7 @@ public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
 
     public chargeConfig getChargeConfig(ChargeType type, int itemId, int nums)
     {
-        List<int> ids = chargeTypeToChageIdMap[(int)type];
+        List<int> ids = chargeTypeToChageIdMap.ContainsKey((int)type) ? chargeTypeToChageIdMap[(int)type] : null;
         ChargeItem item = null;
         int id = -1;
         int len = 0;
@@ -507,6 +513,7 @@ public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
                     {
                         break;
                     }
+                    item = null;
                 }
             }
             else
@@ -770,8 +777,8 @@ public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
     {
         Debug.Log("OnPayHandleResult___" + requestCode + "__" + cid1);
 
-        int id = curInfo.chargeId;
-        float price = configs[curInfo.chargeId].money;
+        int id = curInfo == null ? -1 : curInfo.chargeId;
+        float price = configs.ContainsKey(id) ? configs[id].money : 0;
         if (OnPayEvent != null)
         {
             OnPayEvent.Invoke(false);
@@ -793,15 +800,15 @@ public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
                 dispalyInfo = SavePayRecord(id, price, resultCode == 1);
             }
         }
-        catch
+        catch (Exception e)
         {
-
+            Debug.LogException(e);
         }
         finally
         {
             if (OnPayResult != null)
             {
-                OnPayResult(requestCode, resultCode, curInfo.chargeId, dispalyInfo);
+                OnPayResult(requestCode, resultCode, id, dispalyInfo);
             }
             if (payCallback != null)
             {

@@ -11,11 +11,12 @@ public class PaymentSDK : MonoBehaviour {
 	
 	// 获得计费价格
 	public void getLimitPrice() {
+		if (mJavaClass == null) {
+			return;
+		}
 		using(AndroidJavaClass actClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		using(AndroidJavaObject actObj = actClass.GetStatic<AndroidJavaObject>("currentActivity")) 
 		{
-			// mJavaClass is set only by initPaymentSDK on Android, or by onPause, exitGame and
-			// startMoreGame, so calling this before any of them throws on a null reference.
 			string priceStr = mJavaClass.CallStatic<string>("getprice");
 			// int.Parse throws if the SDK returns a non-numeric string, and limitPrice then keeps
 			// its previous value.
@@ -82,9 +83,7 @@ public class PaymentSDK : MonoBehaviour {
 	{
 	    get 
 	    {
-			// Only the Windows editor is short-circuited; any other non-Android platform reaches
-			// the Java call and needs mJavaClass to be set.
-			if (Application.platform == RuntimePlatform.WindowsEditor)
+			if (Application.platform != RuntimePlatform.Android)
 			{
 				return true;
 			}
@@ -117,6 +116,9 @@ public class PaymentSDK : MonoBehaviour {
 	}
 	
 	public void onPause() {
+		if (Application.platform != RuntimePlatform.Android) {
+			return;
+		}
 		// The Java class is recreated here, so pausing works even if initPaymentSDK never ran, but
 		// it does not call onCreate.
 		mJavaClass = new AndroidJavaClass("com.aldenia.PaymentSdkV2.PaymentJoy");

@@ -194,6 +194,57 @@ public class PaymentTests : GameTest
     }
 
     [Fact]
+    public void ABuyForCoinsCreditsTheCountBoughtToAnOwner()
+    {
+        StartGame();
+        ItemManager.instance.AddItem(ItemIDCustom.Coin, 1000);
+        ItemManager.instance.AddItem(ItemIDCustom.Resurrect, 1);
+        List<bool> results = new List<bool>();
+        PayLogicManager.dealBuy(PayConfigManager.getPayConfig(2), (int)ItemIDCustom.Resurrect, 2, PayPos.商店界面, results.Add);
+        Assert.Equal(new[] { true }, results);
+        Assert.Equal(3, Count(ItemIDCustom.Resurrect));
+        Assert.Equal(0, Count(ItemIDCustom.Coin));
+    }
+
+    [Fact]
+    public void ABuyWithNoFittingChargePointChargesNothing()
+    {
+        StartGame();
+        AndroidHost.PaymentJoy.answerPaid = true;
+        // More coins than any bundle holds; an item with no charge point of its own.
+        PaymentManager.instance.StartBuyItem(-1, (int)ItemIDCustom.Coin, 20000, null);
+        PaymentManager.instance.StartBuyItem(-1, (int)ItemIDCustom.Resurrect, 1, null);
+        Assert.Equal(-1f, PaymentManager.FindItemBuyMoney((int)ItemIDCustom.Resurrect, 1));
+        Engine.Frame();
+        Assert.Equal(0, PaymentManager.instance.getChargeInfo().chargeCount);
+        Assert.Equal(0, Count(ItemIDCustom.Wood));
+
+        // A table with no upgrade charge points.
+        ChargeItemTmp coin = new ChargeItemTmp { id = 1, itemId = 2, type = 1, tag = "coin", content = "2_10000_1" };
+        FileUtil.writeConfigToFile("item_charge", new List<ChargeItemTmp> { coin });
+        Assert.Equal(-1f, PaymentManager.FindItemUpgradeMoney(100, 5));
+        Assert.False(PaymentManager.instance.StartUpgrade(-1, 5, 100));
+    }
+
+    [Fact]
+    public void ACancelWithNoChargeIsReportedAndAConfirmChargesTheLastChargeAgain()
+    {
+        StartGame();
+        List<string> results = new List<string>();
+        PaymentManager.instance.onPayResult += (req, code, chargeId, added) => results.Add(req + "/" + code + "/" + chargeId);
+        PaymentManager.instance.OnCancel();
+        Assert.Equal(new[] { "0/-9/-1" }, results);
+
+        AndroidHost.PaymentJoy.answerPaid = true;
+        PaymentManager.instance.StartPayment(2, -999, null);
+        Engine.Frame();
+        PaymentManager.instance.OnConfirm();
+        Engine.Frame();
+        Assert.Equal(new[] { "0/-9/-1", "-999/1/2", "-999/1/2" }, results);
+        Assert.Equal(2, PaymentManager.instance.GetPaySuccessTimes(2));
+    }
+
+    [Fact]
     public void AFragmentPriceThePlayerCannotPayReportsFailure()
     {
         StartGame();
