@@ -27,7 +27,7 @@ public class PayDataConfig : IPayData, IPropertyData
     }
 
     /// <summary>
-    /// Raises the item to the level the deal stands for when the pay logic has not already (an unlock reaches level 1 there).
+    /// Raises the item to the level the deal stands for when the pay logic has not already (an unlock reaches its minimum level there).
     /// </summary>
     public virtual void dealSuccess(DealReason reason, int toLevel)
     {
