@@ -104,7 +104,9 @@ public class ModelDownloadManager : MonoBehaviour
 					
 					if(string.IsNullOrEmpty(link.error)){
 						models[itemId] = link.assetBundle.LoadAsset(GetModelName(itemId), typeof(GameObject)) as GameObject;
+						link.assetBundle.Unload(false);
 					}
+					link.Dispose();
 				}
 			}
 			else {
@@ -116,8 +118,9 @@ public class ModelDownloadManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only one download and one callback are tracked at a time; a second call replaces the
-	/// callback and downLink. The returned WWW is set by the coroutine's first step, which runs
+	/// Each download keeps its own request and callback; downLink is the latest, which
+	/// CancelDownload disposes (a cancel drops the result of every download still running).
+	/// The returned WWW is set by the coroutine's first step, which runs
 	/// synchronously inside StartCoroutine.
 	/// </summary>
 	public WWW DownloadModel(int itemId,CallBack_Void_B downResult){
@@ -141,18 +144,21 @@ public class ModelDownloadManager : MonoBehaviour
 	// 下载资源
 	System.Collections.IEnumerator Download(int itemId)
 	{
+		CallBack_Void_B downResult = OnDownResult;
 		string downloadUrl = GetDownloadUrl(itemId);
 		int downVersion = GetModelVersion(itemId);
-		downLink = WWW.LoadFromCacheOrDownload(downloadUrl,downVersion);
+		WWW link = WWW.LoadFromCacheOrDownload(downloadUrl,downVersion);
+		downLink = link;
 
 		// Cache key is url plus version, e.g. tag "pet", id 7, _VERSION 3 gives "pet_7_3.unity3d"
 		// at the stored per-item version.
-		yield return downLink;
+		yield return link;
 
 		// 缓存资源
 		try{
-			if(downLink != null && string.IsNullOrEmpty(downLink.error)){
-				models[itemId] = downLink.assetBundle.LoadAsset(GetModelName(itemId), typeof(GameObject)) as GameObject;
+			if(downLink != null && string.IsNullOrEmpty(link.error)){
+				models[itemId] = link.assetBundle.LoadAsset(GetModelName(itemId), typeof(GameObject)) as GameObject;
+				link.assetBundle.Unload(false);
 				Resources.UnloadUnusedAssets();
 			}
 		}catch{
@@ -165,10 +171,13 @@ public class ModelDownloadManager : MonoBehaviour
 		}finally{
 			// The callback reports whether a usable 3D model now exists, so failure and success
 			// both reach it.
-			if(OnDownResult != null){
-				OnDownResult(Has3DModel(itemId));
+			if(downResult != null){
+				downResult(Has3DModel(itemId));
 			}
-			downLink = null;
+			link.Dispose();
+			if(downLink == link){
+				downLink = null;
+			}
 		}
 	}
 	

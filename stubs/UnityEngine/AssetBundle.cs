@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public class AssetBundle : Object
     {
-        readonly string[] m_names;
+        string[] m_names;
 
         internal AssetBundle(string content)
         {
@@ -22,6 +22,12 @@ namespace UnityEngine
             if (Array.IndexOf(m_names, name) < 0) return null;
             if (type == typeof(GameObject) || type == typeof(Object)) return new GameObject(name, true, false);
             return Placeholder.Make(type, name);
+        }
+
+        // The bundle's content is released; what was loaded from it stays (unloadAllLoadedObjects false is all the code asks).
+        public void Unload(bool unloadAllLoadedObjects)
+        {
+            m_names = new string[0];
         }
     }
 
