@@ -46,7 +46,7 @@ public class ItemListener : MonoBehaviour
     {
         ItemCountChangeEvent itemEvent = (ItemCountChangeEvent)evt;
         // Events for other items are ignored; ids are compared as ints.
-        if( (int)itemEvent.itemId == (int)m_itmeID )
+        if( itemEvent.itemId == (int)m_itmeID )
         {
             Refresh();
         }

@@ -21,15 +21,15 @@ public class StoreManager
             return s_instance;
         }
     }
-    private List<StoreItemModel> m_listShoreItem;
+    private List<StoreItemModel> m_listStoreItem;
 
     private void init() { LoadConfig(); }
     private void LoadConfig()
     {
         // A fresh list replaces the old one before loading, so lookups never see entries from a
         // previous load mixed with new ones.
-        m_listShoreItem = new List<StoreItemModel>();
-        FileUtil.loadConfig<List<StoreItemModel>>(m_stringFileName, ref m_listShoreItem, new CallBack_Void_S(OnConfigUpdateResult), false);
+        m_listStoreItem = new List<StoreItemModel>();
+        FileUtil.loadConfig<List<StoreItemModel>>(m_stringFileName, ref m_listStoreItem, new CallBack_Void_S(OnConfigUpdateResult), false);
     }
 
     public void OnConfigUpdateResult(string cfgName)
@@ -42,12 +42,12 @@ public class StoreManager
     }
     public int getCount()
     {
-        return m_listShoreItem.Count;
+        return m_listStoreItem.Count;
     }
     public StoreItemModel getStoreItemByIndex(int index)
     {
         // Throws when index is outside 0..getCount()-1.
-        return m_listShoreItem[index];
+        return m_listStoreItem[index];
     }
 
     /// <summary>
@@ -55,7 +55,7 @@ public class StoreManager
     /// </summary>
     public StoreItemModel getStoreItemByFish()
     {
-        foreach (StoreItemModel m in m_listShoreItem)
+        foreach (StoreItemModel m in m_listStoreItem)
         {
             if (m.fish)
                 return m;
@@ -69,7 +69,7 @@ public class StoreManager
     /// </summary>
     public StoreItemModel getStoreItemByItemIDCount(int itemID,int count)
     {
-        foreach (StoreItemModel m in m_listShoreItem)
+        foreach (StoreItemModel m in m_listStoreItem)
         {
             if (m.itemId == itemID && m.count == count)
             {
@@ -81,7 +81,7 @@ public class StoreManager
 
     public string getStoreConfirmByItemID(int itemID)
     {
-        foreach (StoreItemModel m in m_listShoreItem)
+        foreach (StoreItemModel m in m_listStoreItem)
         {
             if (m.isConfirm && m.itemId == itemID)
             {                

@@ -23,9 +23,9 @@ class UIBufferHelper : MonoBehaviour
     {
         // The coroutine runs on this helper, so it stops if the helper is disabled or destroyed
         // before the delay ends, and the object then never reaches the pool.
-        StartCoroutine(DestroyObject1(obj, key, duration));
+        StartCoroutine(DestroyObjectLater(obj, key, duration));
     }
-    IEnumerator DestroyObject1(GameObject obj, GameObject key, float duration)
+    IEnumerator DestroyObjectLater(GameObject obj, GameObject key, float duration)
     {
         // Uses scaled time, so with Time.timeScale at zero the delay does not elapse.
         yield return new WaitForSeconds(duration);
