@@ -223,10 +223,10 @@ public class UIMain : MonoBehaviour
 		// current role.
 		if (isShowUnlock && Random.Range(0f, 1f) < 0.5f)
         {
-			List<IPayData> listID = GameHelper.getListAvailableUnlock(RoleManager.instance);
-			if (listID.Count > 0)
+			List<IPayData> listAvailable = GameHelper.getListAvailableUnlock(RoleManager.instance);
+			if (listAvailable.Count > 0)
 			{
-				m_roleIndex = (listID[Random.Range(0, listID.Count)]as RoleAttr).showIndex;
+				m_roleIndex = (listAvailable[Random.Range(0, listAvailable.Count)]as RoleAttr).showIndex;
 			}
 		}
 		else
@@ -415,8 +415,8 @@ public class UIMain : MonoBehaviour
             GameHelper.getDataCurrentPayState(PetManager.instance)
         };
 
-        List<UIMainBottomButton> upgradeButons = new List<UIMainBottomButton>();
-        List<UIMainBottomButton> equipedButtons = new List<UIMainBottomButton>();
+        List<UIMainBottomButton> equipButtons = new List<UIMainBottomButton>();
+        List<UIMainBottomButton> upgradeButtons = new List<UIMainBottomButton>();
 
 
         // 用来分类放置升级的还是可以装备的
@@ -425,21 +425,21 @@ public class UIMain : MonoBehaviour
             switch (dealReasons[i])
             {
                 case DealReason.EQUIP:
-                    upgradeButons.Add(buttons[i]);
+                    equipButtons.Add(buttons[i]);
                     break;
                 case DealReason.UPGRADE:
-                    equipedButtons.Add(buttons[i]);
+                    upgradeButtons.Add(buttons[i]);
                     break;
             }
         }
 
-        if (upgradeButons.Count > 0)
+        if (equipButtons.Count > 0)
         {
-            upgradeButons[UnityEngine.Random.Range(0, upgradeButons.Count)].setFlags(DealReason.EQUIP);
+            equipButtons[UnityEngine.Random.Range(0, equipButtons.Count)].setFlags(DealReason.EQUIP);
         }
-        else if (equipedButtons.Count > 0)
+        else if (upgradeButtons.Count > 0)
         {
-            equipedButtons[UnityEngine.Random.Range(0, equipedButtons.Count)].setFlags(DealReason.UPGRADE);
+            upgradeButtons[UnityEngine.Random.Range(0, upgradeButtons.Count)].setFlags(DealReason.UPGRADE);
         }
     }
 
@@ -653,13 +653,13 @@ public class UIMain : MonoBehaviour
         }
         else
         {
-            Item roleItem = null;
+            Item petItem = null;
             if (!GameHelper.isEmptyCurrent(PetManager.instance))
             {
                 IPayData petRoleData = GameHelper.getDataCurrent(PetManager.instance);
-                roleItem = petRoleData.Iitem;
+                petItem = petRoleData.Iitem;
             }
-            this.m_model.init(this.m_roleAttr.Iitem, roleItem);
+            this.m_model.init(this.m_roleAttr.Iitem, petItem);
         }
     }
 
@@ -795,8 +795,8 @@ public class UIMain : MonoBehaviour
         if (isOK)
         {
             // The prompt closes only after payment succeeds.
-            GameHelper.dealPay(m_roleAttr, DealReason.EQUIP, PayPosCustom.ROLE, delegate (bool IO) {
-                if (IO) UIUniversalView.Hide();
+            GameHelper.dealPay(m_roleAttr, DealReason.EQUIP, PayPosCustom.ROLE, delegate (bool isPaid) {
+                if (isPaid) UIUniversalView.Hide();
             });
         }
         else
