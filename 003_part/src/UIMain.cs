@@ -570,7 +570,7 @@ public class UIMain : MonoBehaviour
         ItemUpgradeEvent upgradeEvt = (ItemUpgradeEvent)evt;
 
         // 当前角色
-        if ((int)upgradeEvt.itemId == this.m_roleItem.itemId)
+        if (upgradeEvt.itemId == this.m_roleItem.itemId)
         {
             this.Refresh(false, false);
 
