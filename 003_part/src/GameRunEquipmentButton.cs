@@ -14,7 +14,7 @@ public class GameRunEquipmentButton : MonoBehaviour
         {
             // An empty list leaves the button in its current state and keeps the previous
             // m_payData.
-            List<IPayData> listAvailable = GameHelper.getListAvailableUnlock((IManager)EquipmentManage.instance);
+            List<IPayData> listAvailable = GameHelper.getListAvailableUnlock(EquipmentManage.instance);
             if (listAvailable.Count > 0)
             {
                 // Random.Range with int bounds excludes the max, so with 3 items the index is 0, 1

@@ -71,9 +71,8 @@ public class GameRunSkilPetButton : GameRunSkillButton
         }
         else if (LTUIInterface.instance.PauseGame())
         {
-            PetAttribute petAttr = m_petAttri;
             bool entrance_mission=false;
-            UICompanionUpgrade.Show(petAttr,entrance_mission, delegate()
+            UICompanionUpgrade.Show(m_petAttri,entrance_mission, delegate()
             {
                 LTUIInterface.instance.ResumeGame();
                 if (m_petAttri.isGet())
