@@ -48,7 +48,7 @@ public class GameRunEquipmentButton : MonoBehaviour
         {
             AldeniaManager.instance.logSender.SendPageLog(false, "运行界面", "左下角武器推送按钮", "");
             // The payment window gets two close callbacks; only the first also hides the window.
-            UIStrenthen.Show(PayPosCustom.GameRunWeaponButton, m_payData, callback_close, callback_close1);
+            UIStrenthen.Show(PayPosCustom.GameRunWeaponButton, m_payData, callback_close, callback_bought);
         });
         
     }
@@ -60,7 +60,7 @@ public class GameRunEquipmentButton : MonoBehaviour
         UIStrenthen.Hide();
     }
 
-    private void callback_close1()
+    private void callback_bought()
     {
         LTUIInterface.instance.ResumeGame();
         GameRunUI.instance.SetState(true);
