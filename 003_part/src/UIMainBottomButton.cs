@@ -108,10 +108,10 @@ public class UIMainBottomButton : MonoBehaviour
             this.m_spriteItem.gameObject.SetActive(true);
 
             // Companions use their head icon, and every other item uses its item sprite.
-            CompanionConfig pet = this.m_data.item as CompanionConfig;
-            if (pet != null)
+            CompanionConfig companion = this.m_data.item as CompanionConfig;
+            if (companion != null)
             {
-                GameHelper.SetSpriteCustom(this.m_spriteItem, pet.headIcon);
+                GameHelper.SetSpriteCustom(this.m_spriteItem, companion.headIcon);
             }
             else
             {

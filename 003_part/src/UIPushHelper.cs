@@ -276,9 +276,9 @@ public class UIPushHelper : MonoBehaviour {
             {
                 if (GameHelper.isRebornMax(m_data))
                 {
-                    CompanionConfig cCofig = m_data as CompanionConfig;
+                    CompanionConfig cConfig = m_data as CompanionConfig;
                     BackpackConfig bConfig = m_data as BackpackConfig;
-                    if (cCofig != null || bConfig != null)
+                    if (cConfig != null || bConfig != null)
                     {
                         GameHelper.dealPay(m_data, DealReason.Upgrade, m_payPos);
                     }
