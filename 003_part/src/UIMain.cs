@@ -795,8 +795,8 @@ public class UIMain : MonoBehaviour
         if (isOK)
         {
             // The prompt closes only after payment succeeds.
-            GameHelper.dealPay(m_roleAttr, DealReason.EQUIP, PayPosCustom.ROLE, delegate (bool isPaid) {
-                if (isPaid) UIUniversalView.Hide();
+            GameHelper.dealPay(m_roleAttr, DealReason.EQUIP, PayPosCustom.ROLE, delegate (bool IO) {
+                if (IO) UIUniversalView.Hide();
             });
         }
         else
