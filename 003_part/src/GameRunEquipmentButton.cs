@@ -14,7 +14,7 @@ public class GameRunEquipmentButton : MonoBehaviour
         {
             // An empty list leaves the button in its current state and keeps the previous
             // m_payData.
-            List<IPayData> listAvailable = GameHelper.getListAvailableUnlock((IManager)EquipmentManage.instance);
+            List<IPayData> listAvailable = GameHelper.getListAvailableUnlock(EquipmentManage.instance);
             if (listAvailable.Count > 0)
             {
                 // Random.Range with int bounds excludes the max, so with 3 items the index is 0, 1
@@ -48,7 +48,7 @@ public class GameRunEquipmentButton : MonoBehaviour
         {
             AldeniaManager.instance.logSender.SendPageLog(false, "运行界面", "左下角武器推送按钮", "");
             // The payment window gets two close callbacks; only the first also hides the window.
-            UIStrenthen.Show(PayPosCustom.GameRunWeaponButton, m_payData, callback_close, callback_close1);
+            UIStrenthen.Show(PayPosCustom.GameRunWeaponButton, m_payData, callback_close, callback_bought);
         });
         
     }
@@ -60,7 +60,7 @@ public class GameRunEquipmentButton : MonoBehaviour
         UIStrenthen.Hide();
     }
 
-    private void callback_close1()
+    private void callback_bought()
     {
         LTUIInterface.instance.ResumeGame();
         GameRunUI.instance.SetState(true);
