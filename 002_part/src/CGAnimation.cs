@@ -100,7 +100,7 @@ public class CGAnimation : MonoBehaviour {
 			Time.timeScale = 1;
 			if(PlayerProp.gameObject != null) Destroy (PlayerProp.gameObject);
 
-			BejinGame ();
+			BeginGame ();
 		}
 		if (id == 2) {
 			
@@ -136,7 +136,7 @@ public class CGAnimation : MonoBehaviour {
 		}
 	}
 
-	void BejinGame()
+	void BeginGame()
 	{
 
 		foreach (HumansAnims data in AllScriptState.humansAnims)
@@ -163,8 +163,8 @@ public class CGAnimation : MonoBehaviour {
 		time = 8;
 		// Restores normal speed in case the slow-motion step in cameraOpen was cut short.
 		Time.timeScale = 1;
-		BejinGame ();
-		// Stops a pending cameraOpen from calling BejinGame again or changing the time scale.
+		BeginGame ();
+		// Stops a pending cameraOpen from calling BeginGame again or changing the time scale.
 		StopAllCoroutines ();
 		Cameras [0].enabled = false;
 		Cameras [1].enabled = false;

@@ -12,7 +12,7 @@ public class CarrotBoss : EnemyBase
     private const string Animation_Name_Angry = "Angry";
     private const string Animation_Name_Hurt1 = "Hurt1";
     private const string Animation_Name_Hurt2 = "Hurt2";
-    private const string Animaiton_Name_Call = "Call";
+    private const string Animation_Name_Call = "Call";
     private const string Animation_Name_ThrowRight = "Throw_RightHand";
     private const string Animation_Name_ThrowLeft = "Throw_LeftHand";
     private const string Animation_Name_Dead = "Dead";
@@ -511,7 +511,7 @@ public class CarrotBoss : EnemyBase
                     {
                         curSubTime = 0;
                         attackSubIndex++;
-                        PlayAnimation(Animaiton_Name_Call, false, true);
+                        PlayAnimation(Animation_Name_Call, false, true);
                         CreateCallEnemy(callData);
                     }
                 }

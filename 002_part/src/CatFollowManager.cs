@@ -10,7 +10,7 @@ public class CatFollowManager : MovementBehaviour
 	public BezierUtil curveLeft;
 	public BezierUtil curveRight;
 	public float distance;
-	private bool showCurveLfet;
+	private bool showCurveLeft;
 	private bool showCurveRight;
 	private float curTime;
 	private Vector3 preLeftPos;
@@ -28,7 +28,7 @@ public class CatFollowManager : MovementBehaviour
 	private void OnEnable()
 	{
 		// Re-enabling replays both entry paths from the start.
-		this.showCurveLfet = true;
+		this.showCurveLeft = true;
 		this.showCurveRight = true;
 		this.curTime = 0f;
 		this.preLeftPos = this.curveLeft.GetPointAtDistance(0f);
@@ -36,7 +36,7 @@ public class CatFollowManager : MovementBehaviour
 	}
 	private void OnLeftFinished(BezierUtil bezier)
 	{
-		this.showCurveLfet = false;
+		this.showCurveLeft = false;
 	}
 	private void OnRightFinished(BezierUtil bezier)
 	{
@@ -61,11 +61,11 @@ public class CatFollowManager : MovementBehaviour
 		this.cat1.transform.forward = directionLerp;
 		this.cat2.transform.position = b + Quaternion.LookRotation(directionLerp) * Vector3.right * PlayerControl.Instance.roadWidth;
 		this.cat2.transform.forward = directionLerp;
-		if (this.showCurveLfet || this.showCurveRight)
+		if (this.showCurveLeft || this.showCurveRight)
 		{
 			// One shared timer drives both entry curves, so they start together after each enable.
 			this.curTime += Time.deltaTime;
-			if (this.showCurveLfet)
+			if (this.showCurveLeft)
 			{
 				// curTime is passed as a distance, so the entry path advances one unit per second.
 				Vector3 pointAtDistance = this.curveLeft.GetPointAtDistance(this.curTime);

@@ -31,11 +31,11 @@ public class EnemyAttackBoss : EnemyBase
 	private bool isEnemyVisible = true;
 
 	private Vector3 targetPos;
-	private AudioSource aduioSource;
+	private AudioSource audioSource;
 	private void Awake()
 	{
 		trans = transform;
-		aduioSource = GetComponent<AudioSource>();
+		audioSource = GetComponent<AudioSource>();
 	}
 	/// <summary>
 	/// endPos is the landing point; throwTime must be above zero or the gravity divides by zero.
@@ -105,11 +105,11 @@ public class EnemyAttackBoss : EnemyBase
 						if(ani != null)
 							ani.Play(ani.clip.name);
 						if (effect) PlayEffect(effect);
-						if (aduioSource)
+						if (audioSource)
 						{
 							if (MusicManager.instance&&MusicManager.instance.IsMusicOn)
 							{
-								aduioSource.Play();
+								audioSource.Play();
 							}
 						}
 					}

@@ -144,11 +144,11 @@ public abstract class MovementBehaviour : MonoBehaviour {
     public Quaternion GetQuaternionLerp(EnemyTrackInfo trackInfo)
     {
         Quaternion cur = trackInfo.curGroundNodes[trackInfo.trackPoint.curIndex].rotation;
-        Quaternion next = GetNextQuaternoin(trackInfo);
+        Quaternion next = GetNextQuaternion(trackInfo);
         return Quaternion.Lerp(cur, next, trackInfo.trackPoint.deltaDistance / trackInfo.wayPointDis);
     }
 
-    private Quaternion GetNextQuaternoin(EnemyTrackInfo trackInfo)
+    private Quaternion GetNextQuaternion(EnemyTrackInfo trackInfo)
     {
         if (trackInfo.trackPoint.curIndex < trackInfo.curGroundNodes.Length - 2)
         {
