@@ -177,13 +177,13 @@ public class CatBoss : EnemyBase
     private void CreateObstacle(CommonBossThrowTrackData trackData)
     {
         // A torpedo type uses bombID. Every other throw type uses bellID.
-        GameObject sb = SpawnManager.Instance.GetSpawnObject(SpawnType.小怪, trackData.throwType == CommonBossThrowType.鱼雷 ? bombID : bellID);
-        sb.transform.position = start.position;
-        sb.SetActive(true);
+        GameObject thrownObj = SpawnManager.Instance.GetSpawnObject(SpawnType.小怪, trackData.throwType == CommonBossThrowType.鱼雷 ? bombID : bellID);
+        thrownObj.transform.position = start.position;
+        thrownObj.SetActive(true);
         EnemyTrackInfo infoCurrent = new EnemyTrackInfo();
         // Each thrown object gets its own copy of the boss's track position.
         infoCurrent.Clone(trackInfo);
-        EnemyAttackBoss enemy = sb.GetComponent<EnemyAttackBoss>();
+        EnemyAttackBoss enemy = thrownObj.GetComponent<EnemyAttackBoss>();
         int tempTrackType = (int)trackData.trackType;
         switch (trackData.throwMode)
         {

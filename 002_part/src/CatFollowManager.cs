@@ -45,22 +45,22 @@ public class CatFollowManager : MovementBehaviour
 	public void Logic()
 	{
 		EnemyTrackInfo playerTrackInfo = PlayerControl.Instance.playerTrackInfo;
-		Vector3 b = PlayerControl.Instance.trans.position;
+		Vector3 followPos = PlayerControl.Instance.trans.position;
 		if (this.distance > 0f)
 		{
-			b += this.MoveForward(playerTrackInfo, this.distance);
+			followPos += this.MoveForward(playerTrackInfo, this.distance);
 		}
 		else if (this.distance < 0f)
 		{
-			b -= this.MoveBack(playerTrackInfo, -this.distance);
+			followPos -= this.MoveBack(playerTrackInfo, -this.distance);
 		}
-		Vector3 directionLerp = this.GetDirectionLerp(playerTrackInfo);
+		Vector3 direction = this.GetDirectionLerp(playerTrackInfo);
 		// Offsets each companion by roadWidth along the track's right axis: cat1 to the left, cat2
 		// to the right.
-		this.cat1.transform.position = b - Quaternion.LookRotation(directionLerp) * Vector3.right * PlayerControl.Instance.roadWidth;
-		this.cat1.transform.forward = directionLerp;
-		this.cat2.transform.position = b + Quaternion.LookRotation(directionLerp) * Vector3.right * PlayerControl.Instance.roadWidth;
-		this.cat2.transform.forward = directionLerp;
+		this.cat1.transform.position = followPos - Quaternion.LookRotation(direction) * Vector3.right * PlayerControl.Instance.roadWidth;
+		this.cat1.transform.forward = direction;
+		this.cat2.transform.position = followPos + Quaternion.LookRotation(direction) * Vector3.right * PlayerControl.Instance.roadWidth;
+		this.cat2.transform.forward = direction;
 		if (this.showCurveLeft || this.showCurveRight)
 		{
 			// One shared timer drives both entry curves, so they start together after each enable.
@@ -68,23 +68,23 @@ public class CatFollowManager : MovementBehaviour
 			if (this.showCurveLeft)
 			{
 				// curTime is passed as a distance, so the entry path advances one unit per second.
-				Vector3 pointAtDistance = this.curveLeft.GetPointAtDistance(this.curTime);
+				Vector3 leftPoint = this.curveLeft.GetPointAtDistance(this.curTime);
 				// Facing comes from the step since the last sample; preLeftPos is seeded with the
 				// curve start in Awake.
-				Quaternion quaternion = Quaternion.LookRotation(pointAtDistance - this.preLeftPos);
-				this.preLeftPos = pointAtDistance;
+				Quaternion leftTurn = Quaternion.LookRotation(leftPoint - this.preLeftPos);
+				this.preLeftPos = leftPoint;
 				// The curve point is applied as a local offset on top of the follow position set
 				// above.
-				this.cat1.transform.position += this.cat1.transform.rotation * pointAtDistance;
-				this.cat1.transform.rotation *= quaternion;
+				this.cat1.transform.position += this.cat1.transform.rotation * leftPoint;
+				this.cat1.transform.rotation *= leftTurn;
 			}
 			if (this.showCurveRight)
 			{
-				Vector3 pointAtDistance2 = this.curveRight.GetPointAtDistance(this.curTime);
-				Quaternion quaternion2 = Quaternion.LookRotation(pointAtDistance2 - this.preRightPos);
-				this.preRightPos = pointAtDistance2;
-				this.cat2.transform.position += this.cat2.transform.rotation * pointAtDistance2;
-				this.cat2.transform.rotation *= quaternion2;
+				Vector3 rightPoint = this.curveRight.GetPointAtDistance(this.curTime);
+				Quaternion rightTurn = Quaternion.LookRotation(rightPoint - this.preRightPos);
+				this.preRightPos = rightPoint;
+				this.cat2.transform.position += this.cat2.transform.rotation * rightPoint;
+				this.cat2.transform.rotation *= rightTurn;
 			}
 		}
 	}

@@ -391,10 +391,10 @@ public class Enemy : EnemyBase
             if (showDelay)
             {
                 curEffectTime += Time.deltaTime;
-                Vector3 temp1 = MoveForward(enemyTrackOut, PlayerControl.Instance.running.GetDeltaDistance());
-                initPos += temp1;
+                Vector3 outStep = MoveForward(enemyTrackOut, PlayerControl.Instance.running.GetDeltaDistance());
+                initPos += outStep;
                 trans.forward = GetDirectionLerp(enemyTrackOut) * (dirType == EnemyControl.EnemyDirType.与主角反向 ? -1 : 1);
-                trans.position += temp1;
+                trans.position += outStep;
                 MoveForward(enemyTrackIn, PlayerControl.Instance.running.GetDeltaDistance());
                 if (curEffectTime >= delay)
                 {
@@ -714,9 +714,9 @@ public class Enemy : EnemyBase
                 }
                 else if (type == EnemyMoveType.Type_Dead)
                 {
-                    float height = BossDataManager.Instance.IsBossAppear ? deadHeightSpeedInBossLevel : deadHeightSpeed;
+                    float riseSpeed = BossDataManager.Instance.IsBossAppear ? deadHeightSpeedInBossLevel : deadHeightSpeed;
                     trans.position += deadDir * Time.deltaTime * deadForwardSpeed +
-                                     Vector3.up * Time.deltaTime * height;
+                                     Vector3.up * Time.deltaTime * riseSpeed;
                 }
                 else if (type == EnemyMoveType.Type_Escape)
                 {

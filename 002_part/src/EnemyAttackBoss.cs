@@ -52,15 +52,15 @@ public class EnemyAttackBoss : EnemyBase
 		this.catBoss = catBoss;
 		curTime = 0;
 		//计算重力加速度,从抛物线公式计算得出
-		float speed = Vector3.Dot(Vector3.up, endPos - trans.position);
+		float height = Vector3.Dot(Vector3.up, endPos - trans.position);
 		// From h = v0*t + g*t²/2 solved for g: rise 2, v0 4, t 1 gives g = 2*(2-4)/1 = -4.
-		throwGravity = 2.0f * (speed - startSpeed * throwTime) / Mathf.Pow(throwTime, 2);
-		Vector3 rayBeginPos = trans.position;
+		throwGravity = 2.0f * (height - startSpeed * throwTime) / Mathf.Pow(throwTime, 2);
+		Vector3 throwStart = trans.position;
 		// Flattening to endPos height keeps vertical motion out of the throw direction and
 		// distance.
-		rayBeginPos.y = endPos.y;
-		throwDir = (endPos - rayBeginPos).normalized;
-		throwDistance = Vector3.Distance(endPos, rayBeginPos);
+		throwStart.y = endPos.y;
+		throwDir = (endPos - throwStart).normalized;
+		throwDistance = Vector3.Distance(endPos, throwStart);
 		trans.forward = throwDir;
 
 		isEnemyVisible = true;
@@ -89,12 +89,12 @@ public class EnemyAttackBoss : EnemyBase
 				if (curState == State_Throw)
 				{
 					//计算在下一帧时敌人的位置
-					float tmDeltaTime = curTime + Time.deltaTime <= throwTime ? Time.deltaTime : throwTime - curTime;
-					float height = startSpeed * tmDeltaTime + throwGravity * Mathf.Pow(tmDeltaTime, 2) / 2;
+					float deltaTime = curTime + Time.deltaTime <= throwTime ? Time.deltaTime : throwTime - curTime;
+					float height = startSpeed * deltaTime + throwGravity * Mathf.Pow(deltaTime, 2) / 2;
 					// Vertical speed is integrated per step so the summed heights follow the
 					// parabola.
-					startSpeed += throwGravity * tmDeltaTime;
-					trans.position += Vector3.up * height + throwDir * throwDistance * tmDeltaTime / throwTime;
+					startSpeed += throwGravity * deltaTime;
+					trans.position += Vector3.up * height + throwDir * throwDistance * deltaTime / throwTime;
 
 					// Uses the unclamped delta so the check below always ends the throw.
 					curTime += Time.deltaTime;

@@ -30,16 +30,16 @@ public class FlyEnemy : MonoBehaviour {
 	void Update () {
 		if (Master.GameState == GameState.Running || Master.GameState == GameState.LevelComplete) {
 			if (isAction) {
-				float length;
+				float deltaTime;
 				// The last step is clipped to the time left, so the total drop equals maxHeight
 				// minus fallHeight.
 				if (curTime + Time.deltaTime > actionTime)
-					length = actionTime - curTime;
+					deltaTime = actionTime - curTime;
 				else
-					length = Time.deltaTime;
-				float position = startSpeed * length + gravity * Mathf.Pow(length, 2) / 2;
-				startSpeed += gravity * length;
-				transform.position += transform.up * position;
+					deltaTime = Time.deltaTime;
+				float distance = startSpeed * deltaTime + gravity * Mathf.Pow(deltaTime, 2) / 2;
+				startSpeed += gravity * deltaTime;
+				transform.position += transform.up * distance;
 				curTime += Time.deltaTime;
 				if (curTime >= actionTime) {
 					isAction = false;

@@ -263,9 +263,9 @@ public class TresureBoxEnemy : EnemyBase
             }
             else if (type == EnemyMoveType.Type_Line)
             {
-                // preTime and deltaTime are fractions of disTarget, so each frame moves
+                // fromPercent and percent are fractions of disTarget, so each frame moves
                 // totalDistance * (progress this frame) along the track.
-                float preTime = curDistance / disTarget;
+                float fromPercent = curDistance / disTarget;
                 curDistance += enterSpeed * Time.deltaTime; 
                 if (curDistance >= disTarget)
                 {
@@ -276,13 +276,13 @@ public class TresureBoxEnemy : EnemyBase
                     return;
                 }
 
-                float deltaTime = curDistance / disTarget - preTime;
+                float percent = curDistance / disTarget - fromPercent;
 
                 MoveForward(enemyTrackOut, PlayerControl.Instance.running.GetDeltaDistance());
                 if (totalDistance > 0)
-                    MoveBack(enemyTrackOut, totalDistance * deltaTime);
+                    MoveBack(enemyTrackOut, totalDistance * percent);
                 else
-                    MoveForward(enemyTrackOut, -totalDistance * deltaTime);
+                    MoveForward(enemyTrackOut, -totalDistance * percent);
                 trans.position = enemyTrackOut.start + enemyTrackOut.moveDir * enemyTrackOut.trackPoint.deltaDistance
                     + Quaternion.LookRotation(GetDirectionLerp(enemyTrackOut)) * Vector3.right * (enemyTrackOut.curGround.roadWidth * trackId + shift - totalShift * curDistance / disTarget);
                 if (lookPlayer)
@@ -300,7 +300,7 @@ public class TresureBoxEnemy : EnemyBase
             {
                 // Remaining fraction of the entry distance, from 1 down to 0; the drop between
                 // frames scales the sideways slide, so the total slide equals shift.
-                float preTime = Mathf.Abs(totalDistance) > 0 ? 1 - curDistance / Mathf.Abs(totalDistance) : 0; 
+                float fromPercent = Mathf.Abs(totalDistance) > 0 ? 1 - curDistance / Mathf.Abs(totalDistance) : 0; 
                 
                 float curForwardDis = enterSpeed * Time.deltaTime;
                 curDistance += curForwardDis;
@@ -312,13 +312,13 @@ public class TresureBoxEnemy : EnemyBase
                     type = EnemyMoveType.Type_Run;
                 }
 
-                float deltaTime = Mathf.Abs(totalDistance) > 0 ? 1 - curDistance / Mathf.Abs(totalDistance) : 0;
+                float percent = Mathf.Abs(totalDistance) > 0 ? 1 - curDistance / Mathf.Abs(totalDistance) : 0;
 
                 float deltaDis = PlayerControl.Instance.running.GetDeltaDistance();
                 MoveForward(enemyTrackIn, deltaDis);
                 trans.position += MoveForward(enemyTrackOut, deltaDis);
                 trans.position += totalDistance > 0 ? -MoveBack(enemyTrackOut, curForwardDis) : MoveForward(enemyTrackOut, curForwardDis);
-                trans.position += Quaternion.LookRotation( - GetDirectionLerp(enemyTrackOut)) * Vector3.right * shift * (preTime - deltaTime);
+                trans.position += Quaternion.LookRotation( - GetDirectionLerp(enemyTrackOut)) * Vector3.right * shift * (fromPercent - percent);
 
                 // With no forward entry speed but a sideways slide, the direction along the track
                 // tells nothing, so the box faces the player.
@@ -506,8 +506,8 @@ public class TresureBoxEnemy : EnemyBase
 
         // Coins drop on every hit, including the killing one; maxCount is inclusive because
         // Random.Range with ints excludes its upper bound. A level with no entry drops none.
-        int num = curLostCoin == null ? 0 : Random.Range(curLostCoin.minCount, curLostCoin.maxCount + 1);
-        for (int i = 0; i < num; i++)
+        int coinCount = curLostCoin == null ? 0 : Random.Range(curLostCoin.minCount, curLostCoin.maxCount + 1);
+        for (int i = 0; i < coinCount; i++)
         {
             GameObject coinGo = SpawnManager.Instance.GetSpawnObject(
                 SpawnType.收集物, 1);
