@@ -44,8 +44,8 @@ public class CGAnimation : MonoBehaviour {
 		Player = shipsControl.gameObject;
 		// The clone replaces the prefab reference, so a second call would clone this clone rather
 		// than the prefab.
-		PlayerProp = (GameObject)GameObject.Instantiate (PlayerProp, Player.transform.position, Player.transform.rotation);
-		EnemyTemp = (GameObject)GameObject.Instantiate (EnemyTemp, EnemyTempPos.transform.position, EnemyTempPos.transform.rotation);
+		PlayerProp = GameObject.Instantiate (PlayerProp, Player.transform.position, Player.transform.rotation);
+		EnemyTemp = GameObject.Instantiate (EnemyTemp, EnemyTempPos.transform.position, EnemyTempPos.transform.rotation);
 
 		if (PlayerProp) 
 			PlayerProp.transform.parent = Player.transform;

@@ -709,7 +709,7 @@ public class CarrotBoss : EnemyBase
 
         Vector3 direction = enemy.GetDirectionLerp(info);
         // dirType 0 faces along the track; any other value faces the opposite way.
-        enemyGO.transform.forward = direction * ((int) callData.dirType == 0 ? 1 : -1);
+        enemyGO.transform.forward = direction * (callData.dirType == EnemyControl.EnemyDirType.与主角同向 ? 1 : -1);
 
         TrackIndexAndOffset trackPointDir = new TrackIndexAndOffset();
         trackPointDir.Clone(info.trackPoint);

@@ -233,7 +233,7 @@ public class CatBoss : EnemyBase
         {
             if((--HP) == 0)
             {
-                curState = 3;
+                curState = State_Dead;
                 model.SetActive(false);
                 curDeadTime = PlayEffect(deadEffect);
                 LevelModelManager.Instance.AddTargetProgress(LevelType.Boss, 2);
