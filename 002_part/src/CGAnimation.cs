@@ -44,8 +44,8 @@ public class CGAnimation : MonoBehaviour {
 		Player = shipsControl.gameObject;
 		// The clone replaces the prefab reference, so a second call would clone this clone rather
 		// than the prefab.
-		PlayerProp = (GameObject)GameObject.Instantiate (PlayerProp, Player.transform.position, Player.transform.rotation);
-		EnemyTemp = (GameObject)GameObject.Instantiate (EnemyTemp, EnemyTempPos.transform.position, EnemyTempPos.transform.rotation);
+		PlayerProp = GameObject.Instantiate (PlayerProp, Player.transform.position, Player.transform.rotation);
+		EnemyTemp = GameObject.Instantiate (EnemyTemp, EnemyTempPos.transform.position, EnemyTempPos.transform.rotation);
 
 		if (PlayerProp) 
 			PlayerProp.transform.parent = Player.transform;
@@ -100,7 +100,7 @@ public class CGAnimation : MonoBehaviour {
 			Time.timeScale = 1;
 			if(PlayerProp.gameObject != null) Destroy (PlayerProp.gameObject);
 
-			BejinGame ();
+			BeginGame ();
 		}
 		if (id == 2) {
 			
@@ -136,7 +136,7 @@ public class CGAnimation : MonoBehaviour {
 		}
 	}
 
-	void BejinGame()
+	void BeginGame()
 	{
 
 		foreach (HumansAnims data in AllScriptState.humansAnims)
@@ -163,8 +163,8 @@ public class CGAnimation : MonoBehaviour {
 		time = 8;
 		// Restores normal speed in case the slow-motion step in cameraOpen was cut short.
 		Time.timeScale = 1;
-		BejinGame ();
-		// Stops a pending cameraOpen from calling BejinGame again or changing the time scale.
+		BeginGame ();
+		// Stops a pending cameraOpen from calling BeginGame again or changing the time scale.
 		StopAllCoroutines ();
 		Cameras [0].enabled = false;
 		Cameras [1].enabled = false;
