@@ -104,8 +104,8 @@ public class RoadModelConfig {
 		}
         // The waypoints holder is passed as the parent argument and parent as model; the callee's
         // parameter order differs from the names here.
-        Ground rodeTrakInfo = CreateWayPointsGameObject(waypoints.ToArray(), root, parent, trackpos, isSpline, bloadType);
-        rodeTrakInfo.start = startTransForRoad != null ? startTransForRoad.transform : null;
+        Ground ground = CreateWayPointsGameObject(waypoints.ToArray(), root, parent, trackpos, isSpline, bloadType);
+        ground.start = startTransForRoad != null ? startTransForRoad.transform : null;
 		
 		CreateObstacles(segment, root);
 		
@@ -154,16 +154,16 @@ public class RoadModelConfig {
 			wayPointTransforms[i] = waypoint.transform;
 		}
 		
-		Ground rodeTrakInfo = root.gameObject.AddComponent<Ground>();
-		rodeTrakInfo.trackNodes = new GroundTrackNode[1];
-		rodeTrakInfo.trackNodes[0] = new GroundTrackNode();
-		rodeTrakInfo.trackNodes[0].nodes = wayPointTransforms;
+		Ground ground = root.gameObject.AddComponent<Ground>();
+		ground.trackNodes = new GroundTrackNode[1];
+		ground.trackNodes[0] = new GroundTrackNode();
+		ground.trackNodes[0].nodes = wayPointTransforms;
 		
 		// Ends are kept separately so they can be destroyed on their own, since they do not sit
 		// under model.
-		rodeTrakInfo.trackNode = new Transform[2];
-		rodeTrakInfo.trackNode[0]=wayPointTransforms[0];
-		rodeTrakInfo.trackNode[1]= wayPointTransforms[wayPointTransforms.Length - 1];
+		ground.trackNode = new Transform[2];
+		ground.trackNode[0]=wayPointTransforms[0];
+		ground.trackNode[1]= wayPointTransforms[wayPointTransforms.Length - 1];
 		
 		
 		if (isSpline)
@@ -174,10 +174,10 @@ public class RoadModelConfig {
 		}
 		
 		// Checks for any Spline on root, including one left from an earlier build.
-		rodeTrakInfo.isSpline = (root.gameObject.GetComponent<Spline>()) ? true:false;
-		rodeTrakInfo.buildLoadType = buildLoadType;
+		ground.isSpline = (root.gameObject.GetComponent<Spline>()) ? true:false;
+		ground.buildLoadType = buildLoadType;
 		
-		return rodeTrakInfo;
+		return ground;
 	}
 	
 	static Vector3 GetWaypointPosition(TrackWaypoint waypoint)

@@ -74,13 +74,13 @@ public class RoadModelGenerator : MonoBehaviour {
 		}
 		
 		{
-			Ground rodeTrakInfo = GetComponent<Ground>();
-			if (rodeTrakInfo != null) 
+			Ground ground = GetComponent<Ground>();
+			if (ground != null) 
 			{
 				// The end waypoints sit under root, not model, so they must be removed one by one.
-				DestroyImmediate(rodeTrakInfo.trackNode[0].gameObject);
-				DestroyImmediate(rodeTrakInfo.trackNode[1].gameObject);
-				DestroyImmediate(rodeTrakInfo);
+				DestroyImmediate(ground.trackNode[0].gameObject);
+				DestroyImmediate(ground.trackNode[1].gameObject);
+				DestroyImmediate(ground);
 			}
 			Spline spline = GetComponent<Spline>();
 			if (spline != null) DestroyImmediate(spline);
