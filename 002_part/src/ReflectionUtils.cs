@@ -23,11 +23,11 @@ public class ReflectionUtils
         if (dataSerializable != null)
         {
             FieldInfo field;
-            Type objrowingCtrlType = dataSerializable.GetType();
-            if(cachedFieldsDataSerializable.ContainsKey(objrowingCtrlType) && cachedFieldsDataSerializable[objrowingCtrlType].ContainsKey(name))
+            Type objType = dataSerializable.GetType();
+            if(cachedFieldsDataSerializable.ContainsKey(objType) && cachedFieldsDataSerializable[objType].ContainsKey(name))
             {
                 // grab cached property
-                field = cachedFieldsDataSerializable[objrowingCtrlType][name];
+                field = cachedFieldsDataSerializable[objType][name];
             }
             else
             {
@@ -40,11 +40,11 @@ public class ReflectionUtils
                     field = null;
 
                 // add to cache
-                if (!cachedFieldsDataSerializable.ContainsKey(objrowingCtrlType))
-                    cachedFieldsDataSerializable.Add(objrowingCtrlType, new Dictionary<string, FieldInfo>());
+                if (!cachedFieldsDataSerializable.ContainsKey(objType))
+                    cachedFieldsDataSerializable.Add(objType, new Dictionary<string, FieldInfo>());
                 // Cache key is the runtime type and name only, so a later call with a different
                 // requested type reuses the same entry.
-                cachedFieldsDataSerializable[objrowingCtrlType].Add(name, field);
+                cachedFieldsDataSerializable[objType].Add(name, field);
             }
 
             // The type must match exactly; a base or derived field type returns null.
