@@ -118,8 +118,8 @@ public class GameOver : MonoBehaviour {
             Vector3 direction = PlayerControl.Instance.running.groundMoveDirection;
             Vector3 point = PlayerControl.Instance.trans.position;
 
-            Vector3 of = PlayerControl.Instance.running.groundTrackInfo.start;
-            return of + direction * Vector3.Dot(point - of, direction);
+            Vector3 trackStart = PlayerControl.Instance.running.groundTrackInfo.start;
+            return trackStart + direction * Vector3.Dot(point - trackStart, direction);
         }
     }
 

@@ -402,10 +402,10 @@ public class Ground : MonoBehaviour {
 
 		float distance = Vector3.Distance(trackInfo.start, trackInfo.end);
 
-		float percent = Vector3.Dot(trackInfo.direct.normalized, pos - trackInfo.start);
+		float alongDistance = Vector3.Dot(trackInfo.direct.normalized, pos - trackInfo.start);
 
 		// Fraction along the segment; it can fall outside 0..1 when the point lies beyond an end.
-		trackInfo.percent = percent / distance;
+		trackInfo.percent = alongDistance / distance;
 
 		if(changeStartNode)
 		{
