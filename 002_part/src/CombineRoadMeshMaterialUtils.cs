@@ -16,7 +16,7 @@ public class CombineRoadMeshMaterialUtils : MonoBehaviour
         // The timestamp suffix keeps new group names apart from existing children and from earlier
         // runs.
         nameTag = DateTime.Now.ToString();
-        getAllChildName(this.transform);
+        groupChildrenByName(this.transform);
         addCombineScript();
         UnityEngine.Object.DestroyImmediate(this);
     }
@@ -37,7 +37,7 @@ public class CombineRoadMeshMaterialUtils : MonoBehaviour
 
     string nameTag = "";
     Dictionary<string, GameObject> childDic;
-    private void getAllChildName(Transform p)
+    private void groupChildrenByName(Transform p)
     {
         // Skips groups this run created, so moved children are not regrouped.
         if (childDic.ContainsKey(p.name)) return;
@@ -74,7 +74,7 @@ public class CombineRoadMeshMaterialUtils : MonoBehaviour
             // recursion stops there.
             if (cChild.childCount > 0)
             {
-                getAllChildName(cChild);
+                groupChildrenByName(cChild);
             }
         }
     }
