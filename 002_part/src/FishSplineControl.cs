@@ -141,8 +141,7 @@ public class FishSplineControl : MonoBehaviour
 		trans = base.transform;
 		renderer = trans.GetComponentInChildren<SkinnedMeshRenderer>();
 		initMaterial = renderer.material;
-		string value = trans.parent.name.Replace("(Clone)", "");
-		hurtMaterial = FishHurtMaterialManager.Instance.GetHurtMaterial(value);
+		hurtMaterial = FishHurtMaterialManager.Instance.GetHurtMaterial(trans.parent.name.Replace("(Clone)", ""));
 	}
 
 	/// <summary>
@@ -218,73 +217,73 @@ public class FishSplineControl : MonoBehaviour
 			return;
 		}
 		isInit = false;
-		float num = FishSplineManager.instance.riverHalfWidth;
-		HowinSpline splinePointList = FishSplineManager.instance.GetSplinePointList(splineInd);
-		List<HowinSplinePointVO> pointList = splinePointList.logic.pointList;
-		List<HowinSplinePointVO> list = new List<HowinSplinePointVO>();
-		Vector3 zero = Vector3.zero;
-		Vector3 vector = trans.position - pointList[0].pos;
-		float[] array = new float[pointList.Count];
+		float riverHalfWidth = FishSplineManager.instance.riverHalfWidth;
+		HowinSpline spline = FishSplineManager.instance.GetSplinePointList(splineInd);
+		List<HowinSplinePointVO> pointList = spline.logic.pointList;
+		List<HowinSplinePointVO> pathPoints = new List<HowinSplinePointVO>();
+		Vector3 jitteredPos = Vector3.zero;
+		Vector3 offset = trans.position - pointList[0].pos;
+		float[] pointTimes = new float[pointList.Count];
 		for (int i = 0; i < pointList.Count; i++)
 		{
-			array[i] = pointList[i].time;
+			pointTimes[i] = pointList[i].time;
 			if (!pointList[i].isControl)
 			{
-				HowinSplinePointVO howinSplinePointVO = new HowinSplinePointVO(pointList[i]);
-				howinSplinePointVO.pos += vector;
-				if (list.Count != 0)
+				HowinSplinePointVO point = new HowinSplinePointVO(pointList[i]);
+				point.pos += offset;
+				if (pathPoints.Count != 0)
 				{
 					if (timeGap != 0f)
 					{
 						// With timeGap 0.5 and a point time of 3, the new time falls between 2.5
 						// and 3.5. A large gap can push times out of order.
-						howinSplinePointVO.time += UnityEngine.Random.Range(0f - timeGap, timeGap);
+						point.time += UnityEngine.Random.Range(0f - timeGap, timeGap);
 					}
 					if (posGap.x != 0f || posGap.y != 0f || posGap.z != 0f)
 					{
-						zero = Vector3.zero;
+						jitteredPos = Vector3.zero;
 						if (posGap.x != 0f)
 						{
-							zero.x = UnityEngine.Random.Range(0f - posGap.x, posGap.x);
+							jitteredPos.x = UnityEngine.Random.Range(0f - posGap.x, posGap.x);
 						}
 						if (posGap.y != 0f)
 						{
-							zero.y = UnityEngine.Random.Range(0f - posGap.y, posGap.y);
+							jitteredPos.y = UnityEngine.Random.Range(0f - posGap.y, posGap.y);
 						}
 						if (posGap.z != 0f)
 						{
-							zero.z = UnityEngine.Random.Range(0f - posGap.z, posGap.z);
+							jitteredPos.z = UnityEngine.Random.Range(0f - posGap.z, posGap.z);
 						}
-						zero = howinSplinePointVO.pos + zero;
+						jitteredPos = point.pos + jitteredPos;
 						// Points pushed past the river edge are redrawn inside the outer part of
 						// that half. With half width 5, x lands between 0.8 and 5.
-						if (zero.x > num)
+						if (jitteredPos.x > riverHalfWidth)
 						{
-							zero.x = UnityEngine.Random.Range(num * 0.16f, num);
+							jitteredPos.x = UnityEngine.Random.Range(riverHalfWidth * 0.16f, riverHalfWidth);
 						}
-						else if (zero.x < 0f - num)
+						else if (jitteredPos.x < 0f - riverHalfWidth)
 						{
-							zero.x = UnityEngine.Random.Range(0f - num, (0f - num) * 0.16f);
+							jitteredPos.x = UnityEngine.Random.Range(0f - riverHalfWidth, (0f - riverHalfWidth) * 0.16f);
 						}
-						howinSplinePointVO.pos = zero;
+						point.pos = jitteredPos;
 					}
 				}
-				list.Add(howinSplinePointVO);
+				pathPoints.Add(point);
 			}
 		}
 		// The copied last point's time sets the path duration. This fails if the spline has no
 		// non-control points.
-		logic.Init(splinePointList.isClose, splinePointList.isLoop, list[list.Count - 1].time, HowinSplineTimeType.curDot, list.ToArray());
+		logic.Init(spline.isClose, spline.isLoop, pathPoints[pathPoints.Count - 1].time, HowinSplineTimeType.curDot, pathPoints.ToArray());
 		timeCurr = 0f;
 		trans.position = logic.GetPos(0f);
 		// The fish faces a point 0.08 ahead on the path, kept level so it does not pitch.
 		Vector3 pos = logic.GetPos(0.08f);
 		pos.y = trans.position.y;
 		trans.LookAt(pos);
-		HowinSplineDraw component = GetComponent<HowinSplineDraw>();
-		if (component != null)
+		HowinSplineDraw splineDraw = GetComponent<HowinSplineDraw>();
+		if (splineDraw != null)
 		{
-			component.logic = logic;
+			splineDraw.logic = logic;
 		}
 		isCheckDistance = true;
 	}
@@ -297,8 +296,7 @@ public class FishSplineControl : MonoBehaviour
 	{
 		if (isCheckDistance)
 		{
-			Vector3 position = PlayerControl.Instance.trans.position;
-			if (Vector3.Distance(position, trans.position) <= runDistanc)
+			if (Vector3.Distance(PlayerControl.Instance.trans.position, trans.position) <= runDistanc)
 			{
 				isCheckDistance = false;
 				isUpdateSpline = true;
@@ -320,8 +318,7 @@ public class FishSplineControl : MonoBehaviour
 	{
 		if (isCheckLeave)
 		{
-			Vector3 position = PlayerControl.Instance.trans.position;
-			if (Vector3.Distance(position, trans.position) <= leaveDistanc)
+			if (Vector3.Distance(PlayerControl.Instance.trans.position, trans.position) <= leaveDistanc)
 			{
 				StartLeave();
 			}
@@ -345,10 +342,10 @@ public class FishSplineControl : MonoBehaviour
 			leaveEndPos.x = 0f - leaveEndPos.x;
 		}
 		leaveEndPos.z += trans.position.z;
-		Vector3 zero = leaveEndPos;
-		zero.y = trans.position.y;
+		Vector3 turnTarget = leaveEndPos;
+		turnTarget.y = trans.position.y;
 		// The turn target ignores height, so the fish turns only in the horizontal plane.
-		leaveEndQuat = Quaternion.FromToRotation(Vector3.forward, (zero - trans.position).normalized);
+		leaveEndQuat = Quaternion.FromToRotation(Vector3.forward, (turnTarget - trans.position).normalized);
 		leaveStartQuat = trans.rotation;
 		leaveStartVec = trans.position;
 		leaveTime = UnityEngine.Random.Range(leaveRotTimeMin, leaveRotTimeMax);
@@ -430,8 +427,7 @@ public class FishSplineControl : MonoBehaviour
 		if (timeCurr >= 0f)
 		{
 			trans.position = logic.GetPos(timeCurr);
-			float uptime = timeCurr + 0.08f;
-			Vector3 pos = logic.GetPos(uptime);
+			Vector3 pos = logic.GetPos(timeCurr + 0.08f);
 			pos.y = trans.position.y;
 			trans.LookAt(pos);
 			if (FishAwardLevelManager.instance.IsRewardSharkRestore(false))
@@ -610,10 +606,10 @@ public class FishSplineControl : MonoBehaviour
 
 	private void RemoveDraw()
 	{
-		HowinSplineDraw component = GetComponent<HowinSplineDraw>();
-		if (component != null)
+		HowinSplineDraw splineDraw = GetComponent<HowinSplineDraw>();
+		if (splineDraw != null)
 		{
-			UnityEngine.Object.DestroyImmediate(component);
+			UnityEngine.Object.DestroyImmediate(splineDraw);
 		}
 	}
 }
