@@ -67,26 +67,26 @@ public class FishSplineManager : MonoBehaviour
 	/// </summary>
 	private void AutoSetSpline()
 	{
-		List<HowinSpline> list = new List<HowinSpline>();
-		List<FishSplineTimeControl> list2 = new List<FishSplineTimeControl>();
-		int num = 0;
+		List<HowinSpline> splines = new List<HowinSpline>();
+		List<FishSplineTimeControl> timeControls = new List<FishSplineTimeControl>();
+		int splineIndex = 0;
 		foreach (Transform item in splineParent)
 		{
-			num = int.Parse(item.name);
-			while (num >= list.Count)
+			splineIndex = int.Parse(item.name);
+			while (splineIndex >= splines.Count)
 			{
-				list.Add(null);
-				list2.Add(null);
+				splines.Add(null);
+				timeControls.Add(null);
 			}
-			list[num] = item.GetComponent<HowinSpline>();
-			list2[num] = item.GetComponent<FishSplineTimeControl>();
-			if (list2[num] == null)
+			splines[splineIndex] = item.GetComponent<HowinSpline>();
+			timeControls[splineIndex] = item.GetComponent<FishSplineTimeControl>();
+			if (timeControls[splineIndex] == null)
 			{
-				list2[num] = item.gameObject.AddComponent<FishSplineTimeControl>();
+				timeControls[splineIndex] = item.gameObject.AddComponent<FishSplineTimeControl>();
 			}
 		}
-		spline = list.ToArray();
-		timeControl = list2.ToArray();
+		spline = splines.ToArray();
+		timeControl = timeControls.ToArray();
 	}
 
 	private void SplinePosReset()

@@ -17,16 +17,16 @@ public class FishSplineTimeControl : MonoBehaviour
 		if (timeList.Length != 0)
 		{
 			List<HowinSplinePointVO> pointList = spline.logic.pointList;
-			int num = 0;
-			float[] array = new float[pointList.Count];
+			int timeIndex = 0;
+			float[] pointTimes = new float[pointList.Count];
 			for (int i = 0; i < pointList.Count; i++)
 			{
 				if (!pointList[i].isControl)
 				{
-					pointList[i].time = timeList[num];
-					num++;
+					pointList[i].time = timeList[timeIndex];
+					timeIndex++;
 				}
-				array[i] = pointList[i].time;
+				pointTimes[i] = pointList[i].time;
 			}
 		}
 	}
