@@ -218,7 +218,7 @@ public class FishSplineControl : MonoBehaviour
 		}
 		isInit = false;
 		float riverHalfWidth = FishSplineManager.instance.riverHalfWidth;
-		HowinSpline spline = FishSplineManager.instance.GetSplinePointList(splineInd);
+		HowinSpline spline = FishSplineManager.instance.GetSpline(splineInd);
 		List<HowinSplinePointVO> pointList = spline.logic.pointList;
 		List<HowinSplinePointVO> pathPoints = new List<HowinSplinePointVO>();
 		Vector3 jitteredPos = Vector3.zero;

@@ -50,7 +50,7 @@ public class FishSplineManager : MonoBehaviour
 		}
 	}
 
-	public HowinSpline GetSplinePointList(int ind)
+	public HowinSpline GetSpline(int ind)
 	{
 		// A bad index is logged, and the first spline is used instead.
 		if (spline.Length == 0 || ind >= spline.Length || spline[ind] == null)

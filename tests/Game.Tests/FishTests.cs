@@ -143,7 +143,7 @@ public class FishTests : GameTest
         {
             File.Delete(Path.Combine(folder, name + ".xml"));
         }
-        Assert.Same(FishSplineManager.instance.GetSplinePointList(0), FishSplineManager.instance.GetSplinePointList(99));
+        Assert.Same(FishSplineManager.instance.GetSpline(0), FishSplineManager.instance.GetSpline(99));
     }
 
     [Fact]
