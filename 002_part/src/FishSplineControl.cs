@@ -491,7 +491,7 @@ public class FishSplineControl : MonoBehaviour
 	public bool Catch()
 	{
 		// Item IDs are taken as 1200 plus fishId minus 1, so fishId 1 maps to 1200.
-		FishConfig fishConfigByItemID = FishManager.instance.getFishConfigByItemID(1200 + fishId - 1);
+		FishConfig fishConfigByItemID = FishManager.instance.getFishConfigByItemID((int)ItemIDCustom.Fish + fishId - 1);
 		if ((bool)GameRunUI.instance && GameRunUI.instance.m_fishUI.game_catchFish(fishId, GameRunUI.instance.m_fishUI.game_getCoinNumberShow(fishConfigByItemID)) || GameControl.instance.isRunFromGame)
 		{
 			if((bool)GameRunUI.instance) AddGold(GameRunUI.instance.m_fishUI.game_getcoinNumber(fishConfigByItemID), PlayerControl.Instance.trans.position);
