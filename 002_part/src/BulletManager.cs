@@ -139,12 +139,12 @@ public class BulletManager : MonoBehaviour
         // Hits only the Enemy and Ground layers, up to 300 units.
         if (Physics.Raycast(CameraFollow.Instance.cam.ScreenPointToRay(position), out hit, 300, layerMask))
         {
-            EnemyBase obj = hit.collider.GetComponentInParent<EnemyBase>();
-            if (obj != null && CanShootEnemy(obj))
+            EnemyBase enemy = hit.collider.GetComponentInParent<EnemyBase>();
+            if (enemy != null && CanShootEnemy(enemy))
             {
                 // Lateral offset from the player. Beyond roadWidth on either side the shoot
                 // animation turns left (-1) or right (1).
-                float value = Vector3.Dot(PlayerControl.Instance.trans.right, obj.transform.position - PlayerControl.Instance.trans.position);
+                float value = Vector3.Dot(PlayerControl.Instance.trans.right, enemy.transform.position - PlayerControl.Instance.trans.position);
 
                 int type = 0;
                 if (value <= -GroundManager.instance.curGround.roadWidth) type = -1;
@@ -152,7 +152,7 @@ public class BulletManager : MonoBehaviour
                 GameEventDispatcher.dispatcherEvent(PlayerControl.Instance, new AnimatorEvent(AnimatorEventType.Shoot, type));
 
                 // -1 marks a CarrotBoss target; the spread path swaps it for a real range.
-                distance = obj is CarrotBoss ? -1 : PlayerControl.Instance.equipProperty.attackDistance;
+                distance = enemy is CarrotBoss ? -1 : PlayerControl.Instance.equipProperty.attackDistance;
                 if (shootType != GunShootType.散弹)
                 {
                     Bullet bullet = CreateBulletTarget(shootPoint.position, hit.collider, distance);
@@ -162,7 +162,7 @@ public class BulletManager : MonoBehaviour
                         repeat.maxCount = maxRepeatBulletCount;
                         repeat.curBullet = bullet;
                         // The first target is marked as used so the chain never jumps back to it.
-                        repeat.closeList.Add(obj);
+                        repeat.closeList.Add(enemy);
                         repeat.CreateBulletEvent(CreateRepeatBullet);
                         repeatBulletList.Add(repeat);
                     }
@@ -171,7 +171,7 @@ public class BulletManager : MonoBehaviour
                 direction = (hit.collider.bounds.center - shootPoint.position).normalized;
                 hasShoot = true;
             }
-            else if (obj == null)
+            else if (enemy == null)
             { //打虚空
 
                 Vector3 hitPoint = hit.point;
@@ -226,10 +226,10 @@ public class BulletManager : MonoBehaviour
         if (hasShoot && shootType == GunShootType.散弹)
         {
             BulletShootScattered scattered = new BulletShootScattered();
-            ScatteredRandomAngleArray array = GetScatteredRandomRange(maxRepeatBulletCount);
-            for (int i = 0; i < array.scatteredRangeArray.Length; i++)
+            ScatteredRandomAngleArray rangeConfig = GetScatteredRandomRange(maxRepeatBulletCount);
+            for (int i = 0; i < rangeConfig.scatteredRangeArray.Length; i++)
             {
-                ScatteredRandomAngle range = array.scatteredRangeArray[i];
+                ScatteredRandomAngle range = rangeConfig.scatteredRangeArray[i];
                 // Each pellet is tilted by a random pitch around shootPoint.right, then a random
                 // yaw around shootPoint.up.
                 Vector3 vet = Quaternion.AngleAxis(Random.Range(range.rotate_x.minAngle, range.rotate_x.maxAngle), shootPoint.right) * direction;
@@ -460,22 +460,22 @@ public class BulletManager : MonoBehaviour
 
     Bullet CreateBulletTarget(Vector3 position, Collider target, float distance)
     {
-        Bullet bulletObj = CreateBullet(position);
-        bulletObj.SetForwardTarget(target, distance);
+        Bullet bullet = CreateBullet(position);
+        bullet.SetForwardTarget(target, distance);
 
         if (MusicManager.instance)
             MusicManager.instance.PlayBullet();		
-        return bulletObj;
+        return bullet;
     }
 
     Bullet CreateBulletDirection(Vector3 position, Vector3 direct, float distance)
     {
-        Bullet bulletObj = CreateBullet(position);
-        bulletObj.SetForwardDirection(direct, distance);
+        Bullet bullet = CreateBullet(position);
+        bullet.SetForwardDirection(direct, distance);
 
 		if (MusicManager.instance)
 			MusicManager.instance.PlayBullet();
-		return bulletObj;
+		return bullet;
     }
 
     Bullet CreateBullet(Vector3 position)
