@@ -14,11 +14,11 @@ public class FishAwardSingle : MonoBehaviour
 
     public FishAwardSingleData GetData()
     {
-        FishAwardSingleData testData = new FishAwardSingleData();
-        testData.showGapTime = showGapTime;
-        testData.fishData = fishData;
-        testData.pos = transform.position;
-        return testData;
+        FishAwardSingleData data = new FishAwardSingleData();
+        data.showGapTime = showGapTime;
+        data.fishData = fishData;
+        data.pos = transform.position;
+        return data;
     }
 
     /// <summary>
