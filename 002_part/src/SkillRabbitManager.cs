@@ -85,8 +85,8 @@ public class SkillRabbitManager : MonoBehaviour {
         // Start points are used in turn, wrapping back to the first.
         if (index >= start.Length) index = 0;
 
-        GameObject obj = type==0 ? SkillManager.Instance.rabbitEffect : SkillManager.Instance.bulletEffect;
-        GameObject rabbitObj = GameObject.Instantiate(obj) as GameObject;
+        GameObject effectPrefab = type==0 ? SkillManager.Instance.rabbitEffect : SkillManager.Instance.bulletEffect;
+        GameObject rabbitObj = GameObject.Instantiate(effectPrefab);
         rabbitObj.transform.position = start[index].position;
         rabbitObj.transform.rotation = start[index].rotation;
         rabbitObj.SetActive(true);
