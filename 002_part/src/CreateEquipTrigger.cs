@@ -11,7 +11,7 @@ public class CreateEquipTrigger : MonoBehaviour {
 			long _equipID = PlayerControl.Instance.characterModelCtrl.equipModeInfo.equip_Game[0].equipId;
 			// Prefab names are offset by one from the equip id, e.g. id 0 loads Equipment_1.
 			GameObject equipment = Resources.Load("Equipment/Equipment_" + (_equipID + 1), typeof(GameObject)) as GameObject;
-			equip = GameObject.Instantiate(equipment) as GameObject;
+			equip = GameObject.Instantiate(equipment);
 			equip.transform.parent = this.transform;
 			equip.transform.localPosition = new Vector3(0, -2.5f, 0);
 			equip.transform.localRotation = Quaternion.identity;
