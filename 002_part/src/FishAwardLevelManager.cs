@@ -475,8 +475,7 @@ public class FishAwardLevelManager : MonoBehaviour
     /// </summary>
     void LoadData(FishAwardProbVO[] probList)
     {
-        string mapName = GetMapName(probList);
-        dataList = HowinXMLLoader.instance.Load<FishAwardSingleData>(pathStr + mapName, true);
+        dataList = HowinXMLLoader.instance.Load<FishAwardSingleData>(pathStr + GetMapName(probList), true);
         awardDataInd = 0;
         awardDataTimeCurr = 0f;
         isRecycle = true;
