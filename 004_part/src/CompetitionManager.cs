@@ -20,7 +20,7 @@ public class CompetitionManager : MonoBehaviour
 
 	private static CompetitionManager instance;
 
-	private GetCompetitionDataCallback comptitionCallback;
+	private GetCompetitionDataCallback competitionCallback;
 	private GetCompetitionDataCallback onCallbackForUpload;
 
 	private void Awake(){
@@ -38,11 +38,11 @@ public class CompetitionManager : MonoBehaviour
 	 */ 
 
 	// 获取赛事详细
-	public void getCompetitionData(GetCompetitionDataCallback _comptitionCallback){
+	public void getCompetitionData(GetCompetitionDataCallback _competitionCallback){
 		Debug.Log("getCompetitionData");
-		if(_comptitionCallback == null)return;
+		if(_competitionCallback == null)return;
 
-		comptitionCallback = _comptitionCallback;
+		competitionCallback = _competitionCallback;
 
 		if(mJavaClass != null)
 		{
@@ -59,13 +59,13 @@ public class CompetitionManager : MonoBehaviour
 		Debug.Log("onGotCompetitionData");
 		// An empty reply gives the callback null; a non-empty reply is parsed.
 		if (data.Length == 0) {
-			if (comptitionCallback != null) {
-				comptitionCallback (null);
+			if (competitionCallback != null) {
+				competitionCallback (null);
 			}
 			return;
 		}
 		System.GC.Collect();
-		parseCompetitionData(data,comptitionCallback);
+		parseCompetitionData(data,competitionCallback);
 	}
 
 	private void parseCompetitionData(string data,GetCompetitionDataCallback callback,bool isOnlyRank = false){
@@ -107,15 +107,15 @@ public class CompetitionManager : MonoBehaviour
 				// A malformed entry stops the loop; earlier entries stay and later array slots are
 				// left null.
 				try{
-					AldeniaUserInfo john;
+					AldeniaUserInfo rankInfo;
 					int i = 0;
-					foreach(Dictionary<string,object> data1 in allRankJson){
-						john = new AldeniaUserInfo();
-						john.userId = string.Concat(data1["uid"]);
-						john.nickName = string.Concat(data1["nickname"]);
-						john.score = string.Concat(data1["score"] );
-						john.rank = int.Parse(string.Concat(data1["rank"]));
-						comptData.otherRankInfos[i] = john;
+					foreach(Dictionary<string,object> rankJson in allRankJson){
+						rankInfo = new AldeniaUserInfo();
+						rankInfo.userId = string.Concat(rankJson["uid"]);
+						rankInfo.nickName = string.Concat(rankJson["nickname"]);
+						rankInfo.score = string.Concat(rankJson["score"] );
+						rankInfo.rank = int.Parse(string.Concat(rankJson["rank"]));
+						comptData.otherRankInfos[i] = rankInfo;
 						i++;
 					}
 				}catch{
@@ -147,8 +147,8 @@ public class CompetitionManager : MonoBehaviour
 	}
 
 	// 提交积分数据
-	public void addCompetitionData(GetCompetitionDataCallback _comptitionCallback,float expAdd,float petAdd,float vipAdd){
-		onCallbackForUpload = _comptitionCallback;
+	public void addCompetitionData(GetCompetitionDataCallback _competitionCallback,float expAdd,float petAdd,float vipAdd){
+		onCallbackForUpload = _competitionCallback;
 
 		float distance = DynamicData.RunDistance;
 		float baseScore = GameDataManager.getVali(G_DataType.Dis,false);
