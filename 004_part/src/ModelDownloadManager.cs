@@ -37,10 +37,10 @@ public class ModelDownloadManager : MonoBehaviour
 		if(instance != null){
 			return instance;
 		}
-		GameObject obj = new GameObject();
-		instance = obj.AddComponent<ModelDownloadManager>();
-		obj.name = "ModelDownloadManager_" + tag;
-		DontDestroyOnLoad(obj);
+		GameObject managerObject = new GameObject();
+		instance = managerObject.AddComponent<ModelDownloadManager>();
+		managerObject.name = "ModelDownloadManager_" + tag;
+		DontDestroyOnLoad(managerObject);
 		instance._TAG = tag;
 		managers[tag] = instance;
 		return instance;
