@@ -202,8 +202,8 @@ public class ModelDownloadManager : MonoBehaviour
 			result.isSpineAni = false;
 			// Requires prefabInstance and models[itemId] to be loaded; a failed shell prefab load
 			// makes this throw.
-			GameObject prefabObj = GameObject.Instantiate(prefabInstance) as GameObject;
-			GameObject model = GameObject.Instantiate(models[itemId]) as GameObject;
+			GameObject prefabObj = GameObject.Instantiate(prefabInstance);
+			GameObject model = GameObject.Instantiate(models[itemId]);
 			model.transform.parent = prefabObj.transform;
 			model.name = _TAG + "Model";
 			model.transform.localPosition = Vector3.zero*0.8f;
@@ -227,9 +227,7 @@ public class ModelDownloadManager : MonoBehaviour
 		if(anim != null){
 			// 存储骨骼资源
 			if(!spineAssets.ContainsKey(itemId)){
-				SkeletonDataAsset skeletonDataAsset = null;
-				skeletonDataAsset = Resources.Load(_SPINE_ASSET_PATH + _TAG+"_"+itemId + "_SkeletonData") as SkeletonDataAsset;
-				spineAssets[itemId] = skeletonDataAsset;
+				spineAssets[itemId] = Resources.Load(_SPINE_ASSET_PATH + _TAG+"_"+itemId + "_SkeletonData") as SkeletonDataAsset;
 			}
 			if(spineAssets.ContainsKey(itemId) && spineAssets[itemId] != null){
 				result.isSpineAni = true;
