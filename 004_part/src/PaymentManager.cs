@@ -455,9 +455,9 @@ public class PaymentManager : MonoBehaviour,OnConfirmPaymentListener
 
     private bool ShowPriceInfoInPayConfirm()
     {
-        string chaneID = GameDataManager.getValstr(G_DataType.ChannelId);
-        if (chaneID == "0001582" || chaneID == "0002160" || chaneID == "3000000" || chaneID == "1000000" || chaneID == "2000000" || chaneID == "0000700" ||
-            chaneID == "0002150" || chaneID == "4000000" || chaneID == "0002351" || chaneID == "0001214")
+        string channelId = GameDataManager.getValstr(G_DataType.ChannelId);
+        if (channelId == "0001582" || channelId == "0002160" || channelId == "3000000" || channelId == "1000000" || channelId == "2000000" || channelId == "0000700" ||
+            channelId == "0002150" || channelId == "4000000" || channelId == "0002351" || channelId == "0001214")
         {
             return true;
         }
