@@ -27,18 +27,18 @@ public class PayConfigManager
 			PayConfigManager.Pay_Config_File_Name = _path;
 		}
 		
-		List<PayConfigItem> items = new List<PayConfigItem>();
+		List<PayConfigItem> item = new List<PayConfigItem>();
 		// OnConfigUpdateResult is passed as the change listener so the table reloads when the file
 		// is updated.
-		FileUtil.loadConfig(PayConfigManager.Pay_Config_File_Name,ref items,OnConfigUpdateResult);
+		FileUtil.loadConfig(PayConfigManager.Pay_Config_File_Name,ref item,OnConfigUpdateResult);
 		// An empty or failed load keeps the old entries instead of clearing the table.
-		if(items!= null && items.Count > 0)
+		if(item!= null && item.Count > 0)
 		{
-			int count = items.Count;
+			int count = item.Count;
 			configs.Clear();
 			for (int i = 0; i < count; i++)
 			{
-				PayConfigItem wItem = items[i];
+				PayConfigItem wItem = item[i];
 				// Add throws on a duplicate id, leaving the table partly filled after the Clear
 				// above.
 				configs.Add(wItem.id,wItem);
@@ -52,17 +52,17 @@ public class PayConfigManager
 
 	public static void OnConfigUpdateResult(string param)
 	{
-		List<PayConfigItem> items = new List<PayConfigItem>();
+		List<PayConfigItem> item = new List<PayConfigItem>();
 		//监听改配置表
-		FileUtil.loadConfig(PayConfigManager.Pay_Config_File_Name,ref items,OnConfigUpdateResult);
+		FileUtil.loadConfig(PayConfigManager.Pay_Config_File_Name,ref item,OnConfigUpdateResult);
 		Debug.LogError("计费配置文件更新");
-		if (items != null && items.Count > 0)
+		if (item != null && item.Count > 0)
 		{
-			int count = items.Count;
+			int count = item.Count;
 			configs.Clear();
 			for (int i = 0; i < count; i++)
 			{
-				PayConfigItem wItem = items[i];
+				PayConfigItem wItem = item[i];
 				configs.Add(wItem.id,wItem);
 			}
 		}
